@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using Zalletix.Framework.Commands;
+using Zalletix.Model;
+using System.Windows.Forms;
+using Zalletix.Model.Maps;
+using Zalletix.Framework.Logging;
+
+namespace Zalletix.GUI.Commands
+{
+    [UndoableCommand]
+    public class MapMoveCommand : Zalletix.Framework.Commands.Command
+    {
+        Game game;
+        TreeView treeView;
+        TreeNode srcNode;
+        TreeNode targetNode;
+        TreeNode parentNode;
+        /// <summary>
+        /// srcNode.Tag and targetNode.Tag must both be Maps, or the casts throw inside the try and
+        /// the step returns false.
+        /// </summary>
+        public MapMoveCommand(Game game,TreeView treeView,TreeNode srcNode,TreeNode targetNode)
+        {
+            this.game = game;
+            this.treeView = treeView;
+            this.srcNode = srcNode;
+            this.targetNode = targetNode;
+            // The original parent is captured here, before any move, so Undo can put the node back
+            // under it after Action has moved it.
+            parentNode = srcNode.Parent;
+        }
+
+        #region 実行
+
+        public bool Action()
+        {
+            try
+            {
+                // A TreeNode can sit in only one collection, so it is detached before being added
+                // under the target. The map list follows the same order.
+                game.Maps.Remove((Map)srcNode.Tag);
+                treeView.Nodes.Remove(srcNode);
+                targetNode.Nodes.Add(srcNode);
+                ((Map)targetNode.Tag).ChildMaps.Add((Map)srcNode.Tag);
+                
+                return true;
+            }
+            catch (Exception e)
+            {
+                Logger.Info("<End> Map を移動する：失敗（原因不明）");
+                Logger.Fatal(e.ToString());
+            }
+            return false;
+        }
+        #endregion 実行
+
+        #region Undo実行
+
+        /// <summary>
+        /// This reverses Action by attaching the node and its map back under the parent captured at
+        /// construction.
+        /// </summary>
+        public bool Undo()
+        {
+            try
+            {
+                game.Maps.Remove((Map)srcNode.Tag);
+                treeView.Nodes.Remove(srcNode);
+                parentNode.Nodes.Add(srcNode);
+                ((Map)parentNode.Tag).ChildMaps.Add((Map)srcNode.Tag);
+                return true;
+            }
+            catch (Exception e)
+            {
+                Logger.Info("<End> Undo: Map を移動する：失敗（原因不明）");
+                Logger.Fatal(e.ToString());
+            }
+            return false;
+        }
+        #endregion Undo実行
+
+        #region Redo実行
+
+        /// <summary>
+        /// Redo repeats Action's steps in the same order.
+        /// </summary>
+        public bool Redo()
+        {
+            try
+            {
+                game.Maps.Remove((Map)srcNode.Tag);
+                treeView.Nodes.Remove(srcNode);
+                targetNode.Nodes.Add(srcNode);
+                ((Map)targetNode.Tag).ChildMaps.Add((Map)srcNode.Tag);
+                return true;
+            }
+            catch (Exception e)
+            {
+                Logger.Info("<End> Redo: Map を移動する：失敗（原因不明）");
+                Logger.Fatal(e.ToString());
+            }
+            return false;
+        }
+        #endregion Redo実行
+
+    }
+}

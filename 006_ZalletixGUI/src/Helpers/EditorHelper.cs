@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+
+using Zalletix.Model;
+using Zalletix.Model.Casts;
+using Zalletix.GUI.Editor.Main;
+
+using Zalletix.GameRendering;
+using Zalletix.GameRendering.MapEditing;
+namespace Zalletix.GUI.Helpers
+{
+	/// <summary>
+	/// Holds only an empty constructor.
+	/// </summary>
+	public class EditorHelper
+	{
+		public EditorHelper(){}
+	}
+}

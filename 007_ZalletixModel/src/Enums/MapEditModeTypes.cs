@@ -1,0 +1,14 @@
+using Zalletix.Model.Materials;
+
+namespace Zalletix.Model.Enums
+{
+    public enum MapEditModeTypes
+    {
+        Map,
+        Event,
+        Link,
+        Collision,
+        Ride,
+        Encount
+    }
+}

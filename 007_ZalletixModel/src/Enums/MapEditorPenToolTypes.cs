@@ -1,0 +1,11 @@
+namespace Zalletix.Model.Enums
+{
+    public enum MapEditorPenToolTypes
+    {
+        Pen,
+        Fill,
+        Rect,
+        Circle,
+        Region
+    }
+}
