@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Zalletix.Model.Engine;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Enums;
 using Zalletix.Model.Configurations;
 using Zalletix.Model.Maps;
 using Zalletix.Model.Materials;
-using Zalletix.Model.Processable.Orders;
 using System.Drawing;
 
 namespace Zalletix.Model

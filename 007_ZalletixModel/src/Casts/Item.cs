@@ -3,7 +3,6 @@ namespace Zalletix.Model.Casts
     using System;
     using System.Collections;
     using Zalletix.Model.Materials;
-    using Zalletix.Model.API.UseCases;
 
     /// <summary>
     /// An edited item. Numeric setters are bounded by BoundaryChecker, and the constructor sets the
@@ -389,11 +388,16 @@ namespace Zalletix.Model.Casts
         /// </summary>
         public override void Assign(BaseEntity entity)
         {
+            // Keeps this item's own list, since the base copies the source's list reference, and
+            // reads the source's effects first, since a shallow clone shares that list.
+            ArrayList useEffectsbck = this.useEffects;
+            ArrayList sourceEffects = new ArrayList(((Item)entity).useEffects);
             base.Assign(entity);
+            this.useEffects = useEffectsbck;
             // Cleared first so the effects of the source item replace the old ones instead of
             // being added to them.
             this.useEffects.Clear();
-            foreach (BaseEntity effect in ((Item)entity).useEffects)
+            foreach (BaseEntity effect in sourceEffects)
             {
                 BaseEntity effectCopy = (BaseEntity)effect.Clone();
                 this.useEffects.Add(effectCopy);

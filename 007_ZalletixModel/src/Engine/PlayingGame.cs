@@ -60,9 +60,10 @@ namespace Zalletix.Model.Engine
 
             //	開始位置
             Point startPosition = editingGame.StartPosition;
-            // Converts a start tile into a pixel offset, 32 pixels per tile, less a fixed 336 by
-            // 256 shift; tile (20, 15) gives (304, 224).
-            currentParty.CurrentLocation.Position = new Point(startPosition.X * 32 - 336, startPosition.Y * 32 - 256);
+            // Converts a start tile into a pixel offset, 32 pixels per tile, shifted 9 tiles left,
+            // 7 tiles up and 16 pixels more on x, as EngineAPIImpl.SetCurrentLocation does; tile
+            // (20, 15) gives (336, 256).
+            currentParty.CurrentLocation.Position = new Point((startPosition.X - 9) * 32 - 16, (startPosition.Y - 7) * 32);
 
             avaiableSwitches = new List<string>();
         }

@@ -1,4 +1,3 @@
-using Zalletix.Model.Materials;
 
 namespace Zalletix.Model.Enums
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Zalletix.Model.Enums;
 using Zalletix.Model.Processable.Orders;
 using Zalletix.Model.Materials;
 

@@ -1,6 +1,4 @@
 using System;
-using Zalletix.API.Interfaces.Model;
-using Zalletix.Model.Casts;
 using Zalletix.Model.Processable.Attributes;
 
 namespace Zalletix.Model.Processable.Orders

@@ -1,5 +1,4 @@
 using System;
-using Zalletix.API.Interfaces.Model;
 using Zalletix.Model.Casts;
 
 namespace Zalletix.Model.Processable.Orders

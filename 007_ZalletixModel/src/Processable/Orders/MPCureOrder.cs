@@ -1,7 +1,4 @@
 using System;
-using Zalletix.Model.API;
-using Zalletix.Model.API.UseCases;
-using Zalletix.Model.Processable.Helpers;
 using Zalletix.Model.Processable.Attributes;
 
 namespace Zalletix.Model.Processable.Orders

@@ -1,9 +1,5 @@
 using System;
-using Zalletix.Model.Casts;
 using Zalletix.Model.Processable.Attributes;
-using Zalletix.Model.Engine;
-using Zalletix.Model.Events;
-using Zalletix.Model.Casts.Attackables;
 
 namespace Zalletix.Model.Processable.Orders
 {

@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using Xunit;
+using Zalletix.Model.Enums;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Zalletix.Tests
+{
+    /// <summary>
+    /// A new empty folder that Folders points at while a test runs.
+    /// </summary>
+    public class GameFolder : IDisposable
+    {
+        public readonly string Path;
+
+        public GameFolder()
+        {
+            Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zalletix-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path);
+            Folders.CurrentDirectory = Path;
+            Folders.ApplicationDirectory = Path;
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Path, true); } catch (IOException) { }
+        }
+    }
+}
