@@ -4,7 +4,6 @@ using System.Drawing;
 using Zalletix.Framework.Logging;
 using Zalletix.Model.Engine;
 using Zalletix.Model.Enums;
-using Zalletix.Model.Game.Info;
 using Zalletix.API.Interfaces.Model;
 using Zalletix.API.Interfaces.UI;
 using Rectangle = System.Drawing.Rectangle;
@@ -83,7 +82,7 @@ namespace Zalletix.GameRendering
                     text.DrawText(272, 80 + (i * 80), 384, 96, drawStr, int.Parse("FFFFFFFF", System.Globalization.NumberStyles.HexNumber));
     
                     string faceFileName;
-                    faceFileName = Folders.GetMaterialFolder(MaterialTypes.CHARACTER) + character.FaceImage;
+                    faceFileName = Folders.GetMaterialFolder(MaterialTypes.FaceImage) + character.FaceImage;
                     ImageViewWrapper face = factory.CreateImageViewWrapper(faceFileName, false);
                     // Only the top-left 64x64 area of the face image is drawn.
                     face.SourceRectangle = new Rectangle(0, 0, 64, 64);

@@ -70,7 +70,7 @@ namespace Zalletix.GameRendering {
                 // it.
                 this.window = factory.CreateWindowViewWrapper(game.EditingGame.Materials.GetSystemImage(), false);
                 this.window.Rect = new Rectangle(176, 64, 464, 416);
-                string filename = (Zalletix.Model.Enums.Folders.GetMaterialFolder(Zalletix.Model.Enums.MaterialTypes.Other) + chara.FaceImage);
+                string filename = (Zalletix.Model.Enums.Folders.GetMaterialFolder(Zalletix.Model.Enums.MaterialTypes.FaceImage) + chara.FaceImage);
                 this.face = factory.CreateImageViewWrapper(filename, false);
                 // Only the top-left 64x64 of the face image is shown.
                 this.face.SourceRectangle = new Rectangle(0, 0, 64, 64);

@@ -165,7 +165,7 @@ namespace Zalletix.GameRendering
         public SelectWindowView CreateSelectWindowView(Material material, bool leftTopTransparent, int selectionSize)
         {
             // The SYSTEM_IMAGE folder is used whatever the material's own type.
-            string fileName = Folders.GetMaterialFolder(MaterialTypes.SYSTEM_IMAGE) + material.Filename;
+            string fileName = Folders.GetMaterialFolder(MaterialTypes.SystemImage) + material.Filename;
             return this.CreateSelectWindowView(fileName, leftTopTransparent, selectionSize);
         }
 

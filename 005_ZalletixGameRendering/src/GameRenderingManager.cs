@@ -1,6 +1,5 @@
 using System.Collections;
 using Microsoft.DirectX;
-using Zalletix.Model.Colors;
 using Zalletix.Rendering.ComponentLayer;
 using Color = System.Drawing.Color;
 using Control = System.Windows.Forms.Control;

@@ -1,6 +1,4 @@
 namespace Zalletix.GameRendering {
-    using Microsoft.DirectX;
-    using Zalletix.Model.Common;
     using Zalletix.Model.Enums;
     using Zalletix.Rendering.ComponentLayer;
     using System.Collections;

@@ -2,8 +2,6 @@ using System.Drawing;
 
 using Zalletix.API.Interfaces.Model;
 using Zalletix.Model.Engine;
-using Zalletix.Model.Commands;
-using Zalletix.Model.Pictures;
 
 using Zalletix.Rendering.APIWrapper;
 using Zalletix.Rendering.ComponentLayer;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Zalletix.API.Interfaces.Model;
 
 using Zalletix.Model.Events;
-using Zalletix.Model.Commands;
 using Zalletix.Model.Materials;
 using Zalletix.Model.Enums;
 

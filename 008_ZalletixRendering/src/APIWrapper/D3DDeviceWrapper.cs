@@ -214,13 +214,13 @@ namespace Zalletix.Rendering.APIWrapper {
 					device = new Device(0, DeviceType.Hardware, control.Handle, CreateFlags.SoftwareVertexProcessing, new PresentParameters[] { pp });
 				}
 				if (device == null) {
-					Logger.Log(LogLevels.ERROR, "cannot initialize Device");
+					Logger.Log(LogLevels.Error, "cannot initialize Device");
 				}
 			}
 			catch(Exception e) {
 				// Creation failures are logged and not rethrown. The caller sees only the false
 				// result.
-				Logger.Log(LogLevels.FATAL, e.ToString());
+				Logger.Log(LogLevels.Fatal, e.ToString());
 			}
 			// Returns true only when a device exists.
 			return device != null;

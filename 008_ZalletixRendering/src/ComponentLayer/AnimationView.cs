@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Collections;
-using Microsoft.DirectX;
-using Zalletix.Framework.DataStructure;
 using Zalletix.Rendering.APIWrapper;
 
 namespace Zalletix.Rendering.ComponentLayer

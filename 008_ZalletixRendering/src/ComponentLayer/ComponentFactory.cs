@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Zalletix.Rendering.Framework;
 using Zalletix.Rendering.APIWrapper;
 
 namespace Zalletix.Rendering.ComponentLayer

@@ -1,6 +1,4 @@
 using System.Drawing;
-using Microsoft.DirectX;
-using Zalletix.Framework.DataStructure;
 using Zalletix.Rendering.APIWrapper;
 
 namespace Zalletix.Rendering.ComponentLayer

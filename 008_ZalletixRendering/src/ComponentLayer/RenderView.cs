@@ -1,4 +1,3 @@
-using Microsoft.DirectX;
 using Zalletix.Framework.Logging;
 using Zalletix.Rendering.APIWrapper;
 
