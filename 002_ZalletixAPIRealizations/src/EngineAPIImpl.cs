@@ -3,7 +3,6 @@ using Zalletix.Model.Engine;
 using Zalletix.API.Realizations.UI;
 using IronPython.Hosting;
 using Zalletix.Model.Processable.Orders;
-using Zalletix.Model.Processable.Orders.Ifs;
 using Zalletix.Model.Maps;
 using Zalletix.API.Interfaces;
 using Zalletix.API.Interfaces.Enums;

@@ -6,6 +6,7 @@ using Zalletix.API.Interfaces.Enums;
 using Zalletix.API.Interfaces;
 using Zalletix.API.Realizations.Parts;
 using Zalletix.Framework.Logging;
+using Zalletix.Sound;
 
 namespace Zalletix.API.Realizations
 {
@@ -24,6 +25,9 @@ namespace Zalletix.API.Realizations
 		PlayingGame game;
 
 		GameRenderingInitializer gameRenderingInitializer;
+
+		//音楽
+		SoundManager soundManager = new SoundManager();
 
 		public Control RenderTarget
 		{
@@ -58,9 +62,9 @@ namespace Zalletix.API.Realizations
 				gameParts = new System.Collections.Hashtable();
 				// The keys are GamePartTypes values; ChangeGamePart looks parts up by the same
 				// enum.
-				gameParts.Add(GamePartTypes.START, new StartPart(this));
-				gameParts.Add(GamePartTypes.ADVENTURE, new AdventurePart(this));
-				gameParts.Add(GamePartTypes.FIELD_2D, new Field2DPart(this));
+				gameParts.Add(GamePartTypes.StartScreen, new StartPart(this));
+				gameParts.Add(GamePartTypes.Adventure, new AdventurePart(this));
+				gameParts.Add(GamePartTypes.Field2D, new Field2DPart(this));
 
 				//描画用モジュールを初期化する。
 				gameRenderingInitializer = GameRenderingInitializer.GetInstance();
@@ -76,8 +80,14 @@ namespace Zalletix.API.Realizations
 
 				// START's Initialize calls the shared factory, so the rendering module must be set
 				// up before this line.
-				ChangeGamePart(GamePartTypes.START);
+				ChangeGamePart(GamePartTypes.StartScreen);
 				this.isExit = false;
+
+				// The music chosen in the editor plays from the start of play, over and over.
+				if (game.StartMusic != null)
+				{
+					soundManager.PlayBGM(game.StartMusic.GetFullName());
+				}
 			}
 			catch (Exception e)
 			{
@@ -95,6 +105,7 @@ namespace Zalletix.API.Realizations
 		{
 			try
 			{
+				soundManager.Poll();
 				return currentPart.Run();
 			}
 			catch (Exception e)
@@ -125,6 +136,8 @@ namespace Zalletix.API.Realizations
 		/// </summary>
 		public void FinalizeGameController()
 		{
+			soundManager.StopBGM();
+			soundManager.Poll();
 			// Calls finalize on every part, not just the current one.
 			foreach (System.Collections.DictionaryEntry de in gameParts)
 			{

@@ -137,14 +137,17 @@ namespace Zalletix.Model
         }
 
         /// <summary>
-        /// An event on the cell, with one action whose orders are still empty.
+        /// An event on the cell, with one action whose orders are still empty and which walks with
+        /// the game's first walking image.
         /// </summary>
         public Event CreateEvent(Point grid)
         {
             Event newEvent = new Event(NewID());
             newEvent.Name = "イベント" + newEvent.ID;
             newEvent.Position = grid;
-            newEvent.Actions.Add(new Action(NewID(), CreateOrder(typeof(TopLevelOrder))));
+            Action action = new Action(NewID(), CreateOrder(typeof(TopLevelOrder)));
+            action.WalkingImage = FirstMaterial(MaterialTypes.CharacterWalkingImage);
+            newEvent.Actions.Add(action);
             return newEvent;
         }
 

@@ -1,5 +1,4 @@
 using System.Collections;
-using QuartzTypeLib;
 
 namespace Zalletix.Sound {
     /// <summary>

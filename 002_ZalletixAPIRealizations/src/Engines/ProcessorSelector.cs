@@ -5,7 +5,6 @@ using Zalletix.API.Realizations.Engines.Processors;
 using Zalletix.API.Interfaces;
 using Zalletix.Framework.Logging;
 using Zalletix.Model;
-using Zalletix.API.Interfaces.Goals;
 
 namespace Zalletix.API.Realizations.Engines
 {

@@ -88,7 +88,7 @@ namespace Zalletix.API.Realizations.Parts
                     if (keyStates.Count > 0 && moveNum <= 0 && mode == Walking)
                     {
                         // 決定キーが入力されていたら
-                        if (keyStates.Contains(MessageTypes.OK))
+                        if (keyStates.Contains(MessageTypes.EnterKeyDown))
                         {
                             // スタートイベントを実行
                             if (engineAPI.EngineWindow.StartEvent(new System.Drawing.Point(x + 9, y + 7)))
@@ -97,9 +97,9 @@ namespace Zalletix.API.Realizations.Parts
                             }
                             // OK is taken out so one press does not start the event again on the
                             // next tick.
-                            keyStates.Remove(MessageTypes.OK);
+                            keyStates.Remove(MessageTypes.EnterKeyDown);
                         }
-                        else if (keyStates.Contains(MessageTypes.Cancel))
+                        else if (keyStates.Contains(MessageTypes.CancelKeyDown))
                         {
                             menuMode.Start();
                             mode = Menu;
@@ -136,7 +136,7 @@ namespace Zalletix.API.Realizations.Parts
                 // 最も上のモードがイベント
                 if (mode == Event)
                 {
-                    MessageTypes key = MessageTypes.Default;
+                    MessageTypes key = MessageTypes.Nothing;
                     // Default is sent when no key is held, so events still move forward with no
                     // input.
                     if (keyStates.Count > 0) key = (MessageTypes)keyStates[0];
@@ -175,52 +175,52 @@ namespace Zalletix.API.Realizations.Parts
         {
             switch (eventType)
             {
-                case MessageTypes.Up:
-                case MessageTypes.Left:
-                case MessageTypes.Right:
-                case MessageTypes.Down:
-                case MessageTypes.OK:
-                case MessageTypes.Cancel:
+                case MessageTypes.TopKeyDown:
+                case MessageTypes.LeftKeyDown:
+                case MessageTypes.RightKeyDown:
+                case MessageTypes.DownKeyDown:
+                case MessageTypes.EnterKeyDown:
+                case MessageTypes.CancelKeyDown:
                     // Each key is stored once. The order of the list is the order of the presses.
                     if (!keyStates.Contains(eventType))
                     {
                         keyStates.Add(eventType);
                     }
                     break;
-                case MessageTypes.UpKeyUp:
-                    if (keyStates.Contains(MessageTypes.Up))
+                case MessageTypes.TopKeyUp:
+                    if (keyStates.Contains(MessageTypes.TopKeyDown))
                     {
-                        keyStates.Remove(MessageTypes.Up);
+                        keyStates.Remove(MessageTypes.TopKeyDown);
                     }
                     break;
                 case MessageTypes.LeftKeyUp:
-                    if (keyStates.Contains(MessageTypes.Left))
+                    if (keyStates.Contains(MessageTypes.LeftKeyDown))
                     {
-                        keyStates.Remove(MessageTypes.Left);
+                        keyStates.Remove(MessageTypes.LeftKeyDown);
                     }
                     break;
                 case MessageTypes.RightKeyUp:
-                    if (keyStates.Contains(MessageTypes.Right))
+                    if (keyStates.Contains(MessageTypes.RightKeyDown))
                     {
-                        keyStates.Remove(MessageTypes.Right);
+                        keyStates.Remove(MessageTypes.RightKeyDown);
                     }
                     break;
                 case MessageTypes.DownKeyUp:
-                    if (keyStates.Contains(MessageTypes.Down))
+                    if (keyStates.Contains(MessageTypes.DownKeyDown))
                     {
-                        keyStates.Remove(MessageTypes.Down);
+                        keyStates.Remove(MessageTypes.DownKeyDown);
                     }
                     break;
-                case MessageTypes.OKKeyUp:
-                    if (keyStates.Contains(MessageTypes.OK))
+                case MessageTypes.EnterKeyUp:
+                    if (keyStates.Contains(MessageTypes.EnterKeyDown))
                     {
-                        keyStates.Remove(MessageTypes.OK);
+                        keyStates.Remove(MessageTypes.EnterKeyDown);
                     }
                     break;
                 case MessageTypes.CancelKeyUp:
-                    if (keyStates.Contains(MessageTypes.Cancel))
+                    if (keyStates.Contains(MessageTypes.CancelKeyDown))
                     {
-                        keyStates.Remove(MessageTypes.Cancel);
+                        keyStates.Remove(MessageTypes.CancelKeyDown);
                     }
                     break;
             }

@@ -89,17 +89,17 @@ namespace Zalletix.API.Realizations.Parts
 		{
 			switch (eventType)
 			{
-				case MessageTypes.MOVE_RIGHT:
+				case MessageTypes.RightKeyDown:
 					selectWindow.Next();
 					break;
-				case MessageTypes.MOVE_LEFT:
+				case MessageTypes.LeftKeyDown:
 					selectWindow.Previous();
 					break;
-				case MessageTypes.DECIDE:
+				case MessageTypes.EnterKeyDown:
 					// Index 0 starts field play, 1 does nothing and 2 ends the game.
 					if (selectWindow.CurrentIndex == 0)
 					{
-						controller.ChangeGamePart(GamePartTypes.FIELD_2D);
+						controller.ChangeGamePart(GamePartTypes.Field2D);
 					}
 					else if (selectWindow.CurrentIndex == 1)
 					{
@@ -109,7 +109,7 @@ namespace Zalletix.API.Realizations.Parts
 						controller.IsExit = true;
 					}
 					break;
-				case MessageTypes.CANCEL:
+				case MessageTypes.CancelKeyDown:
 					break;
 			}
 		}

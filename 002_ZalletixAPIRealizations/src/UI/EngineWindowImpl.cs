@@ -11,7 +11,6 @@ using Zalletix.API.Interfaces.Enums;
 using Zalletix.Model.Events;
 using System.Drawing.Imaging;
 using Zalletix.API.Realizations.Engines;
-using Zalletix.Framework.IO;
 using Zalletix.Framework.Logging;
 
 namespace Zalletix.API.Realizations.UI

@@ -1,6 +1,5 @@
 using Zalletix.GameRendering;
 using Zalletix.API.Interfaces.UI;
-using Zalletix.Model.Characters;
 using Zalletix.API.Interfaces.Model;
 using Zalletix.Framework.Logging;
 using Zalletix.API.Realizations.UI.Renderers;

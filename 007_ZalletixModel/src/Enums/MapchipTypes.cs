@@ -9,6 +9,10 @@ namespace Zalletix.Model.Enums
         //	使用上陸不能
         LandingFailure,
         //	使用上侵入不能
-        InvasionFailure
+        InvasionFailure,
+        //	森林
+        Forest,
+        //	高山
+        Mountain
     }
 }

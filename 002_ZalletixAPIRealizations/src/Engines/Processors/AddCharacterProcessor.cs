@@ -19,7 +19,7 @@ namespace Zalletix.API.Realizations.Engines.Processors
 
         public override bool Do(MessageTypes message)
         {
-            this.order = c as AddCharacterOrder;
+            this.order = base.order as AddCharacterOrder;
             if (this.order != null)
             {
                 this.EngineAPI.Game.CurrentParty.AddCharacter(order.Character.ID);

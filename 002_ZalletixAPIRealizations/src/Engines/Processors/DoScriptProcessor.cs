@@ -1,7 +1,4 @@
 using System;
-using IronPython.Hosting;
-using IronPython.Compiler;
-using Microsoft.Scripting.Hosting;
 using Zalletix.API.Interfaces;
 using Zalletix.Model.Processable.Orders;
 using Zalletix.API.Interfaces.Extensions;

@@ -19,7 +19,7 @@ namespace Zalletix.API.Realizations.Engines.Processors
 
         public override bool Do(MessageTypes message)
         {
-            this.order = c as RemoveCharacterOrder;
+            this.order = base.order as RemoveCharacterOrder;
             if (this.order != null)
             {
                 this.EngineAPI.Game.CurrentParty.RemoveCharacter(order.Character.ID);

@@ -23,12 +23,12 @@ namespace Zalletix.API.Realizations.Engines.Processors
 			bool result = false;
 			switch (message)
 			{
-				case MessageTypes.CANCEL:
-				case MessageTypes.DECIDE:
-				case MessageTypes.MOVE_DOWN:
-				case MessageTypes.MOVE_LEFT:
-				case MessageTypes.MOVE_RIGHT:
-				case MessageTypes.MOVE_UP:
+				case MessageTypes.CancelKeyDown:
+				case MessageTypes.EnterKeyDown:
+				case MessageTypes.DownKeyDown:
+				case MessageTypes.LeftKeyDown:
+				case MessageTypes.RightKeyDown:
+				case MessageTypes.TopKeyDown:
 					result = true;
 					break;
 				default:

@@ -39,18 +39,18 @@ namespace Zalletix.API.Realizations.Engines.Processors
 			bool result = false;
 			switch (message)
 			{
-				case MessageTypes.DECIDE:
+				case MessageTypes.EnterKeyDown:
 					result = true;
 					break;
-				case MessageTypes.MOVE_LEFT:
+				case MessageTypes.LeftKeyDown:
 					selectWindow.SelectPrevious();
 					break;
-				case MessageTypes.MOVE_RIGHT:
+				case MessageTypes.RightKeyDown:
 					selectWindow.SelectNext();
 					break;
-				case MessageTypes.MOVE_UP:
+				case MessageTypes.TopKeyDown:
 					break;
-				case MessageTypes.MOVE_DOWN:
+				case MessageTypes.DownKeyDown:
 					break;
 			}
 			// Left and right change the selection, and only DECIDE ends the wait.

@@ -94,21 +94,21 @@ namespace Zalletix.API.Realizations.Parts.Modes
 
         private bool executeRoot(ArrayList keyStates)
         {
-            if (keyStates.Contains(MessageTypes.Cancel))
+            if (keyStates.Contains(MessageTypes.CancelKeyDown))
             {
                 // Returning true tells Field2DPart to call End and go back to walking.
                 return true; // 消えましたよ報告
             }
 
-            if (keyStates.Contains(MessageTypes.Up))
+            if (keyStates.Contains(MessageTypes.TopKeyDown))
             {
                 menuWindow.MainSelecctWindow.SelectPrevious();
             }
-            else if (keyStates.Contains(MessageTypes.Down))
+            else if (keyStates.Contains(MessageTypes.DownKeyDown))
             {
                 menuWindow.MainSelecctWindow.SelectNext();
             }
-            else if (keyStates.Contains(MessageTypes.OK))
+            else if (keyStates.Contains(MessageTypes.EnterKeyDown))
             {
                 // The root option index maps to blocks: 0 gives 100 (Item), 2 gives 300 (Status),
                 // 5 gives 600 (Exit). Any index past 5 reaches no handler.
@@ -147,7 +147,7 @@ namespace Zalletix.API.Realizations.Parts.Modes
 
             else if (mode == StatusCharaSelect)
             {
-                if (keyStates.Contains(MessageTypes.Cancel))
+                if (keyStates.Contains(MessageTypes.CancelKeyDown))
                 {
                     menuWindow.TextWindow.SetText("");
                     menuWindow.CharacterListWindow.EndSelectMode();
@@ -155,15 +155,15 @@ namespace Zalletix.API.Realizations.Parts.Modes
                     return false;
                 }
 
-                if (keyStates.Contains(MessageTypes.Up))
+                if (keyStates.Contains(MessageTypes.TopKeyDown))
                 {
                     menuWindow.CharacterListWindow.SelectPrevious();
                 }
-                else if (keyStates.Contains(MessageTypes.Down))
+                else if (keyStates.Contains(MessageTypes.DownKeyDown))
                 {
                     menuWindow.CharacterListWindow.SelectNext();
                 }
-                else if (keyStates.Contains(MessageTypes.OK))
+                else if (keyStates.Contains(MessageTypes.EnterKeyDown))
                 {
                     mode = StatusCharaShow;
                     // The list index is used straight as an index into party Members.
@@ -177,7 +177,7 @@ namespace Zalletix.API.Realizations.Parts.Modes
             else if (mode == StatusCharaShow)
             {
                 // Only Cancel is read here, and it goes back to choosing a character.
-                if (keyStates.Contains(MessageTypes.Cancel))
+                if (keyStates.Contains(MessageTypes.CancelKeyDown))
                 {
                     menuWindow.TextWindow.SetText("");
                     menuWindow.CloseCharacterStatus();
@@ -222,7 +222,7 @@ namespace Zalletix.API.Realizations.Parts.Modes
             // はいOKでゲームを終了する
             else if (mode == ExitYesNoSelect)
             {
-                if (keyStates.Contains(MessageTypes.Cancel))
+                if (keyStates.Contains(MessageTypes.CancelKeyDown))
                 {
                     // キャンセルボタンで終了。
                     engineAPI.EngineWindow.CloseTextWindow();
@@ -232,15 +232,15 @@ namespace Zalletix.API.Realizations.Parts.Modes
                     return false;
                 }
 
-                if (keyStates.Contains(MessageTypes.Up))
+                if (keyStates.Contains(MessageTypes.TopKeyDown))
                 {
                     menuWindow.SubSelecctWindow.SelectPrevious();
                 }
-                else if (keyStates.Contains(MessageTypes.Down))
+                else if (keyStates.Contains(MessageTypes.DownKeyDown))
                 {
                     menuWindow.SubSelecctWindow.SelectNext();
                 }
-                else if (keyStates.Contains(MessageTypes.OK))
+                else if (keyStates.Contains(MessageTypes.EnterKeyDown))
                 {
                     // Index 0 is the first option of the yes/no window and ends the game. Any
                     // other index goes back.
@@ -262,7 +262,7 @@ namespace Zalletix.API.Realizations.Parts.Modes
             else if (mode == ExitEffect)
             {
                 // The game only closes after one more OK press, so the goodbye text can be read.
-                if (keyStates.Contains(MessageTypes.OK))
+                if (keyStates.Contains(MessageTypes.EnterKeyDown))
                 {
                     this.engineAPI.CloseGame();
                     return true;// ゲーム終了

@@ -57,7 +57,7 @@ namespace Zalletix.API.Realizations.UI.Renderers {
 
       set {
         switch (value) {
-          case MapEditModeTypes.None: ChangeToNone (); break;
+          case MapEditModeTypes.Map: ChangeToNone (); break;
           case MapEditModeTypes.Collision: ChangeToCollision (); break;
           case MapEditModeTypes.Encount: ChangeToEncount (); break;
           case MapEditModeTypes.Link: ChangeToLink (); break;
@@ -91,7 +91,7 @@ namespace Zalletix.API.Realizations.UI.Renderers {
         attributeLayer = sceneView.AddLayer ();
         frameLayer = sceneView.AddLayer ();
 
-        Material material = game.Materials.GetMaterialByFileName (MaterialTypes.Window, "SelectFrame.bmp");
+        Material material = game.Materials.GetMaterialByFileName (MaterialTypes.SystemImage, "SelectFrame.bmp");
 
         // Makes the frame's background color transparent, keyed on its top-left pixel.
         material.IsTransparencyByTopLeftPixel = true;
@@ -159,7 +159,7 @@ namespace Zalletix.API.Realizations.UI.Renderers {
       attributeLayer.AddGameRenderingView (attributeTile);
       attributeLayer.AddGameRenderingView (attributeText);
       // Runs the setter so the overlay starts hidden.
-      AttributeType = MapEditModeTypes.None;
+      AttributeType = MapEditModeTypes.Map;
     }
 
     public void SetMapchipPosition (int x, int y, int tileIndex) {
@@ -169,7 +169,7 @@ namespace Zalletix.API.Realizations.UI.Renderers {
     }
 
     void ChangeToNone () {
-      attributeType = MapEditModeTypes.None;
+      attributeType = MapEditModeTypes.Map;
       attributeTile.Visible = false;
       attributeText.Visible = false;
     }
@@ -701,32 +701,32 @@ namespace Zalletix.API.Realizations.UI.Renderers {
       // The edge indices go 0 top, 1 right, 2 bottom, 3 left. Moving down needs the source's
       // bottom edge and the target's top edge both open (true), and each direction checks its
       // opposite pair the same way.
-      if (eventType.Equals (MessageTypes.Down)) {
+      if (eventType.Equals (MessageTypes.DownKeyDown)) {
         if (toMapchip.GetCollision (0) && fromMapchip.GetCollision (2)) can = true;
       }
-      else if (eventType.Equals (MessageTypes.Up)) {
+      else if (eventType.Equals (MessageTypes.TopKeyDown)) {
         if (toMapchip.GetCollision (2) && fromMapchip.GetCollision (0)) can = true;
       }
-      else if (eventType.Equals (MessageTypes.Left)) {
+      else if (eventType.Equals (MessageTypes.LeftKeyDown)) {
         if (toMapchip.GetCollision (1) && fromMapchip.GetCollision (3)) can = true;
       }
-      else if (eventType.Equals (MessageTypes.Right)) {
+      else if (eventType.Equals (MessageTypes.RightKeyDown)) {
         if (toMapchip.GetCollision (3) && fromMapchip.GetCollision (1)) can = true;
       }
 
       // On a box map the outer border blocks movement even when the chips allow it. Other maps
       // wrap around at the edges.
       if (currentMap.IsBoxMap) {
-        if (eventType.Equals (MessageTypes.Down)) {
+        if (eventType.Equals (MessageTypes.DownKeyDown)) {
           if (fromY == currentMap.Height - 1) can = false;
         }
-        else if (eventType.Equals (MessageTypes.Up)) {
+        else if (eventType.Equals (MessageTypes.TopKeyDown)) {
           if (fromY == 0) can = false;
         }
-        else if (eventType.Equals (MessageTypes.Left)) {
+        else if (eventType.Equals (MessageTypes.LeftKeyDown)) {
           if (fromX == 0) can = false;
         }
-        else if (eventType.Equals (MessageTypes.Right)) {
+        else if (eventType.Equals (MessageTypes.RightKeyDown)) {
           if (fromX == currentMap.Width - 1) can = false;
         }
       }
@@ -752,18 +752,18 @@ namespace Zalletix.API.Realizations.UI.Renderers {
 
     public Point GetDestPoint (int direction, Point currentPoint) {
       // Any direction code not among the four constants falls back to Down.
-      Zalletix.API.Interfaces.Enums.MessageTypes eventType = MessageTypes.Down;
+      Zalletix.API.Interfaces.Enums.MessageTypes eventType = MessageTypes.DownKeyDown;
       if (direction == FieldRenderer.Down) {
-        eventType = MessageTypes.Down;
+        eventType = MessageTypes.DownKeyDown;
       }
       else if (direction == FieldRenderer.Top) {
-        eventType = MessageTypes.Up;
+        eventType = MessageTypes.TopKeyDown;
       }
       else if (direction == FieldRenderer.Right) {
-        eventType = MessageTypes.Right;
+        eventType = MessageTypes.RightKeyDown;
       }
       else if (direction == FieldRenderer.Left) {
-        eventType = MessageTypes.Left;
+        eventType = MessageTypes.LeftKeyDown;
       }
       return GetDestPoint (eventType, currentPoint);
     }
@@ -772,20 +772,20 @@ namespace Zalletix.API.Realizations.UI.Renderers {
       int x = NormalX (currentPoint.X);
       int y = NormalY (currentPoint.Y);
 
-      if (eventType.Equals (MessageTypes.Down)) {
+      if (eventType.Equals (MessageTypes.DownKeyDown)) {
         y += 1;
       }
-      else if (eventType.Equals (MessageTypes.Up)) {
+      else if (eventType.Equals (MessageTypes.TopKeyDown)) {
         y -= 1;
         // Wraps explicitly before normalizing, so the result is always inside the map. Down and
         // Right overflow is wrapped by NormalX/NormalY below.
         if (y < 0) y = currentMap.Height - 1;
       }
-      else if (eventType.Equals (MessageTypes.Left)) {
+      else if (eventType.Equals (MessageTypes.LeftKeyDown)) {
         x -= 1;
         if (x < 0) x = currentMap.Width - 1;
       }
-      else if (eventType.Equals (MessageTypes.Right)) {
+      else if (eventType.Equals (MessageTypes.RightKeyDown)) {
         x += 1;
       }
       x = NormalX (x);
@@ -808,16 +808,16 @@ namespace Zalletix.API.Realizations.UI.Renderers {
     }
 
     public void SetDirection (Zalletix.API.Interfaces.Enums.MessageTypes direction) {
-      if (direction.Equals (MessageTypes.Down)) {
+      if (direction.Equals (MessageTypes.DownKeyDown)) {
         HeroView.ActiveIndex = FieldRenderer.Down;
       }
-      else if (direction.Equals (MessageTypes.Up)) {
+      else if (direction.Equals (MessageTypes.TopKeyDown)) {
         HeroView.ActiveIndex = FieldRenderer.Top;
       }
-      else if (direction.Equals (MessageTypes.Left)) {
+      else if (direction.Equals (MessageTypes.LeftKeyDown)) {
         HeroView.ActiveIndex = FieldRenderer.Left;
       }
-      else if (direction.Equals (MessageTypes.Right)) {
+      else if (direction.Equals (MessageTypes.RightKeyDown)) {
         HeroView.ActiveIndex = FieldRenderer.Right;
       }
       playingGame.CurrentParty.CurrentLocation.Direction = HeroView.ActiveIndex;
@@ -827,19 +827,19 @@ namespace Zalletix.API.Realizations.UI.Renderers {
       // Position is a Point struct, so this is a copy. The change only takes effect through the
       // assignment back to CurrentLocation below.
       Point position = playingGame.CurrentParty.CurrentLocation.Position;
-      if (eventType.Equals (MessageTypes.Down)) {
+      if (eventType.Equals (MessageTypes.DownKeyDown)) {
         position.Y += FieldRenderer.MovePitch;
         characterView.ActiveIndex = FieldRenderer.Down;
       }
-      else if (eventType.Equals (MessageTypes.Up)) {
+      else if (eventType.Equals (MessageTypes.TopKeyDown)) {
         position.Y -= FieldRenderer.MovePitch;
         characterView.ActiveIndex = FieldRenderer.Top;
       }
-      else if (eventType.Equals (MessageTypes.Left)) {
+      else if (eventType.Equals (MessageTypes.LeftKeyDown)) {
         position.X -= FieldRenderer.MovePitch;
         characterView.ActiveIndex = FieldRenderer.Left;
       }
-      else if (eventType.Equals (MessageTypes.Right)) {
+      else if (eventType.Equals (MessageTypes.RightKeyDown)) {
         position.X += FieldRenderer.MovePitch;
         characterView.ActiveIndex = FieldRenderer.Right;
       }

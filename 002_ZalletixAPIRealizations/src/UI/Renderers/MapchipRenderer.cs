@@ -6,7 +6,6 @@ using Zalletix.Framework;
 using Zalletix.GameRendering;
 using System.Drawing;
 using Zalletix.Model.Maps;
-using Zalletix.Model.Characters;
 using System.Windows.Forms;
 using Zalletix.Framework.Logging;
 using Zalletix.Model.Configurations;
@@ -63,7 +62,7 @@ namespace Zalletix.API.Realizations.UI.Renderers
 				// then the text and cursor.
 				textLayer = sceneView.AddLayer();
 
-				Material m = game.Materials.GetMaterialByFileName(MaterialTypes.IMAGE_MAPCHIP, "ChipCursor.png");
+				Material m = game.Materials.GetMaterialByFileName(MaterialTypes.MapchipImage, "ChipCursor.png");
 				// Set before the view is made so that the cursor's top-left pixel colour is drawn
 				// as transparent.
 				m.IsTransparencyByTopLeftPixel = true;
@@ -97,9 +96,9 @@ namespace Zalletix.API.Realizations.UI.Renderers
 		public static TileViewWrapper CreateAttributeTileView(Game game, Size tileSize, GameRenderingFactory factory)
 		{
 			ArrayList tip = new ArrayList();
-			tip.Add(game.Materials.GetMaterialByFileName(MaterialTypes.IMAGE_MAPCHIP, "Empty.png").GetFullName());
-			tip.Add(game.Materials.GetMaterialByFileName(MaterialTypes.IMAGE_MAPCHIP, "collisionArrow.png").GetFullName());
-			tip.Add(game.Materials.GetMaterialByFileName(MaterialTypes.IMAGE_MAPCHIP, "event.png").GetFullName());
+			tip.Add(game.Materials.GetMaterialByFileName(MaterialTypes.MapchipImage, "Empty.png").GetFullName());
+			tip.Add(game.Materials.GetMaterialByFileName(MaterialTypes.MapchipImage, "collisionArrow.png").GetFullName());
+			tip.Add(game.Materials.GetMaterialByFileName(MaterialTypes.MapchipImage, "event.png").GetFullName());
 
 			ArrayList pass = new ArrayList();
 			pass.Add(false);
@@ -201,7 +200,7 @@ namespace Zalletix.API.Realizations.UI.Renderers
 					// Types other than these four keep whatever text the cell had before.
 					switch (chipSet[x, y].MapchipType)
 					{
-						case MapchipTypes.Plains:
+						case MapchipTypes.Normal:
 							attributeTile.SetText(x, y, "平地");
 							break;
 						case MapchipTypes.Sea:
