@@ -3,16 +3,10 @@
 using System;
 using System.Windows.Forms;
 using Zalletix.Framework;
-using Zalletix.Framework.Config;
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
-using Zalletix.Framework.Serialization;
-using Zalletix.Framework.Xml;
-using Zalletix.Framework.Storage;
-using Zalletix.Framework.Exceptions;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
-using Zalletix.Model.Variables;
 using Zalletix.GUI.Helpers;
 
 #endregion

@@ -3,11 +3,9 @@ using System.Data;
 using System.Windows.Forms;
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
-using Zalletix.GUI.Editor.Dialogs;
 using Zalletix.GUI.Helpers;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
-using Zalletix.Model.Functions;
 
 namespace Zalletix.GUI.Commands {
 	/// <summary>
@@ -156,7 +154,7 @@ namespace Zalletix.GUI.Commands {
 
 				// キャラクターを作成し、リストビューに追加する
 				chara = editingModelFactory.CreateCharacter();
-				ListViewItem itm = CommonListViewDesigner.AddItem(characterList, chara.Name, chara, (int)TaskbarListView.ImageListIndex.CharacterImage);
+				ListViewItem itm = CommonListViewDesigner.AddItem(characterList, chara.Name, chara, ImageIndexes.Character);
 				CharacterEditHelper.SetStatusToListView(itm, chara);
 				
                 Logger.Info("<End> Character を追加する：成功");
@@ -193,7 +191,7 @@ namespace Zalletix.GUI.Commands {
 				// キャラクターを作成し、リストビューに追加する
 				editingModelFactory.CurrentGame.Characters.Add(chara);
 				// AddItem also makes the re-added item the only selection and focuses the list.
-				ListViewItem itm = CommonListViewDesigner.AddItem(characterList, chara.Name, chara, (int)TaskbarListView.ImageListIndex.CharacterImage);
+				ListViewItem itm = CommonListViewDesigner.AddItem(characterList, chara.Name, chara, ImageIndexes.Character);
 				CharacterEditHelper.SetStatusToListView(itm, chara);
 
                 Logger.Info("<End> Redo: Character を追加する：成功");

@@ -5,7 +5,6 @@ using Zalletix.Framework.Logging;
 using Zalletix.Framework.Internationalization;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
-using Zalletix.GUI.Dlg;
 using Zalletix.GUI.Helpers;
 
 namespace Zalletix.GUI.Commands

@@ -4,7 +4,6 @@ using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
-using Zalletix.GUI.Dlg;
 using Zalletix.GUI.Helpers;
 using Zalletix.Framework.Internationalization;
 

@@ -1,5 +1,5 @@
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
@@ -25,7 +25,7 @@ namespace Zalletix.GUI.Commands
         /// <summary>
         /// マップのコレクション
         /// </summary>
-        private ArrayList mapList;
+        private List<Map> mapList;
 
         /// <summary>
         /// マップを作成するクラス
@@ -49,7 +49,7 @@ namespace Zalletix.GUI.Commands
         /// <param name="mapTree">親ツリービューのツリーのコレクション</param>
         /// <param name="selectedNode">マップを追加するノードのコレクション（選択がない場合はNull）</param>
         /// <param name="mapList">マップのコレクション</param>
-        public MapCreateCommand(EditingModelFactory editingModelFactory, TreeView mapTree, TreeNode selectedNode, ArrayList mapList)
+        public MapCreateCommand(EditingModelFactory editingModelFactory, TreeView mapTree, TreeNode selectedNode, List<Map> mapList)
         {
             this.editingModelFactory = editingModelFactory;
             this.mapTree = mapTree;

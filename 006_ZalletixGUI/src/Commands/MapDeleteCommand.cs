@@ -21,7 +21,7 @@ namespace Zalletix.GUI.Commands
         /// selectedNode must have a parent node whose Tag is a Map. Otherwise the constructor
         /// throws, and nothing catches it here.
         /// </summary>
-        public MapDeleteCommand(Model.Game game, TreeView mapTree, TreeNode selectedNode)
+        public MapDeleteCommand(Zalletix.Model.Game game, TreeView mapTree, TreeNode selectedNode)
         {
             this.mapTree = mapTree;
             this.selectedNode = selectedNode;

@@ -3,13 +3,11 @@ using Zalletix.Framework.Commands;
 using Zalletix.Model.Processable.Orders;
 using System.Windows.Forms;
 using Zalletix.GUI.Editor.Orders;
-using Zalletix.Framework.Utils;
 using Zalletix.Model.Processable;
 using Zalletix.Framework.Logging;
 using Zalletix.Model;
 using Zalletix.GUI.Helpers;
 using Zalletix.Model.Maps;
-using Zalletix.Model.Serialize;
 
 namespace Zalletix.GUI.Commands
 {

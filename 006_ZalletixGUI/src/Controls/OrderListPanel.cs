@@ -6,8 +6,6 @@ using Zalletix.Framework.Logging;
 using Zalletix.Framework.Internationalization;
 using Zalletix.Model;
 using Zalletix.Model.Processable.Orders;
-using Zalletix.Services;
-using Zalletix.Model.Scripting;
 namespace Zalletix.GUI.Controls
 {
 	/// <summary>

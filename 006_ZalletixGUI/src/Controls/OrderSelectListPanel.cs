@@ -7,22 +7,12 @@ using System.Resources;
 
 using Zalletix.GUI.Helpers;
 using Zalletix.GameRendering;
-using Zalletix.GameRendering.Actors;
-using Zalletix.GameRendering.Actors.Events;
-using Zalletix.GameRendering.Objects;
-using Zalletix.GameRendering.Viewpoints;
-using Zalletix.GameRendering.Helpers;
-using Zalletix.GameRendering.Graphs.Meshs;
-using Zalletix.API.Environments;
 using Zalletix.API.Realizations;
-using Zalletix.API.Runtimes;
 using Zalletix.Framework.Logging;
 using Zalletix.Model;
 using Zalletix.Model.Maps;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Processable.Orders;
-using Zalletix.Model.Processable.Events;
-using Zalletix.Model.Processable.Events.SystemEvents;
 using Zalletix.Model.Processable.Attributes;
 
 namespace Zalletix.GUI.Controls {	

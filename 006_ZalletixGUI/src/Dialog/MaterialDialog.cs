@@ -259,7 +259,7 @@ namespace Zalletix.GUI.Dialog
         {
             try
             {
-                if (this.materialType.Equals(MaterialTypes.Music))
+                if (this.materialType.Equals(MaterialTypes.Sounds))
                 {
                     openFileDialog.Filter = "音楽ファイル(*.MID;*.WAV;*.MP3)|*.MID;*.WAV;*.MP3";
                 }

@@ -8,7 +8,7 @@ using Zalletix.API.Realizations;
 
 namespace Zalletix.GUI.Editor
 {
-	public partial class TestPlayWindow : WeifenLuo.WinFormsUI.DockContent
+	public partial class TestPlayWindow : WeifenLuo.WinFormsUI.Docking.DockContent
 	{
         /// <summary>
         /// ゲーム

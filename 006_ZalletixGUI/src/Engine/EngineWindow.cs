@@ -5,7 +5,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using Zalletix.DataMapping.Binary;
 using Zalletix.GUI.Helpers;
 using Zalletix.API.Realizations;
@@ -136,7 +136,7 @@ namespace Zalletix.GUI.Engine
             this.AutoScaleBaseSize = new Size(5, 12);
             this.ClientSize = new Size(640, 481);
             this.Controls.Add(this.viewPanel);
-            this.DockableAreas = DockAreas.Float | DockAreas.Document;
+            this.DockAreas = DockAreas.Float | DockAreas.Document;
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.Icon = (Icon)resources.GetObject("$this.Icon");
             this.KeyPreview = true;

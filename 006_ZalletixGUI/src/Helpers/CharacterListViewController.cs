@@ -5,7 +5,6 @@ using Zalletix.Framework.Logging;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Configurations;
-using Zalletix.Model.Flags;
 
 
 namespace Zalletix.GUI.Helpers

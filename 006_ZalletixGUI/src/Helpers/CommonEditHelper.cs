@@ -8,7 +8,6 @@ using Zalletix.Framework;
 using Zalletix.Framework.Logging;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
-using Zalletix.Model.Flags;
 using Zalletix.Model.Configurations;
 using Zalletix.Framework.Internationalization;
 using Zalletix.Model.Maps;

@@ -58,7 +58,7 @@ namespace Zalletix.GUI.Helpers {
 						}
 					}
 				}
-			}catch (Exception e) {Logger.Log(Zalletix.Framework.Logging.LogLevels.INFO, e.ToString());}
+			}catch (Exception e) {Logger.Log(Zalletix.Framework.Logging.LogLevels.Info, e.ToString());}
 			return null;
 		}
 

@@ -2,10 +2,8 @@ using System.Windows.Forms;
 
 using Zalletix.Model;
 using Zalletix.Model.Casts;
-using Zalletix.GUI.Editor.Main;
 
 using Zalletix.GameRendering;
-using Zalletix.GameRendering.MapEditing;
 namespace Zalletix.GUI.Helpers
 {
 	/// <summary>

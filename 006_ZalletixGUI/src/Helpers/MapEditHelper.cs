@@ -2,16 +2,13 @@
 
 using System;
 using System.Windows.Forms;
-using WeifenLuo.WinFormsUI;
-using Zalletix.Framework.Exceptions;
+using WeifenLuo.WinFormsUI.Docking;
 using Zalletix.Framework.Logging;
 using Zalletix.Framework;
 using Zalletix.Model;
 using Zalletix.Model.Enums;
-using Zalletix.Model.Utils;
 using Zalletix.Model.Maps;
 using Zalletix.GameRendering;
-using Zalletix.Services;
 using Zalletix.API.Realizations.UI.Renderers;
 
 #endregion

@@ -19,21 +19,21 @@ namespace Zalletix.GUI.Helpers {
 		public static void KeyDown(Keys key, GameController gameController) {
 			switch (key) {
 				case Keys.Z:
-				case Keys.Return:						gameController.SendEvent(MessageTypes.ACTION, null);					break;
+				case Keys.Return:						gameController.SendEvent(MessageTypes.EnterKeyDown, null);					break;
 				case Keys.X:
-				case Keys.Escape:						gameController.SendEvent(MessageTypes.CANCEL, null);					break;
+				case Keys.Escape:						gameController.SendEvent(MessageTypes.CancelKeyDown, null);					break;
 				case Keys.NumPad8:
-				case Keys.Up:							gameController.SendEvent(MessageTypes.UP, null);						break;
+				case Keys.Up:							gameController.SendEvent(MessageTypes.TopKeyDown, null);						break;
 				case Keys.NumPad6:
-				case Keys.Right:						gameController.SendEvent(MessageTypes.RIGHT, null);					break;
+				case Keys.Right:						gameController.SendEvent(MessageTypes.RightKeyDown, null);					break;
 				case Keys.NumPad2:
-				case Keys.Down:							gameController.SendEvent(MessageTypes.DOWN, null);					break;
+				case Keys.Down:							gameController.SendEvent(MessageTypes.DownKeyDown, null);					break;
 				case Keys.NumPad4:
-				case Keys.Left:							gameController.SendEvent(MessageTypes.LEFT, null);					break;
-				case Keys.NumPad9:						gameController.SendEvent(MessageTypes.UPPER_RIGHT, null);				break; 
-				case Keys.NumPad3:						gameController.SendEvent(MessageTypes.DOWN_RIGHT, null);				break; 
-				case Keys.NumPad1:						gameController.SendEvent(MessageTypes.DOWN_LEFT, null);				break; 
-				case Keys.NumPad7:						gameController.SendEvent(MessageTypes.UPPER_LEFT, null);				break;
+				case Keys.Left:							gameController.SendEvent(MessageTypes.LeftKeyDown, null);					break;
+				case Keys.NumPad9:						gameController.SendEvent(MessageTypes.TopRightKeyDown, null);				break; 
+				case Keys.NumPad3:						gameController.SendEvent(MessageTypes.DownRightKeyDown, null);				break; 
+				case Keys.NumPad1:						gameController.SendEvent(MessageTypes.DownLeftKeyDown, null);				break; 
+				case Keys.NumPad7:						gameController.SendEvent(MessageTypes.TopLeftKeyDown, null);				break;
 			}
 		}
 		/// <summary>
@@ -43,21 +43,21 @@ namespace Zalletix.GUI.Helpers {
 		public static void KeyUp(Keys key, GameController gameController) {
 			switch (key) {
 				case Keys.Return:
-				case Keys.Z:							gameController.SendEvent(MessageTypes.UP_ACTION, null);				break;
+				case Keys.Z:							gameController.SendEvent(MessageTypes.EnterKeyUp, null);				break;
 				case Keys.X:
-				case Keys.Escape:						gameController.SendEvent(MessageTypes.UP_CANCEL, null);				break;
+				case Keys.Escape:						gameController.SendEvent(MessageTypes.CancelKeyUp, null);				break;
 				case Keys.NumPad8:
-				case Keys.Up:							gameController.SendEvent(MessageTypes.UP_UP, null);					break;
+				case Keys.Up:							gameController.SendEvent(MessageTypes.TopKeyUp, null);					break;
 				case Keys.NumPad6:
-				case Keys.Right:						gameController.SendEvent(MessageTypes.UP_RIGHT, null);				break;
+				case Keys.Right:						gameController.SendEvent(MessageTypes.RightKeyUp, null);				break;
 				case Keys.NumPad2:
-				case Keys.Down:							gameController.SendEvent(MessageTypes.UP_DOWN, null);					break;
+				case Keys.Down:							gameController.SendEvent(MessageTypes.DownKeyUp, null);					break;
 				case Keys.NumPad4:
-				case Keys.Left:							gameController.SendEvent(MessageTypes.UP_LEFT, null);					break;
-				case Keys.NumPad9:						gameController.SendEvent(MessageTypes.UP_UPPER_RIGHT, null);			break; 
-				case Keys.NumPad3:						gameController.SendEvent(MessageTypes.UP_DOWN_RIGHT, null);			break; 
-				case Keys.NumPad1:						gameController.SendEvent(MessageTypes.UP_DOWN_LEFT, null);			break; 
-				case Keys.NumPad7:						gameController.SendEvent(MessageTypes.UP_UPPER_LEFT, null);			break;
+				case Keys.Left:							gameController.SendEvent(MessageTypes.LeftKeyUp, null);					break;
+				case Keys.NumPad9:						gameController.SendEvent(MessageTypes.TopRightKeyUp, null);			break; 
+				case Keys.NumPad3:						gameController.SendEvent(MessageTypes.DownRightKeyUp, null);			break; 
+				case Keys.NumPad1:						gameController.SendEvent(MessageTypes.DownLeftKeyUp, null);			break; 
+				case Keys.NumPad7:						gameController.SendEvent(MessageTypes.TopLeftKeyUp, null);			break;
 			}
 		}
 		/// <summary>
@@ -66,8 +66,8 @@ namespace Zalletix.GUI.Helpers {
 		/// </summary>
 		public static void MouseDown(MouseEventArgs e, GameController gameController) {
 			switch (e.Button) {
-				case MouseButtons.Left:					gameController.SendEvent(MessageTypes.MOUSE, new Point(e.X, e.Y));	break;
-				case MouseButtons.Right:					gameController.SendEvent(MessageTypes.TURN, new Point(e.X, e.Y));	break;
+				case MouseButtons.Left:					gameController.SendEvent(MessageTypes.LeftMouseDown, new Point(e.X, e.Y));	break;
+				case MouseButtons.Right:					gameController.SendEvent(MessageTypes.RightMouseDown, new Point(e.X, e.Y));	break;
 			}
 		}
 		/// <summary>
@@ -75,8 +75,8 @@ namespace Zalletix.GUI.Helpers {
 		/// </summary>
 		public static void MouseUp(MouseEventArgs e, GameController gameController) {
 			switch (e.Button) {
-				case MouseButtons.Left:					gameController.SendEvent(MessageTypes.UP_MOUSE, new Point(e.X, e.Y));break;
-				case MouseButtons.Right:					gameController.SendEvent(MessageTypes.UP_TURN, new Point(e.X, e.Y));break;
+				case MouseButtons.Left:					gameController.SendEvent(MessageTypes.LeftMouseUp, new Point(e.X, e.Y));break;
+				case MouseButtons.Right:					gameController.SendEvent(MessageTypes.RightMouseUp, new Point(e.X, e.Y));break;
 			}
 		}
 		#endregion

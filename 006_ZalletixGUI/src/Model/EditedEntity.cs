@@ -7,7 +7,6 @@ using System.Resources;
 using Zalletix.GUI.Helpers;
 using Zalletix.GUI.Commands;
 using Zalletix.Framework.Commands;
-using Zalletix.GUI.Editor.MapCreators;
 using Zalletix.API.Realizations.UI.Renderers;
 using Zalletix.Model.Maps;
 using Zalletix.GUI.Commands.MapEditor;

@@ -2,30 +2,19 @@ using System.Windows.Forms;
 
 using Zalletix.Model;
 using Zalletix.Model.Maps;
-using Zalletix.Model.Maps.Events;
 using Zalletix.Model.Casts;
-using Zalletix.Model.Scripting;
-using Zalletix.Model.Scripting.Visitors;
 using Zalletix.Model.Processable.Orders;
 
 using Zalletix.GUI.Properties;
-using Zalletix.GUI.Editor.Main;
 using Zalletix.GUI.Controls;
-using Zalletix.GUI.Dlg;
-using Zalletix.GUI.Services;
 using Zalletix.GUI.Editor.Dialogs;
 using Zalletix.GUI.Commands;
 
-using Zalletix.GameRendering.MapEditing;
 
 using Zalletix.Framework.Logging;
-using Zalletix.Framework.Services.Undoable;
-using Zalletix.Framework.Services;
 using Zalletix.Framework.Internationalization;
 using Zalletix.Framework.Commands;
-using Zalletix.Framework.Serialization;
 
-using Zalletix.Services;
 
 namespace Zalletix.GUI.Properties
 {

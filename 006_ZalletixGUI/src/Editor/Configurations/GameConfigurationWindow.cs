@@ -571,7 +571,7 @@ namespace Zalletix.GUI.Editor.Configurations
                 Game game = factory.CurrentGame;
 
                 //楽曲一覧から開始音楽を選択する。
-                MaterialDialog selectingMusicDialog = new MaterialDialog(factory, MaterialTypes.Music);
+                MaterialDialog selectingMusicDialog = new MaterialDialog(factory, MaterialTypes.Sounds);
                 selectingMusicDialog.ShowDialog();
 
                 // A cancelled or empty selection returns null, so the current music is kept.

@@ -11,7 +11,6 @@ using Zalletix.GameRendering;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Enums;
-using Zalletix.Services;
 using Zalletix.GUI.Dialog;
 using Zalletix.GUI.Helpers;
 using Zalletix.GUI.Model;
@@ -21,7 +20,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 	/// <summary>
 	/// キャラクタ編集画面
 	/// </summary>
-	public class CharacterEditor : WeifenLuo.WinFormsUI.DockContent
+	public class CharacterEditor : WeifenLuo.WinFormsUI.Docking.DockContent
 	{
 		#region フィールド
 		private System.ComponentModel.IContainer components;
@@ -470,7 +469,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.Controls.Add(this.acceptButton);
             this.Controls.Add(this.basicStatusGroup);
             this.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.characterBindingSource, "Name", true));
-            this.DockableAreas = WeifenLuo.WinFormsUI.DockAreas.Document;
+            this.DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas.Document;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
@@ -584,7 +583,7 @@ namespace Zalletix.GUI.Editor.Dialogs
                 Logger.Info("キャラクタ画像選択画面を表示する");
 
                 // 素材選択画面を表示する
-                MaterialDialog dialog = new MaterialDialog(this.factory, MaterialTypes.Image);
+                MaterialDialog dialog = new MaterialDialog(this.factory, MaterialTypes.CharacterWalkingImage);
                 dialog.ShowDialog();
                 // A null result means the dialog was dismissed without a choice, leaving the
                 // current image as it is.
@@ -612,7 +611,7 @@ namespace Zalletix.GUI.Editor.Dialogs
                 Logger.Info("顔選択画面を表示する");
 
                 // 素材選択画面を表示する
-                MaterialDialog dialog = new MaterialDialog(this.factory, MaterialTypes.Face);
+                MaterialDialog dialog = new MaterialDialog(this.factory, MaterialTypes.FaceImage);
                 dialog.ShowDialog();
                 // Face images are picked from the Face material type, not the general Image type
                 // used for walking images.

@@ -4,15 +4,11 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Zalletix.Framework.Logging;
 using Zalletix.Framework.Internationalization;
-using Zalletix.Services;
-using Zalletix.Model.Scripting;
 using Zalletix.Model.Casts;
 using Zalletix.GameRendering;
 using Zalletix.Model;
 using Zalletix.GUI.Commands;
-using Zalletix.GUI.Dlg;
 using System.Data;
-using Zalletix.Framework.Serialization;
 namespace Zalletix.GUI.Editor.Dialogs
 {
 	/// <summary>

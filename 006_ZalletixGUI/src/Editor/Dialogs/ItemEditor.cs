@@ -16,7 +16,7 @@ using Zalletix.Model.Casts;
 using Zalletix.Model.Processable.Attributes;
 using Zalletix.Model.Processable.Orders;
 
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace Zalletix.GUI.Editor.Dialogs
 {

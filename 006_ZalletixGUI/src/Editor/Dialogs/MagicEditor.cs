@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Processable.Orders;
@@ -492,7 +492,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.Controls.Add(this.acceptButton);
             this.Controls.Add(this.configImageGroup);
             this.Controls.Add(this.basicMagicGroup);
-            this.DockableAreas = ((WeifenLuo.WinFormsUI.DockAreas)(WeifenLuo.WinFormsUI.DockAreas.Document));
+            this.DockAreas = ((WeifenLuo.WinFormsUI.Docking.DockAreas)(WeifenLuo.WinFormsUI.Docking.DockAreas.Document));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -624,7 +624,7 @@ namespace Zalletix.GUI.Editor.Dialogs
         {
             try
             {
-                MaterialDialog dialog = new MaterialDialog(this.factory, Zalletix.Model.Enums.MaterialTypes.FaceImageGraphic);
+                MaterialDialog dialog = new MaterialDialog(this.factory, Zalletix.Model.Enums.MaterialTypes.MagicImage);
                 dialog.ShowDialog();
                 // A null result means nothing was chosen, and the current image stays in place.
                 if (dialog.ResultMaterial != null)
@@ -645,7 +645,7 @@ namespace Zalletix.GUI.Editor.Dialogs
         {
             try
             {
-                MaterialDialog dialog = new MaterialDialog(this.factory, Zalletix.Model.Enums.MaterialTypes.AnimationGraphic);
+                MaterialDialog dialog = new MaterialDialog(this.factory, Zalletix.Model.Enums.MaterialTypes.Anime);
                 dialog.ShowDialog();
                 if (dialog.ResultMaterial != null)
                 {

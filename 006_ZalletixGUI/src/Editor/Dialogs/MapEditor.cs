@@ -5,7 +5,7 @@ namespace Zalletix.GUI.Editor.Dialogs
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using WeifenLuo.WinFormsUI;
+    using WeifenLuo.WinFormsUI.Docking;
     using Zalletix.Model;
     using Zalletix.Model.Enums;
     using Zalletix.Model.Maps;
@@ -84,7 +84,7 @@ namespace Zalletix.GUI.Editor.Dialogs
                 rideModeButton.Tag = MapEditModeTypes.Ride;
                 encountModeButton.Tag = MapEditModeTypes.Encount;
 
-                penToolButton.Tag = MapEditorPenToolTypes.Free;
+                penToolButton.Tag = MapEditorPenToolTypes.Pen;
                 fillToolButton.Tag = MapEditorPenToolTypes.Fill;
                 rectToolButton.Tag = MapEditorPenToolTypes.Rect;
                 circleToolButton.Tag = MapEditorPenToolTypes.Circle;
@@ -422,7 +422,7 @@ namespace Zalletix.GUI.Editor.Dialogs
                 if (e.Button == MouseButtons.Left)
                 {
                     Maplayer changableLayer = this.currentLayer;
-                    if (this.penType == MapEditorPenToolTypes.Free)
+                    if (this.penType == MapEditorPenToolTypes.Pen)
                     {
                         if (this.map.Contains(new Point(grid_x, grid_y)))
                         {

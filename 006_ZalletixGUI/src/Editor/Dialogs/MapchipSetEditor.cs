@@ -3,17 +3,14 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using WeifenLuo.WinFormsUI;
-using Zalletix.Framework.Exceptions;
+using WeifenLuo.WinFormsUI.Docking;
 using Zalletix.Framework.Logging;
 using Zalletix.Framework.Commands;
 using Zalletix.Framework;
 using Zalletix.Model;
 using Zalletix.Model.Enums;
-using Zalletix.Model.Utils;
 using Zalletix.Model.Maps;
 using Zalletix.GameRendering;
-using Zalletix.Services;
 using Zalletix.GUI.Commands;
 using Zalletix.GUI.Dialog;
 using Zalletix.GUI.Helpers;
@@ -631,7 +628,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 			try
 			{
 				Logger.Info("マップチップ画像選択画面を表示する");
-				MaterialDialog setter = new MaterialDialog(factory, MaterialTypes.MapChip);
+				MaterialDialog setter = new MaterialDialog(factory, MaterialTypes.MapchipImage);
 				setter.ShowDialog();
 				// A null result means the dialog was closed without a choice, so the current image
 				// is kept.

@@ -44,11 +44,11 @@ namespace Zalletix.GUI.Editor.Dialogs
             // 
             // ZalletixLaboDialog
             // 
-            this.AllowRedocking = false;
+            this.AllowEndUserDocking = false;
             this.ClientSize = new System.Drawing.Size(546, 478);
             this.CloseButton = false;
             this.Controls.Add(this.webBrowser);
-            this.DockableAreas = WeifenLuo.WinFormsUI.DockAreas.Document;
+            this.DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas.Document;
             this.Name = "ZalletixLaboDialog";
             this.TabText = "ブラウザ";
             this.Text = "ブラウザ";

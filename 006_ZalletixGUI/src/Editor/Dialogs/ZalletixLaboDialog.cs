@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Zalletix.GUI.Editor.Dialogs
 {
-	public partial class ZalletixLaboDialog : WeifenLuo.WinFormsUI.DockContent
+	public partial class ZalletixLaboDialog : WeifenLuo.WinFormsUI.Docking.DockContent
 	{
         #region コンストラクタ
 

@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using Zalletix.Model;
-using Zalletix.Model.Scripting;
 using Zalletix.Model.Processable.Orders;
 
 using Zalletix.Framework.Logging;

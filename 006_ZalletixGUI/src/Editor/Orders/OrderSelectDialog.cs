@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using Zalletix.Framework.Logging;
 using Zalletix.Framework.Internationalization;
 using Zalletix.Model;
@@ -214,7 +214,7 @@ namespace Zalletix.GUI.Editor.Orders
 			this.Controls.Add(this.cancelButton);
 			this.Controls.Add(this.acceptButton);
 			this.Controls.Add(this.orderSelectPanel);
-			this.DockableAreas = WeifenLuo.WinFormsUI.DockAreas.DockRight;
+			this.DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas.DockRight;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;

@@ -8,8 +8,6 @@ using Zalletix.Model;
 using Zalletix.Model.Maps;
 using Zalletix.Model.Processable;
 using Zalletix.Model.Processable.Orders;
-using Zalletix.Model.Processable.Events;
-using Zalletix.Model.Processable.Events.SystemEvents;
 using Zalletix.Model.Processable.Attributes;
 
 using Zalletix.GUI.Helpers;

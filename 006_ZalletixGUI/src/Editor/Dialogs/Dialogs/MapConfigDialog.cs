@@ -1,16 +1,12 @@
 using System;
 using System.Windows.Forms;
 using Zalletix.Framework.Commands;
-using Zalletix.GUI.DataManage;
-using Zalletix.Framework.Utils;
 using Zalletix.Framework.Logging;
 using Zalletix.Model.Maps;
 using Zalletix.Model;
 using Zalletix.Model.Processable.Orders;
 using Zalletix.Model.Processable;
-using Zalletix.Model.Processable.Serialize;
 using Zalletix.GUI.Helpers;
-using Zalletix.GUI.ErrorCheckers;
 
 namespace Zalletix.GUI.Editor.Dialogs.Dialogs
 {

@@ -4,7 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using Zalletix.Framework;
 using Zalletix.Framework.Internationalization;
 using Zalletix.Framework.Logging;

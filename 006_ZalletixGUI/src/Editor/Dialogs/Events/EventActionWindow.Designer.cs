@@ -303,7 +303,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
             this.Controls.Add(this.startConditionGroup);
             this.Controls.Add(this.contentGroup);
             this.Controls.Add(this.basicGroup);
-            this.DockableAreas = WeifenLuo.WinFormsUI.DockAreas.Document;
+            this.DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas.Document;
             this.MinimumSize = new System.Drawing.Size(400, 300);
             this.Name = "EventActionWindow";
             this.ShowInTaskbar = false;

@@ -13,7 +13,7 @@ using Action = Zalletix.Model.Events.Action;
 
 namespace Zalletix.GUI.Editor.Dialogs.Events
 {
-    public partial class EventActionWindow : WeifenLuo.WinFormsUI.DockContent
+    public partial class EventActionWindow : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         //============================================================
         // Accessors
