@@ -66,7 +66,7 @@ namespace Zalletix.GUI.Commands
 		/// このコマンドを実行します。
 		/// </summary>
 		/// <returns></returns>
-		public bool Action()
+		public override bool Action()
 		{
 			try
 			{
@@ -93,7 +93,7 @@ namespace Zalletix.GUI.Commands
 		/// コマンドを元に戻します。
 		/// </summary>
 		/// <returns></returns>
-		public bool Undo()
+		public override bool Undo()
 		{
 			try
 			{
@@ -114,7 +114,7 @@ namespace Zalletix.GUI.Commands
 		/// やり直し
 		/// </summary>
 		/// <returns></returns>
-		public bool Redo()
+		public override bool Redo()
 		{
 			try
 			{

@@ -61,7 +61,7 @@ namespace Zalletix.GUI.Commands
 		/// このコマンドを実行します。
 		/// </summary>
 		/// <returns></returns>
-		public bool Action()
+		public override bool Action()
 		{
 			try
 			{
@@ -110,12 +110,12 @@ namespace Zalletix.GUI.Commands
 		/// コマンドを元に戻します。
 		/// </summary>
 		/// <returns></returns>
-		public bool Undo()
+		public override bool Undo()
 		{
 			try
 			{
-				// Undo and Redo report success without changing anything. The removed magic is
-				// stored in the field but is never put back.
+				editingModelFactory.CurrentGame.Magics.Add(magic);
+				MagicEditHelper.SetInfoToListView(CommonListViewDesigner.AddItem(magicList, magic.Name, magic, 2), magic);
 				return true;
 			}
 			catch (Exception ex)
@@ -130,10 +130,12 @@ namespace Zalletix.GUI.Commands
 		/// やり直し
 		/// </summary>
 		/// <returns></returns>
-		public bool Redo()
+		public override bool Redo()
 		{
 			try
 			{
+				editingModelFactory.CurrentGame.Magics.Remove(magic);
+				CommonListViewDesigner.RemoveItem(CommonListViewDesigner.GetItem(magicList, magic));
 				return true;
 			}
 			catch (Exception ex)

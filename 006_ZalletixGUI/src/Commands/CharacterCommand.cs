@@ -49,7 +49,7 @@ namespace Zalletix.GUI.Commands {
 		/// Must run before Undo or Redo: it records the current values, then applies the new ones
 		/// and refreshes the list item.
 		/// </summary>
-		public bool Action() {
+		public override bool Action() {
 			try {
                 Logger.Info("<Start> Character を変更する");
 
@@ -84,7 +84,7 @@ namespace Zalletix.GUI.Commands {
 			return false;
 		}
 
-		public bool Undo() {
+		public override bool Undo() {
 			try {
                 Logger.Info("<Start> Undo: Character を変更する");
 
@@ -110,7 +110,7 @@ namespace Zalletix.GUI.Commands {
 		/// Old values are not captured again; the snapshot taken by Action still describes the
 		/// state Undo returns to.
 		/// </summary>
-		public bool Redo() {
+		public override bool Redo() {
 			try {
                 Logger.Info("<Start> Redo: Character を変更する");
 
@@ -148,7 +148,7 @@ namespace Zalletix.GUI.Commands {
 			this.characterList = characterList;
 		}
 
-		public bool Action() {
+		public override bool Action() {
 			try {
                 Logger.Info("<Start> Character を追加する");
 
@@ -166,7 +166,7 @@ namespace Zalletix.GUI.Commands {
 			return false;
 		}
 
-		public bool Undo() {
+		public override bool Undo() {
 			try {
                 Logger.Info("<Start> Undo: Character を追加する");
 
@@ -184,7 +184,7 @@ namespace Zalletix.GUI.Commands {
 			return false;
 		}
 
-		public bool Redo() {
+		public override bool Redo() {
 			try {
                 Logger.Info("<Start> Redo: Character を追加する");
 

@@ -28,7 +28,7 @@ namespace Zalletix.GUI.Commands
 		/// <summary>
 		/// Deletes the first selected character, unless it belongs to the starting party.
 		/// </summary>
-		public bool Action()
+		public override bool Action()
 		{
 			try
 			{
@@ -76,7 +76,7 @@ namespace Zalletix.GUI.Commands
 			return false;
 		}
 
-		public bool Undo()
+		public override bool Undo()
 		{
 			try
 			{
@@ -99,7 +99,7 @@ namespace Zalletix.GUI.Commands
 			return false;
 		}
 
-		public bool Redo()
+		public override bool Redo()
 		{
 			try
 			{

@@ -30,7 +30,7 @@ namespace Zalletix.GUI.Commands
 		/// EquipmentPoint を作成する
 		/// </summary>
 		/// <returns>処理が成功したかどうか</returns>
-		public bool Action()
+		public override bool Action()
 		{
 			try
 			{
@@ -58,7 +58,7 @@ namespace Zalletix.GUI.Commands
 		/// Undo処理
 		/// </summary>
 		/// <returns>処理が成功したかどうか</returns>
-		public bool Undo()
+		public override bool Undo()
 		{
 			try
 			{
@@ -87,7 +87,7 @@ namespace Zalletix.GUI.Commands
 		/// Redo処理
 		/// </summary>
 		/// <returns>処理が成功したかどうか</returns>
-		public bool Redo()
+		public override bool Redo()
 		{
 			try
 			{

@@ -29,7 +29,7 @@ namespace Zalletix.GUI.Commands
             this.equipmentPointList = equipmentPointList;
         }
 
-        public bool Action()
+        public override bool Action()
         {
             try
             {
@@ -65,7 +65,7 @@ namespace Zalletix.GUI.Commands
             return false;
         }
 
-        public bool Undo()
+        public override bool Undo()
         {
             try
             {
@@ -87,7 +87,7 @@ namespace Zalletix.GUI.Commands
             return false;
         }
 
-        public bool Redo()
+        public override bool Redo()
         {
             try
             {

@@ -39,7 +39,7 @@ namespace Zalletix.GUI.Commands
 		/// EquipmentPoint を変更する
 		/// </summary>
 		/// <returns>処理が成功したかどうか</returns>
-		public bool Action()
+		public override bool Action()
 		{
 			// Action, Undo and Redo change nothing in the model or list; they only log and report
 			// success.
@@ -63,7 +63,7 @@ namespace Zalletix.GUI.Commands
 		/// Undo処理
 		/// </summary>
 		/// <returns>処理が成功したかどうか</returns>
-		public bool Undo()
+		public override bool Undo()
 		{
 			// Returns true even though oldPoint is not restored.
 			try
@@ -86,7 +86,7 @@ namespace Zalletix.GUI.Commands
 		/// Redo処理
 		/// </summary>
 		/// <returns>処理が成功したかどうか</returns>
-		public bool Redo()
+		public override bool Redo()
 		{
 			// Returns true without reapplying newPoint.
 			try

@@ -50,7 +50,7 @@ namespace Zalletix.GUI.Commands
         /// Action
         /// </summary>
         /// <returns></returns>
-        public bool Action()
+        public override bool Action()
         {
             try
             {
@@ -84,7 +84,7 @@ namespace Zalletix.GUI.Commands
         /// Undo
         /// </summary>
         /// <returns></returns>
-        public bool Undo()
+        public override bool Undo()
         {
             try
             {
@@ -116,12 +116,14 @@ namespace Zalletix.GUI.Commands
         /// Redo
         /// </summary>
         /// <returns></returns>
-        public bool Redo()
+        public override bool Redo()
         {
 
             try
             {
                 Logger.Info("<Start> Redo: Item を追加する");
+
+                this.editingModelFactory.CurrentGame.Items.Add(this.item);
 
                 //ListView
                 ListViewItem listViewItem =

@@ -31,7 +31,7 @@ namespace Zalletix.GUI.Commands
 		/// アイテムを削除する
 		/// </summary>
 		/// <returns>処理が成功したかどうか</returns>
-		public bool Action()
+		public override bool Action()
 		{
 			try
 			{
@@ -82,7 +82,7 @@ namespace Zalletix.GUI.Commands
 		/// Undo処理
 		/// </summary>
 		/// <returns>処理が成功したかどうか</returns>
-		public bool Undo()
+		public override bool Undo()
 		{
 			try
 			{
@@ -114,7 +114,7 @@ namespace Zalletix.GUI.Commands
 		/// Redo処理
 		/// </summary>
 		/// <returns>処理が成功したかどうか</returns>
-		public bool Redo()
+		public override bool Redo()
 		{
 			try
 			{

@@ -30,7 +30,7 @@ namespace Zalletix.GUI.Commands
         /// Action
         /// </summary>
         /// <returns></returns>
-        public bool Action()
+        public override bool Action()
         {
             try
             {
@@ -53,7 +53,7 @@ namespace Zalletix.GUI.Commands
         /// Undo
         /// </summary>
         /// <returns></returns>
-        public bool Undo()
+        public override bool Undo()
         {
             try
             {
@@ -71,7 +71,7 @@ namespace Zalletix.GUI.Commands
 
         /// <summary>Redo.</summary>
         /// <returns>Successes</returns>
-        public bool Redo()
+        public override bool Redo()
         {
 
             try

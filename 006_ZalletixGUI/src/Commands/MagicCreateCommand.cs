@@ -46,7 +46,7 @@ namespace Zalletix.GUI.Commands
         /// 実行メソッド
         /// </summary>
         /// <returns>成功失敗フラグ</returns>
-        public bool Action()
+        public override bool Action()
         {
             // Action creates a fresh magic through the factory each time it is called and appends
             // it as a new row in the list view.
@@ -80,12 +80,12 @@ namespace Zalletix.GUI.Commands
         /// 元に戻すメソッド
         /// </summary>
         /// <returns>成功失敗フラグ</returns>
-        public bool Undo()
+        public override bool Undo()
         {
             try
             {
-                // Undo removes neither the created magic nor its list row, yet still reports
-                // success.
+                this.editingModelFactory.CurrentGame.Magics.Remove(this.magic);
+                CommonListViewDesigner.RemoveItem(CommonListViewDesigner.GetItem(this.itemList, this.magic));
                 return true;
             }
             catch (Exception e)
@@ -101,11 +101,13 @@ namespace Zalletix.GUI.Commands
         /// 元に戻すをやめるメソッド
         /// </summary>
         /// <returns>成功失敗フラグ</returns>
-        public bool Redo()
+        public override bool Redo()
         {
             try
             {
-                // Redo does not repeat the creation and always reports success.
+                // The same magic comes back, so a later Undo finds its row again.
+                this.editingModelFactory.CurrentGame.Magics.Add(this.magic);
+                MagicEditHelper.SetInfoToListView(CommonListViewDesigner.AddItem(this.itemList, this.magic.Name, this.magic, 2), this.magic);
                 return true;
             }
             catch (Exception e)

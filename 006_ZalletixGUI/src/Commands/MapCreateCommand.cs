@@ -68,7 +68,7 @@ namespace Zalletix.GUI.Commands
         /// <summary>
         /// 実行処理
         /// </summary>
-        public bool Action()
+        public override bool Action()
         {
             // Each Action builds a new 32 by 32 map. Redo reuses that same instance, so the undone
             // map comes back rather than a fresh one.
@@ -97,7 +97,7 @@ namespace Zalletix.GUI.Commands
         /// <summary>
         /// 取消処理
         /// </summary>
-        public bool Undo()
+        public override bool Undo()
         {
             try
             {
@@ -125,7 +125,7 @@ namespace Zalletix.GUI.Commands
         /// <summary>
         /// やり直し
         /// </summary>
-        public bool Redo()
+        public override bool Redo()
         {
             try
             {

@@ -39,7 +39,7 @@ namespace Zalletix.GUI.Commands
         /// The map is removed from its parent's ChildMaps before the node leaves the tree. On any
         /// exception the step logs and returns false.
         /// </summary>
-        public bool Action()
+        public override bool Action()
         {
             try
             {
@@ -68,7 +68,7 @@ namespace Zalletix.GUI.Commands
         /// The node is restored before the map so that the tree and model both hold it again. A
         /// failure part-way leaves whichever step already ran.
         /// </summary>
-        public bool Undo()
+        public override bool Undo()
         {
             try
             {
@@ -92,7 +92,7 @@ namespace Zalletix.GUI.Commands
         /// <summary>
         /// Redo repeats Action's steps so the delete can be replayed after Undo.
         /// </summary>
-        public bool Redo()
+        public override bool Redo()
         {
             try
             {

@@ -33,7 +33,7 @@ namespace Zalletix.GUI.Commands
 
         #region 実行
 
-        public bool Action()
+        public override bool Action()
         {
             try
             {
@@ -61,7 +61,7 @@ namespace Zalletix.GUI.Commands
         /// This reverses Action by attaching the node and its map back under the parent captured at
         /// construction.
         /// </summary>
-        public bool Undo()
+        public override bool Undo()
         {
             try
             {
@@ -85,7 +85,7 @@ namespace Zalletix.GUI.Commands
         /// <summary>
         /// Redo repeats Action's steps in the same order.
         /// </summary>
-        public bool Redo()
+        public override bool Redo()
         {
             try
             {

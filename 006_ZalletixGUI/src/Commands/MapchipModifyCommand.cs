@@ -32,7 +32,7 @@ namespace Zalletix.GUI.Commands {
             this.listBox = listBox;
         }
 
-        public bool Action() {
+        public override bool Action() {
             try {
                 // The copy is taken on every Action, so Undo always goes back to the state just
                 // before the latest Action.
@@ -52,7 +52,7 @@ namespace Zalletix.GUI.Commands {
             return false;
         }
 
-        public bool Undo() {
+        public override bool Undo() {
             try {
                 // Undo before Action leaves backupMapchip null, and this call fails into the catch
                 // below.
@@ -68,7 +68,7 @@ namespace Zalletix.GUI.Commands {
             return false;
         }
 
-        public bool Redo() {
+        public override bool Redo() {
             try {
                 // Redo reapplies the same newMapchip object, so it must stay unchanged after
                 // Action.

@@ -468,7 +468,6 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.acceptButton);
             this.Controls.Add(this.basicStatusGroup);
-            this.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.characterBindingSource, "Name", true));
             this.DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas.Document;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -489,6 +488,9 @@ namespace Zalletix.GUI.Editor.Dialogs
             ((System.ComponentModel.ISupportInitialize)(this.statusDataGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.characterDataSetView)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.characterBindingSource)).EndInit();
+            // Bound once the binding source has ended its initialization: under Mono, binding the
+            // form checks every binding at once, and fails while the source is still initializing.
+            this.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.characterBindingSource, "Name", true));
             this.configImageGroup.ResumeLayout(false);
             this.configBattleImageGroup.ResumeLayout(false);
             this.configWalkingImageGroup.ResumeLayout(false);

@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using Xunit;
+using Zalletix.API.Realizations.UI.Renderers;
+using Zalletix.Framework.Commands;
+using Zalletix.GameRendering;
+using Zalletix.GUI.Commands;
+using Zalletix.GUI.Commands.MapEditor;
+using Zalletix.GUI.Editor.Orders;
+using Zalletix.GUI.Helpers;
+using Zalletix.GUI.Model;
+using Zalletix.Model;
+using Zalletix.Model.Casts;
+using Zalletix.Model.Maps;
+using Zalletix.Model.Processable.Orders;
+
+namespace Zalletix.Tests
+{
+    public class GuiTests
+    {
+        static void Send(Dispatcher dispatcher, Command command)
+        {
+            dispatcher.SendCommand(command);
+            Assert.True(dispatcher.ProcessCommands());
+        }
+
+        /// <summary>
+        /// Sends the command, then undoes and redoes it, checking the state after each step.
+        /// </summary>
+        static void SendUndoRedo(Dispatcher dispatcher, Command command, Func<bool> done)
+        {
+            string name = command.GetType().Name;
+            Send(dispatcher, command);
+            Assert.True(done(), name + " done");
+            Assert.True(dispatcher.Undo(), name + " undo");
+            Assert.False(done(), name + " undone");
+            Assert.True(dispatcher.Redo(), name + " redo");
+            Assert.True(done(), name + " redone");
+        }
+
+        static void Select(ListView list, object tag)
+        {
+            foreach (ListViewItem item in list.Items)
+                item.Selected = item.Tag == tag;
+        }
+
+        [Fact]
+        public void ListCommandsChangeTheGameAndUndoAndRedo()
+        {
+            using (new GameFolder().WithMaterials())
+            using (ListView list = new ListView())
+            {
+                EditingModelFactory factory = new EditingModelFactory("Test");
+                Game game = factory.CurrentGame;
+                Dispatcher dispatcher = new Dispatcher();
+                CharacterEditHelper.SetListViewHeader(list, game.GlossaryList);
+                list.CreateControl();
+
+                SendUndoRedo(dispatcher, new CharacterCreateCommand(factory, list), () => game.Characters.Count == 2);
+                Character chara = game.Characters[1];
+                Select(list, chara);
+                DataTable table = new DataTable();
+                for (int i = 0; i < 3; i++) table.Columns.Add();
+                CharacterEditHelper.SetStatusToDataTable(chara, table, game.GlossaryList);
+                table.Rows[0][1] = "99";
+                SendUndoRedo(dispatcher, new CharacterModifyCommand(game, list, chara, "Hero", 5, "brave", table),
+                    () => chara.Name == "Hero" && chara.BasicStatus.MaxHP == 99);
+                SendUndoRedo(dispatcher, new CharacterDeleteCommand(factory, list), () => !game.Characters.Contains(chara));
+
+                list.Items.Clear();
+                SendUndoRedo(dispatcher, new ItemCreateCommand(factory, list), () => game.Items.Count == 1);
+                Item item = game.Items[0];
+                Select(list, item);
+                SendUndoRedo(dispatcher, new ItemDeleteCommand(factory, list), () => !game.Items.Contains(item));
+
+                list.Items.Clear();
+                SendUndoRedo(dispatcher, new MagicCreateCommand(factory, list), () => game.Magics.Count == 1);
+                Magic magic = game.Magics[0];
+                Select(list, magic);
+                SendUndoRedo(dispatcher, new MagicDeleteCommand(factory, list), () => !game.Magics.Contains(magic));
+
+                list.Items.Clear();
+                SendUndoRedo(dispatcher, new EquipmentPointCreateCommand(factory, list), () => game.EquipmentPoints.Count == 1);
+                EquipmentPoint point = game.EquipmentPoints[0];
+                Select(list, point);
+                SendUndoRedo(dispatcher, new EquipmentPointDeleteCommand(factory, list), () => !game.EquipmentPoints.Contains(point));
+            }
+        }
+
+        [Fact]
+        public void MapCommandsChangeTheGameAndUndoAndRedo()
+        {
+            using (new GameFolder().WithMaterials())
+            using (TreeView tree = new TreeView())
+            using (ListBox chipSets = new ListBox())
+            {
+                EditingModelFactory factory = new EditingModelFactory("Test");
+                Game game = factory.CurrentGame;
+                Dispatcher dispatcher = new Dispatcher();
+                Map start = game.StartMap;
+                TreeNode startNode = tree.Nodes.Add(start.Name);
+                startNode.Tag = start;
+
+                SendUndoRedo(dispatcher, new MapCreateCommand(factory, tree, null, game.Maps), () => game.Maps.Count == 2);
+                Map created = game.Maps[1];
+                TreeNode createdNode = CommonTreeViewDesigner.GetMap(tree.Nodes, created);
+                Send(dispatcher, new MapMoveCommand(game, tree, createdNode, startNode));
+                Assert.Equal(new[] { start }, game.Maps);
+                Assert.Equal(new[] { created }, start.ChildMaps);
+                SendUndoRedo(dispatcher, new MapDeleteCommand(game, tree, createdNode), () => start.ChildMaps.Count == 0);
+
+                Map edited = (Map)start.Clone();
+                edited.Name = "Town";
+                edited.Width = 64;
+                SendUndoRedo(dispatcher, new MapModifyCommand(start, edited, startNode), () => start.Name == "Town" && start.Width == 64);
+
+                foreach (MapchipSet set in game.MapchipSets) chipSets.Items.Add(set.Name);
+                MapchipSet newSet = (MapchipSet)game.MapchipSets[0].Clone();
+                newSet.Name = "Field";
+                newSet[0, 0].Encount = 6;
+                SendUndoRedo(dispatcher, new MapchipModifyCommand(game, game.MapchipSets[0], newSet, chipSets),
+                    () => (string)chipSets.Items[0] == "Field" && game.MapchipSets[0][0, 0].Encount == 6);
+            }
+        }
+
+        [Fact]
+        public void APsetCommandPaintsAChipOnALayerAndUndoes()
+        {
+            using (new GameFolder().WithMaterials())
+            using (Panel map = new Panel())
+            using (Panel miniMap = new Panel())
+            {
+                map.Size = new Size(640, 480);
+                EditingModelFactory factory = new EditingModelFactory("Test");
+                Assert.True(GameRenderingInitializer.GetInstance().Initialize(map, true));
+                Map start = factory.CurrentGame.StartMap;
+                FieldRenderer renderer = new FieldRenderer(factory.CurrentGame, start, map, miniMap);
+                renderer.Initialize();
+                Maplayer layer = start.Layers[1];
+                Dispatcher dispatcher = new Dispatcher();
+
+                SendUndoRedo(dispatcher, new PsetCommand(renderer, start, 3, 4, new MapchipPosition(2, 5, 6, 0), layer),
+                    () => layer[3, 4].Chipset == 2 && layer[3, 4].X == 5 && layer[3, 4].Y == 6);
+                Assert.Equal(0, start.Layers[0][3, 4].Chipset);
+                GameRenderingInitializer.GetInstance().Release();
+            }
+        }
+
+        [Fact]
+        public void EachEntityKindAndOrderTypeHasItsEditor()
+        {
+            using (new GameFolder().WithMaterials())
+            using (Panel panel = new Panel())
+            {
+                EditingModelFactory factory = new EditingModelFactory("Test");
+                Game game = factory.CurrentGame;
+                Assert.True(GameRenderingInitializer.GetInstance().Initialize(panel, true));
+                BaseEntity[] entities = { game.StartMap, game.MapchipSets[0], game.Characters[0],
+                    factory.CreateItem(), factory.CreateMagic(), factory.CreateEquipmentPoint() };
+                List<EditedEntity> registry = new List<EditedEntity>();
+                foreach (BaseEntity entity in entities)
+                {
+                    EditedEntity edited = new EditedEntity(registry, entity, null, new TreeNode(entity.Name));
+                    Form editor = new ExploreHelper().LoadEditor(edited, factory, new Dispatcher());
+                    Assert.Equal(entity.GetType().Name + "Editor", editor.GetType().Name);
+                    editor.Dispose();
+                }
+                GameRenderingInitializer.GetInstance().Release();
+
+                Dictionary<Type, Type> editors = new Dictionary<Type, Type> {
+                    { typeof(TextWindowOrder), typeof(TextOrderEditor) },
+                    { typeof(SwitchOnOrder), typeof(SwitchOnEditor) },
+                    { typeof(MPCureOrder), typeof(ValueOrderEditor) },
+                    { typeof(AddCharacterOrder), typeof(AddCharacterOrderEditor) },
+                    { typeof(RemoveCharacterOrder), typeof(AddCharacterOrderEditor) },
+                    { typeof(DoScriptOrder), typeof(DoScriptOrderEditor) },
+                    { typeof(MoveMapOrder), typeof(MoveMapOrderEditor) },
+                };
+                foreach (KeyValuePair<Type, Type> pair in editors)
+                {
+                    Form editor = OrderEditorLoader.GetOrderEditor(pair.Key, factory.CreateOrder(pair.Key), factory);
+                    Assert.IsType(pair.Value, editor);
+                    editor.Dispose();
+                }
+                Assert.Null(OrderEditorLoader.GetOrderEditor(typeof(GameCloseOrder), factory.CreateOrder(typeof(GameCloseOrder)), factory));
+            }
+        }
+    }
+}
