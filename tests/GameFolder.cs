@@ -1,6 +1,4 @@
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using Xunit;
 using Zalletix.Model.Enums;
@@ -25,25 +23,12 @@ namespace Zalletix.Tests
         }
 
         /// <summary>
-        /// Blank pictures under the names the engine and the editor read, and one face and walking
-        /// image, so that a game begun here has what play needs.
+        /// The default materials that the editor ships and gives a new game.
         /// </summary>
         public GameFolder WithMaterials()
         {
-            AddPicture(MaterialTypes.SystemImage, "Splash.bmp", "SelectFrame.bmp", "System.bmp", "SystemYellow.bmp");
-            AddPicture(MaterialTypes.MapchipImage, "ChipCursor.png", "Empty.png", "collisionArrow.png", "event.png");
-            AddPicture(MaterialTypes.FaceImage, "Face.bmp");
-            AddPicture(MaterialTypes.CharacterWalkingImage, "Walk.bmp");
+            Zalletix.GUI.Editor.Main.MainWindow.CopyFolder(Zalletix.GUI.Editor.Main.MainWindow.DefaultMaterialsFolder, Folders.CurrentDirectory);
             return this;
-        }
-
-        public void AddPicture(MaterialTypes type, params string[] names)
-        {
-            Directory.CreateDirectory(Folders.GetMaterialFolder(type));
-            foreach (string name in names)
-                using (Bitmap bitmap = new Bitmap(32, 32))
-                using (FileStream stream = new FileStream(Folders.GetMaterialFolder(type) + name, FileMode.Create))
-                    bitmap.Save(stream, name.EndsWith(".png") ? ImageFormat.Png : ImageFormat.Bmp);
         }
 
         public void Dispose()

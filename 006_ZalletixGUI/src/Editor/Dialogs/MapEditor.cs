@@ -1139,7 +1139,8 @@ namespace Zalletix.GUI.Editor.Dialogs
             // 
             // mapEditContainer.ContentPanel
             // 
-            this.mapEditContainer.ContentPanel.AutoScroll = true;
+            // No AutoScroll on the content panel: under Mono it throws while a dock pane first sizes
+            // the editor, and the map scrolls by its own scroll bars.
             this.mapEditContainer.ContentPanel.Controls.Add(this.mapHScrollBar);
             this.mapEditContainer.ContentPanel.Controls.Add(this.mapVScrollBar);
             this.mapEditContainer.ContentPanel.Controls.Add(this.mapPanel);

@@ -1,0 +1,89 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+using Zalletix.API.Realizations.Parts;
+using Zalletix.DataMapping.Binary;
+using Zalletix.GUI.Editor.Main;
+using Zalletix.GUI.Engine;
+using Zalletix.Model;
+using Zalletix.Model.Enums;
+using Zalletix.Model.Maps;
+
+namespace Zalletix.Tests
+{
+    public class StartTests
+    {
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
+        }
+
+        [Fact]
+        public void TheEditorBeginsAGameCreatesEntitiesUndoesAndSavesIt()
+        {
+            using (GameFolder folder = new GameFolder())
+            using (MainWindow window = new MainWindow())
+            {
+                window.Show();
+                window.NewGame("Quest");
+                Game game = window.Factory.CurrentGame;
+                Assert.True(File.Exists(Path.Combine(folder.Path, "Quest", "Game.dat")));
+                Assert.NotNull(game.SplashImage);
+
+                TabControl tabs = (TabControl)window.MapTree.Parent.Parent;
+                tabs.SelectedIndex = 0;
+                window.MapTree.SelectedNode = null;
+                window.CreateEntity();
+                tabs.SelectedIndex = 2;
+                window.CreateEntity();
+                Assert.Equal(2, game.Maps.Count);
+                Assert.Equal(2, game.Characters.Count);
+                window.Undo();
+                Assert.Single(game.Characters);
+                window.Redo();
+                Assert.Equal(2, game.Characters.Count);
+
+                foreach (object entity in new object[] { game.StartMap, game.MapchipSets[0], game.Characters[1] })
+                    Assert.IsAssignableFrom<WeifenLuo.WinFormsUI.Docking.DockContent>(window.OpenEditor((BaseEntity)entity, null));
+
+                window.SaveGame();
+                window.OpenGame(Path.Combine(folder.Path, "Quest", "Game.dat"));
+                Assert.NotSame(game, window.Factory.CurrentGame);
+                Assert.Equal(2, window.Factory.CurrentGame.Maps.Count);
+                Assert.Equal(2, window.CharacterList.Items.Count);
+                window.Close();
+            }
+        }
+    
+
+        [Fact]
+        public void ThePlayerLoadsDefaultGameDatAndReachesTheField()
+        {
+            using (GameFolder folder = new GameFolder())
+            {
+                Folders.CurrentDirectory = Path.Combine(folder.Path, "Default");
+                folder.WithMaterials();
+                new BinaryMapper().SaveGame(Path.Combine(Folders.CurrentDirectory, "Game.dat"), new EditingModelFactory("Quest").CurrentGame);
+                string working = System.Environment.CurrentDirectory;
+                System.Environment.CurrentDirectory = folder.Path;
+                try
+                {
+                    using (EngineWindow window = new EngineWindow(null))
+                    {
+                        Assert.Equal("Zalletix - Quest", window.Text);
+                        Zalletix.API.Realizations.GameController controller = (Zalletix.API.Realizations.GameController)Field(window, "gameController");
+                        controller.RunGame();
+                        Zalletix.GUI.Helpers.MessageTransfer.KeyDown(Keys.Return, controller);
+                        Zalletix.GUI.Helpers.MessageTransfer.KeyUp(Keys.Return, controller);
+                        Assert.IsType<Field2DPart>(Field(controller, "currentPart"));
+                        controller.FinalizeGameController();
+                    }
+                }
+                finally
+                {
+                    System.Environment.CurrentDirectory = working;
+                }
+            }
+        }
+    }
+}
