@@ -46,6 +46,10 @@ namespace Zalletix.Tests
                 foreach (object entity in new object[] { game.StartMap, game.MapchipSets[0], game.Characters[1] })
                     Assert.IsAssignableFrom<WeifenLuo.WinFormsUI.Docking.DockContent>(window.OpenEditor((BaseEntity)entity, null));
 
+                Zalletix.GUI.Editor.TestPlayWindow play = window.TestPlay();
+                Assert.IsType<StartPart>(Field(play.GameController, "currentPart"));
+                Assert.Equal(4, window.DockPanel.DocumentsCount);
+
                 window.SaveGame();
                 window.OpenGame(Path.Combine(folder.Path, "Quest", "Game.dat"));
                 Assert.NotSame(game, window.Factory.CurrentGame);

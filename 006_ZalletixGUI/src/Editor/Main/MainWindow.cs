@@ -307,7 +307,7 @@ namespace Zalletix.GUI.Editor.Main
 		public TestPlayWindow TestPlay()
 		{
 			TestPlayWindow window = new TestPlayWindow(this.factory.CurrentGame);
-			window.Show(this.dockPanel);
+			window.Show(this.dockPanel, DockState.Document);
 			return window;
 		}
 
@@ -439,6 +439,17 @@ namespace Zalletix.GUI.Editor.Main
 				MenuItem("テストプレイ(&T)", Keys.F5, delegate { TestPlay(); }));
 			AddMenu(menuStrip, "ツール(&T)",
 				MenuItem("Zalletix Labo(&L)", Keys.None, delegate { new ZalletixLaboDialog().Show(this.dockPanel); }));
+			// The dock panel draws no document tabs here, so the open documents are chosen here.
+			ToolStripMenuItem windowMenu = AddMenu(menuStrip, "ウィンドウ(&W)");
+			windowMenu.DropDownOpening += delegate
+			{
+				windowMenu.DropDownItems.Clear();
+				foreach (IDockContent document in this.dockPanel.Documents)
+				{
+					DockContent content = (DockContent)document;
+					windowMenu.DropDownItems.Add(content.TabText, null, delegate { content.Activate(); }).Tag = true;
+				}
+			};
 
 			this.ClientSize = new Size(1100, 720);
 			this.Controls.Add(this.dockPanel);
