@@ -7,7 +7,6 @@ using Zalletix.GUI.Editor.Main;
 using Zalletix.GUI.Engine;
 using Zalletix.Model;
 using Zalletix.Model.Enums;
-using Zalletix.Model.Maps;
 
 namespace Zalletix.Tests
 {

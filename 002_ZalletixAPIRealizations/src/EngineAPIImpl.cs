@@ -2,7 +2,6 @@ using System;
 using Zalletix.Model.Engine;
 using Zalletix.API.Realizations.UI;
 using IronPython.Hosting;
-using Zalletix.Model.Processable.Orders;
 using Zalletix.Model.Maps;
 using Zalletix.API.Interfaces;
 using Zalletix.API.Interfaces.Enums;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using Zalletix.Framework.Logging;
 using Zalletix.Model.Engine;
 using Zalletix.Model.Enums;

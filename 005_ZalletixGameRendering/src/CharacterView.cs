@@ -2,7 +2,6 @@ namespace Zalletix.GameRendering {
     using Microsoft.DirectX;
     using Zalletix.Model.Enums;
     using Zalletix.Rendering.ComponentLayer;
-    using System;
     using System.Collections;
     using System.Drawing;
     using Zalletix.Model.Events;

@@ -1,5 +1,4 @@
 using System.Collections;
-using Zalletix.Framework.Logging;
 using Zalletix.Model.Engine;
 using Zalletix.Model.Enums;
 using Zalletix.Model.Materials;

@@ -1,7 +1,5 @@
-using Zalletix.Framework.Logging;
 using Zalletix.Rendering.APIWrapper;
 using Zalletix.Rendering.ComponentLayer;
-using Rectangle = System.Drawing.Rectangle;
 using Control = System.Windows.Forms.Control;
 
 namespace Zalletix.GameRendering

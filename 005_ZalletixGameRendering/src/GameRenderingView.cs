@@ -1,4 +1,3 @@
-using Zalletix.Rendering.ComponentLayer;
 
 namespace Zalletix.GameRendering
 {

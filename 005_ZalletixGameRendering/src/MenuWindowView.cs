@@ -3,7 +3,6 @@ using System.Drawing;
 using Zalletix.API.Interfaces.Model;
 using Zalletix.Model.Engine;
 
-using Zalletix.Rendering.APIWrapper;
 using Zalletix.Rendering.ComponentLayer;
 
 namespace Zalletix.GameRendering

@@ -1,5 +1,4 @@
 namespace Zalletix.GameRendering {
-    using Zalletix.Model.Enums;
     using Zalletix.Rendering.ComponentLayer;
     using System;
     using System.Collections;

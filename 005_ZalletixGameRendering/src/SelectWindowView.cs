@@ -1,8 +1,6 @@
-using System;
 using System.Drawing;
 using System.Collections.Generic;
 
-using Zalletix.API.Interfaces.Model;
 
 using Zalletix.Model.Events;
 using Zalletix.Model.Materials;

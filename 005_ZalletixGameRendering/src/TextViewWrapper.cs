@@ -1,7 +1,5 @@
-using Zalletix.Framework.Logging;
 using Zalletix.Rendering.APIWrapper;
 using Zalletix.Rendering.ComponentLayer;
-using Zalletix.API.Interfaces.UI;
 
 namespace Zalletix.GameRendering
 {

@@ -1,9 +1,7 @@
-using System.Drawing;
 using Zalletix.Model.Enums;
 using Zalletix.Model.Materials;
 using Zalletix.Rendering.ComponentLayer;
 using Zalletix.Rendering.APIWrapper;
-using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 

@@ -2,7 +2,6 @@
 // It is a sound device, so it plays nothing: it opens the file it is given, keeps the position, rate
 // and volume that are set, and since nothing plays, no event ever waits: GetEvent throws, as
 // DirectShow does when its queue is empty.
-using System;
 using System.IO;
 
 namespace QuartzTypeLib

@@ -1,11 +1,8 @@
-using System;
 using Zalletix.API.Interfaces.Enums;
 using Zalletix.Model.Events;
 using Zalletix.API.Interfaces;
-using Zalletix.API.Interfaces.UI;
 using Zalletix.Model.Engine;
 using Zalletix.Model.Processable.Orders;
-using Zalletix.Model;
 using Zalletix.Framework.Logging;
 
 namespace Zalletix.API.Realizations.Engines

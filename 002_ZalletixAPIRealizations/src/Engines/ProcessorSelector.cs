@@ -4,7 +4,6 @@ using System.Reflection;
 using Zalletix.API.Realizations.Engines.Processors;
 using Zalletix.API.Interfaces;
 using Zalletix.Framework.Logging;
-using Zalletix.Model;
 
 namespace Zalletix.API.Realizations.Engines
 {

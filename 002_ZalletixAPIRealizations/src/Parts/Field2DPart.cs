@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using Zalletix.API.Interfaces;
-using System.Windows.Forms;
 using Zalletix.Model.Engine;
 using System.Collections;
 using Zalletix.API.Interfaces.Enums;
-using Zalletix.API.Interfaces.UI;
 using Zalletix.API.Realizations.Parts.Modes;
 
 namespace Zalletix.API.Realizations.Parts

@@ -9,7 +9,6 @@ using Zalletix.Model.Engine;
 using Zalletix.GameRendering;
 using Zalletix.API.Interfaces.Enums;
 using Zalletix.Model.Events;
-using System.Drawing.Imaging;
 using Zalletix.API.Realizations.Engines;
 using Zalletix.Framework.Logging;
 

@@ -1,7 +1,6 @@
 using Zalletix.GameRendering;
 using Zalletix.API.Interfaces.UI;
 using Zalletix.API.Interfaces.Model;
-using Zalletix.Framework.Logging;
 using Zalletix.API.Realizations.UI.Renderers;
 namespace Zalletix.API.Realizations.UI
 {

@@ -1,4 +1,3 @@
-using System.Drawing;
 using Zalletix.API.Interfaces.UI;
 using Zalletix.GameRendering;
 

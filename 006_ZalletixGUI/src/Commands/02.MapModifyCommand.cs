@@ -2,10 +2,8 @@
 
 using System;
 using System.Windows.Forms;
-using Zalletix.Framework;
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
-using Zalletix.Model;
 using Zalletix.Model.Maps;
 
 #endregion

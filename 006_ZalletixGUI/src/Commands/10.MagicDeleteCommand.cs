@@ -2,7 +2,6 @@
 
 using System;
 using System.Windows.Forms;
-using Zalletix.Framework;
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
 using Zalletix.Model;

@@ -5,7 +5,6 @@ using Zalletix.Framework.Logging;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
 using Zalletix.GUI.Helpers;
-using Zalletix.Framework.Internationalization;
 
 namespace Zalletix.GUI.Commands
 {

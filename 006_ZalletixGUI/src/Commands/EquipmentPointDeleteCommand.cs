@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using Zalletix.Framework.Internationalization;
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
 using Zalletix.Model;
-using Zalletix.Model.Configurations;
 using Zalletix.Model.Casts;
 using Zalletix.GUI.Helpers;
 using System.Windows.Forms;

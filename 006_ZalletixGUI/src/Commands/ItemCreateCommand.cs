@@ -5,7 +5,6 @@ using Zalletix.Model;
 using Zalletix.Model.Casts;
 using System;
 using System.Windows.Forms;
-using System.Collections.Generic;
 
 namespace Zalletix.GUI.Commands
 {

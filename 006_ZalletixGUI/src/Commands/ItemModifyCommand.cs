@@ -1,10 +1,8 @@
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
-using Zalletix.GUI.Helpers;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
 using System;
-using System.Windows.Forms;
 
 namespace Zalletix.GUI.Commands
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
-using Zalletix.GUI.Editor;
 using Zalletix.GUI.Commands.MapEditor;
 using Zalletix.GUI.Helpers;
 using Zalletix.Model.Maps;

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
-using Zalletix.Model;
 using Zalletix.Model.Maps;
-using Zalletix.GUI.Helpers;
 
 using Zalletix.DataMapping;
 

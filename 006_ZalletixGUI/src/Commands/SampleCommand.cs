@@ -1,11 +1,9 @@
 using System;
 using Zalletix.Framework.Commands;
-using Zalletix.Model.Processable.Orders;
 using System.Windows.Forms;
 using Zalletix.GUI.Editor.Orders;
 using Zalletix.Model.Processable;
 using Zalletix.Framework.Logging;
-using Zalletix.Model;
 using Zalletix.GUI.Helpers;
 using Zalletix.Model.Maps;
 

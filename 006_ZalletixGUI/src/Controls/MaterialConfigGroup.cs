@@ -1,8 +1,6 @@
-using Zalletix.API.Realizations.UI.Renderers;
 using Zalletix.Framework.Logging;
 using Zalletix.GUI.Dialog;
 using Zalletix.Model;
-using Zalletix.Model.Casts;
 using Zalletix.Model.Materials;
 using System;
 using System.ComponentModel;

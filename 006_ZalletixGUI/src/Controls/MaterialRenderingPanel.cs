@@ -1,6 +1,5 @@
 using Zalletix.API.Realizations.UI.Renderers;
 using Zalletix.Framework.Logging;
-using Zalletix.GUI.Dialog;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Materials;

@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Zalletix.GUI.Helpers;

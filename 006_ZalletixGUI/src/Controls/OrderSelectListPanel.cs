@@ -1,15 +1,11 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Reflection;
-using System.Resources;
 
 using Zalletix.GUI.Helpers;
-using Zalletix.GameRendering;
 using Zalletix.API.Realizations;
 using Zalletix.Framework.Logging;
-using Zalletix.Model;
 using Zalletix.Model.Maps;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Processable.Orders;

@@ -1,4 +1,3 @@
-using Zalletix.Framework.Logging;
 using Zalletix.Model.Maps;
 using System.Windows.Forms;
 

@@ -1,13 +1,11 @@
 using System;
 using System.IO;
 using System.Collections;
-using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using Zalletix.Model;
 using Zalletix.Model.Enums;
 using Zalletix.Model.Materials;
-using Zalletix.GUI.Editor;
 using Microsoft.VisualBasic.FileIO;
 
 namespace Zalletix.GUI.Dialog

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using Zalletix.Framework.Logging;
 using Zalletix.GUI.Helpers;

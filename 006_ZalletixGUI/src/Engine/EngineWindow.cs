@@ -1,4 +1,3 @@
-using Zalletix.DataMapping;
 using Zalletix.Framework.Logging;
 using Zalletix.Model;
 using System;

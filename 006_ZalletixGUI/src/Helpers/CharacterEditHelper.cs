@@ -1,5 +1,4 @@
 using Zalletix.Framework.Logging;
-using Zalletix.Model;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Configurations;
 using System;

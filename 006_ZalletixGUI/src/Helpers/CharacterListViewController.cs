@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Zalletix.Framework;
 using Zalletix.Framework.Logging;
-using Zalletix.Model;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Configurations;
 

@@ -1,17 +1,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using System.Windows.Forms;
 using System.Data;
-using Zalletix.Framework;
 using Zalletix.Framework.Logging;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Configurations;
 using Zalletix.Framework.Internationalization;
 using Zalletix.Model.Maps;
-using System.Windows.Forms.Design;
 using System.ComponentModel.Design;
 
 namespace Zalletix.GUI.Helpers

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Zalletix.API.Realizations;
 using Zalletix.API.Interfaces.Enums;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Maps;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 using Zalletix.Model.Casts;
 using Zalletix.Framework.Logging;
-using Zalletix.Framework.Internationalization;
 
 namespace Zalletix.GUI.Helpers
 {

@@ -1,8 +1,6 @@
 #region Using Directives
 
-using System;
 using System.Windows.Forms;
-using WeifenLuo.WinFormsUI.Docking;
 using Zalletix.Framework.Logging;
 using Zalletix.Framework;
 using Zalletix.Model;

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Zalletix.API.Realizations;
 using Zalletix.API.Interfaces.Enums;
-using Zalletix.Model.Casts;
 using Zalletix.Model.Maps;
 
 namespace Zalletix.GUI.Helpers {

@@ -1,9 +1,7 @@
 using Zalletix.Model;
-using Zalletix.Framework.Logging;
 using Zalletix.GUI.Editor;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using System.Resources;
 using Zalletix.GUI.Helpers;
 using Zalletix.GUI.Commands;
 using Zalletix.Framework.Commands;

@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 
 using Zalletix.Model;
 using Zalletix.Model.Maps;

@@ -1,6 +1,5 @@
 using Zalletix.Model.Engine.Maps;
 using System.Drawing;
-using Zalletix.Model.Maps;
 using System;
 namespace Zalletix.Model.Engine
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Zalletix.Model.Maps;
 using Zalletix.Model.Events;
 using System.Drawing;
 using Zalletix.API.Interfaces.Model;

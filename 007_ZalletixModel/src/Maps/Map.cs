@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Zalletix.API.Interfaces.Model;
-using Zalletix.Model.Materials;
 
 namespace Zalletix.Model.Maps
 {

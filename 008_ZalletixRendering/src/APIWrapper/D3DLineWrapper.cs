@@ -1,7 +1,5 @@
-using System;
 using System.Drawing;
 using System.Collections;
-using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 
 namespace Zalletix.Rendering.APIWrapper

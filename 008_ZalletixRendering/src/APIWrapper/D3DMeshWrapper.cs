@@ -1,5 +1,4 @@
 using System;
-using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 
 namespace Zalletix.Rendering.APIWrapper

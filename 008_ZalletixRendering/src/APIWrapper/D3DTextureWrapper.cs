@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
-using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 using D3D = Microsoft.DirectX.Direct3D;
 

@@ -2,7 +2,6 @@
 
 namespace Zalletix.Rendering.APIWrapper
 {
-	using System;
 	using System.Drawing;
 	using Microsoft.DirectX;
 	using Microsoft.DirectX.Direct3D;

@@ -1,6 +1,5 @@
 using System.Drawing;
 
-using Microsoft.DirectX.Direct3D;
 
 namespace Zalletix.Rendering.APIWrapper
 {

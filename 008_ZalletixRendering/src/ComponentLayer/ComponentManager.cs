@@ -1,6 +1,5 @@
 namespace Zalletix.Rendering.ComponentLayer
 {
-	using Direct3D = Microsoft.DirectX.Direct3D;
 	using System.Drawing;
 	using Microsoft.DirectX;
 	using System.Collections;

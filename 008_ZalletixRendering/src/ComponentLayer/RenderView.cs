@@ -1,4 +1,3 @@
-using Zalletix.Framework.Logging;
 using Zalletix.Rendering.APIWrapper;
 
 namespace Zalletix.Rendering.ComponentLayer {

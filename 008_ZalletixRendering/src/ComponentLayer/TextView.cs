@@ -1,6 +1,5 @@
 namespace Zalletix.Rendering.ComponentLayer
 {
-	using Microsoft.DirectX;
 	using Microsoft.DirectX.Direct3D;
 
 	using Zalletix.Rendering.APIWrapper;

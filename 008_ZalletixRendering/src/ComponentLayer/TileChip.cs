@@ -2,7 +2,6 @@ namespace Zalletix.Rendering.ComponentLayer
 {
 	using System.Runtime.InteropServices;
 	using System.Drawing;
-	using Microsoft.DirectX.Direct3D;
 
 	using Zalletix.Rendering.APIWrapper;
 

@@ -1,7 +1,5 @@
 using Zalletix.API.Interfaces;
-using Zalletix.Model;
 using Zalletix.Model.Processable.Orders;
-using Zalletix.API.Interfaces.UI;
 using Zalletix.API.Interfaces.Enums;
 
 

@@ -1,6 +1,5 @@
 using Zalletix.API.Interfaces;
 using Zalletix.Model.Processable.Orders;
-using Zalletix.API.Interfaces.Enums;
 
 namespace Zalletix.API.Realizations.Engines.Processors
 {

@@ -1,4 +1,3 @@
-using Zalletix.Model;
 using Zalletix.API.Interfaces.Enums;
 using Zalletix.API.Interfaces.UI;
 using Zalletix.Model.Processable.Orders;

@@ -1,9 +1,6 @@
 using Zalletix.API.Interfaces;
-using Zalletix.Model;
 using Zalletix.Model.Processable.Orders;
-using Zalletix.API.Interfaces.UI;
 using Zalletix.API.Interfaces.Enums;
-using Zalletix.API.Realizations.Engines.Processors;
 
 namespace Zalletix.API.Realizations.Engines.Processors
 {

@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using Zalletix.API.Interfaces;
 using Zalletix.Model.Processable.Orders;
-using Zalletix.API.Interfaces.UI;
 
 namespace Zalletix.API.Realizations.Engines.Processors
 {

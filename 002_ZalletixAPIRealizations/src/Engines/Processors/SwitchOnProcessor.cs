@@ -1,4 +1,3 @@
-using System;
 using Zalletix.API.Interfaces.Enums;
 using Zalletix.Model.Processable.Orders;
 using Zalletix.API.Interfaces;

@@ -1,7 +1,6 @@
 using Zalletix.API.Interfaces.Enums;
 using Zalletix.Model.Processable.Orders;
 using Zalletix.API.Interfaces;
-using Zalletix.API.Interfaces.UI;
 
 namespace Zalletix.API.Realizations.Engines.Processors
 {

@@ -1,8 +1,6 @@
-using System;
 using Zalletix.API.Interfaces;
 using Zalletix.API.Interfaces.Enums;
 using Zalletix.Framework.Logging;
-using Zalletix.Model;
 using Zalletix.API.Interfaces.UI;
 using System.Collections;
 using Zalletix.API.Interfaces.Model;

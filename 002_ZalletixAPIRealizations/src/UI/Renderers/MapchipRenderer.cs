@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Zalletix.Model;
 using Zalletix.Model.Enums;
-using Zalletix.Framework;
 using Zalletix.GameRendering;
 using System.Drawing;
 using Zalletix.Model.Maps;

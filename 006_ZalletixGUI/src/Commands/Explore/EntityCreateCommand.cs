@@ -4,7 +4,6 @@ using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
 using Zalletix.Model;
 using Zalletix.Framework.Internationalization;
-using Zalletix.Model.Maps;
 
 namespace Zalletix.GUI.Commands.Explore {
 	/// <summary>

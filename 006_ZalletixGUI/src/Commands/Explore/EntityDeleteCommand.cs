@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Zalletix.Framework.Internationalization;
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;

@@ -5,7 +5,6 @@ using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
 using Zalletix.Model.Maps;
 using Zalletix.API.Realizations.UI.Renderers;
-using System.Windows.Forms;
 using Zalletix.Model;
 
 namespace Zalletix.GUI.Commands.MapEditor

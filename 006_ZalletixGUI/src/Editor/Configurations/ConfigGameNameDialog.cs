@@ -1,8 +1,6 @@
-using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Zalletix.Framework.Internationalization;
 
 namespace Zalletix.GUI.Editor.Configurations
 {

@@ -1,11 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Zalletix.Model;
 using Zalletix.Model.Enums;
-using Zalletix.Model.Materials;
 using Zalletix.API.Interfaces;
 using Zalletix.GUI.Dialog;
 

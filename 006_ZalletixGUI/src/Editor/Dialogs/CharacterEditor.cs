@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Resources;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -7,7 +6,6 @@ using System.Data;
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Internationalization;
 using Zalletix.Framework.Logging;
-using Zalletix.GameRendering;
 using Zalletix.Model;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Enums;

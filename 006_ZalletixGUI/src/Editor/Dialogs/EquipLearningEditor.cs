@@ -1,9 +1,7 @@
 using System;
-using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Zalletix.Framework.Logging;
-using Zalletix.Framework.Internationalization;
 using Zalletix.Model.Casts;
 using Zalletix.GameRendering;
 using Zalletix.Model;

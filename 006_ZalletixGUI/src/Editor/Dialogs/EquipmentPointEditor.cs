@@ -1,11 +1,9 @@
 using System;
-using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Zalletix.Framework.Logging;
 using Zalletix.GUI.Helpers;
 using Zalletix.Model.Casts;
-using Zalletix.GUI.Model;
 using Zalletix.Model;
 
 namespace Zalletix.GUI.Editor.Dialogs {

@@ -1,9 +1,6 @@
 using System;
-using System.Drawing;
 using System.Collections;
-using System.ComponentModel;
 using System.Windows.Forms;
-using System.Data;
 
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;

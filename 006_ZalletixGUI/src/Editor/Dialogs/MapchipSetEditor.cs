@@ -6,16 +6,13 @@ using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using Zalletix.Framework.Logging;
 using Zalletix.Framework.Commands;
-using Zalletix.Framework;
 using Zalletix.Model;
 using Zalletix.Model.Enums;
 using Zalletix.Model.Maps;
-using Zalletix.GameRendering;
 using Zalletix.GUI.Commands;
 using Zalletix.GUI.Dialog;
 using Zalletix.GUI.Helpers;
 using Zalletix.GUI.Model;
-using Zalletix.GUI.Editor.Dialogs;
 using Zalletix.API.Realizations;
 using Zalletix.API.Realizations.UI.Renderers;
 

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Zalletix.GUI.Editor.Dialogs

@@ -7,7 +7,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using Zalletix.DataMapping.Binary;
 using Zalletix.Framework.Commands;
 using Zalletix.Framework.Internationalization;
-using Zalletix.Framework.Logging;
 using Zalletix.GameRendering;
 using Zalletix.GUI.Commands;
 using Zalletix.GUI.Commands.Explore;

@@ -1,11 +1,9 @@
 using System;
-using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using Zalletix.Framework.Logging;
 using Zalletix.Framework.Internationalization;
-using Zalletix.Model;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Configurations;
 using Zalletix.Model.Processable.Orders;

@@ -1,4 +1,3 @@
-using Zalletix.Model.Processable;
 using Zalletix.Model.Processable.Orders;
 namespace Zalletix.GUI.Editor.Orders
 {

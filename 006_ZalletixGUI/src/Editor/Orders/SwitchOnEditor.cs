@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Zalletix.Framework.Logging;
-using Zalletix.Model.Processable;
 using Zalletix.Model.Processable.Orders;
 
 namespace Zalletix.GUI.Editor.Orders {

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
-using System.ComponentModel;
 using System.Windows.Forms;
-using Zalletix.GUI.Model;
 using Zalletix.Model.Processable.Orders;
 
 using Zalletix.Framework.Logging;

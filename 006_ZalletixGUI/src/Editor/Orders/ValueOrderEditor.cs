@@ -1,10 +1,8 @@
 using System;
-using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
 using Zalletix.Framework.Logging;
-using Zalletix.Model;
 using Zalletix.Model.Maps;
 using Zalletix.Model.Processable;
 using Zalletix.Model.Processable.Orders;

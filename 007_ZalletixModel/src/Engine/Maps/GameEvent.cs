@@ -1,5 +1,4 @@
 using System;
-using Zalletix.Model.Events;
 
 namespace Zalletix.Model.Engine.Maps
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using Zalletix.Framework.Commands;
 using Zalletix.Framework.Logging;
 using Zalletix.Model.Maps;
-using Zalletix.Model;
 using Zalletix.Model.Processable.Orders;
 using Zalletix.Model.Processable;
 using Zalletix.GUI.Helpers;

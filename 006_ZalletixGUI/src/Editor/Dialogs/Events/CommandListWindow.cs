@@ -1,18 +1,14 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
-using Zalletix.Framework;
 using Zalletix.Framework.Internationalization;
 using Zalletix.Framework.Logging;
 using Zalletix.GUI.Editor.Orders;
 using Zalletix.GUI.Controls;
-using Zalletix.GUI.Dialog;
 using Zalletix.Model;
-using Zalletix.Model.Processable;
 using Zalletix.Model.Processable.Orders;
 
 namespace Zalletix.GUI.Editor.Dialogs.Events

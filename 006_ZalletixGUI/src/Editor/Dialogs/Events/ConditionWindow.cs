@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Zalletix.Framework.Internationalization;
@@ -7,7 +6,6 @@ using Zalletix.Model;
 using Zalletix.Model.Casts;
 using Zalletix.Model.Configurations;
 using Zalletix.Framework.Logging;
-using Zalletix.GUI.Helpers;
 
 
 namespace Zalletix.GUI.Editor.Dialogs.Events

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using Zalletix.Model;
-using Zalletix.Model.Events;
 using Zalletix.Model.Processable;
 using Zalletix.Model.Processable.Orders;
 using Zalletix.Framework.Logging;
