@@ -188,5 +188,63 @@ namespace Zalletix.Tests
                 Assert.Null(OrderEditorLoader.GetOrderEditor(typeof(GameCloseOrder), factory.CreateOrder(typeof(GameCloseOrder)), factory));
             }
         }
+    
+
+        [Fact]
+        public void TheEventEditorShowsAPageAsTheActiveDocumentBesideTheOrderList()
+        {
+            using (new GameFolder().WithMaterials())
+            using (Panel panel = new Panel())
+            {
+                EditingModelFactory factory = new EditingModelFactory("Test");
+                Assert.True(GameRenderingInitializer.GetInstance().Initialize(panel, true));
+                Zalletix.Model.Events.Event e = factory.CreateEvent(new Point(1, 1));
+                e.Actions[0].Name = "First";
+                using (Zalletix.GUI.Editor.Dialogs.EventEditor editor = new Zalletix.GUI.Editor.Dialogs.EventEditor(factory, e))
+                {
+                    editor.Show();
+                    WeifenLuo.WinFormsUI.Docking.DockPanel dockPanel = (WeifenLuo.WinFormsUI.Docking.DockPanel)editor.Controls[0];
+                    Zalletix.GUI.Editor.Dialogs.Events.EventActionWindow page = (Zalletix.GUI.Editor.Dialogs.Events.EventActionWindow)dockPanel.ActiveDocument;
+                    Assert.Same(e.Actions[0], page.CurrentAction);
+                    Assert.Equal(2, dockPanel.DocumentsCount);
+                    page.AddOrderToNode(new TreeView(), new TreeNode(), factory.CreateOrder(typeof(GameCloseOrder)), page.CurrentAction.TopOrder);
+                    editor.Close();
+                }
+                Assert.IsType<GameCloseOrder>(e.Actions[0].TopOrder.GetFirstChild());
+                GameRenderingInitializer.GetInstance().Release();
+            }
+        }
+
+        [Fact]
+        public void TheImportDialogMakesModelCharactersOfTheServiceCharacters()
+        {
+            using (GameFolder folder = new GameFolder().WithMaterials())
+            {
+                string file = System.IO.Path.Combine(folder.Path, "characters.txt");
+                System.IO.File.WriteAllText(file, "Alice\t3\tA knight\nBob\t1\t\n");
+                Environment.SetEnvironmentVariable("ZALLETIX_CHARACTER_FILE", file);
+                EditingModelFactory factory = new EditingModelFactory("Test");
+                using (Zalletix.GUI.Editor.Dialogs.Imports.ImportDialog dialog = new Zalletix.GUI.Editor.Dialogs.Imports.ImportDialog(factory))
+                {
+                    ListBox list = null;
+                    Button import = null;
+                    foreach (Control control in dialog.Controls)
+                    {
+                        if (control is ListBox) list = (ListBox)control;
+                        if (control.Text == "インポート") import = (Button)control;
+                    }
+                    Assert.Equal(2, list.Items.Count);
+                    dialog.Show();
+                    list.SetSelected(0, true);
+                    import.PerformClick();
+                }
+                Environment.SetEnvironmentVariable("ZALLETIX_CHARACTER_FILE", null);
+                Character alice = factory.CurrentGame.Characters[1];
+                Assert.Equal(2, factory.CurrentGame.Characters.Count);
+                Assert.Equal("Alice", alice.Name);
+                Assert.Equal(3, alice.Level);
+                Assert.Equal("A knight", alice.Profile);
+            }
+        }
     }
 }
