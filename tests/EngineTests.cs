@@ -24,11 +24,6 @@ namespace Zalletix.Tests
     /// </summary>
     public class EngineTests
     {
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
         static void Tick(GameController controller, int ticks)
         {
             for (int i = 0; i < ticks; i++)
@@ -82,7 +77,7 @@ namespace Zalletix.Tests
             GameController controller = new GameController(factory.CurrentGame, panel);
             Tick(controller, 1);
             Enter(controller);
-            Assert.IsType<Field2DPart>(Field(controller, "currentPart"));
+            Assert.IsType<Field2DPart>(GameFolder.Field(controller, "currentPart"));
             return controller;
         }
 
@@ -109,9 +104,9 @@ namespace Zalletix.Tests
                 game.StartMusic = factory.CreateMaterial(MaterialTypes.Sounds, "title.mid");
 
                 GameController controller = new GameController(game, panel);
-                Assert.NotNull(Field(Field(controller, "soundManager"), "bgm"));
+                Assert.NotNull(GameFolder.Field(GameFolder.Field(controller, "soundManager"), "bgm"));
                 Tick(controller, 2);
-                Assert.IsType<StartPart>(Field(controller, "currentPart"));
+                Assert.IsType<StartPart>(GameFolder.Field(controller, "currentPart"));
                 Enter(controller);
                 Assert.Equal(game.StartPosition, Tile(controller));
 
@@ -199,11 +194,11 @@ namespace Zalletix.Tests
                 Tick(controller, 2);
                 Enter(controller);
 
-                IMenuWindow menu = (IMenuWindow)Field(Field(Field(controller, "currentPart"), "menuMode"), "menuWindow");
-                CharacterStatusView status = (CharacterStatusView)Field(Field(menu, "menuWindow"), "charaterStatusView");
+                IMenuWindow menu = (IMenuWindow)GameFolder.Field(GameFolder.Field(GameFolder.Field(controller, "currentPart"), "menuMode"), "menuWindow");
+                CharacterStatusView status = (CharacterStatusView)GameFolder.Field(GameFolder.Field(menu, "menuWindow"), "charaterStatusView");
                 Assert.NotNull(status);
-                TextWindowView name = (TextWindowView)Field(status, "nameText");
-                Assert.Contains(factory.CurrentGame.StartParty.Member[0].Name, ((Zalletix.Rendering.APIWrapper.D3DTextData)Field(name, "textData")).Text);
+                TextWindowView name = (TextWindowView)GameFolder.Field(status, "nameText");
+                Assert.Contains(factory.CurrentGame.StartParty.Member[0].Name, ((Zalletix.Rendering.APIWrapper.D3DTextData)GameFolder.Field(name, "textData")).Text);
                 controller.FinalizeGameController();
             }
         }

@@ -31,6 +31,14 @@ namespace Zalletix.Tests
             return this;
         }
 
+        /// <summary>
+        /// A private field of an object, for what the program keeps to itself.
+        /// </summary>
+        public static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
+        }
+
         public void Dispose()
         {
             try { Directory.Delete(Path, true); } catch (IOException) { }

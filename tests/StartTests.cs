@@ -12,11 +12,6 @@ namespace Zalletix.Tests
 {
     public class StartTests
     {
-        static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
-        }
-
         [Fact]
         public void TheEditorBeginsAGameCreatesEntitiesUndoesAndSavesIt()
         {
@@ -46,7 +41,7 @@ namespace Zalletix.Tests
                     Assert.IsAssignableFrom<WeifenLuo.WinFormsUI.Docking.DockContent>(window.OpenEditor((BaseEntity)entity, null));
 
                 Zalletix.GUI.Editor.TestPlayWindow play = window.TestPlay();
-                Assert.IsType<StartPart>(Field(play.GameController, "currentPart"));
+                Assert.IsType<StartPart>(GameFolder.Field(play.GameController, "currentPart"));
                 Assert.Equal(4, window.DockPanel.DocumentsCount);
 
                 window.SaveGame();
@@ -74,11 +69,11 @@ namespace Zalletix.Tests
                     using (EngineWindow window = new EngineWindow(null))
                     {
                         Assert.Equal("Zalletix - Quest", window.Text);
-                        Zalletix.API.Realizations.GameController controller = (Zalletix.API.Realizations.GameController)Field(window, "gameController");
+                        Zalletix.API.Realizations.GameController controller = (Zalletix.API.Realizations.GameController)GameFolder.Field(window, "gameController");
                         controller.RunGame();
                         Zalletix.GUI.Helpers.MessageTransfer.KeyDown(Keys.Return, controller);
                         Zalletix.GUI.Helpers.MessageTransfer.KeyUp(Keys.Return, controller);
-                        Assert.IsType<Field2DPart>(Field(controller, "currentPart"));
+                        Assert.IsType<Field2DPart>(GameFolder.Field(controller, "currentPart"));
                         controller.FinalizeGameController();
                     }
                 }
