@@ -50,14 +50,9 @@ namespace Zalletix.GUI.Editor.Main
 		private ToolStripMenuItem redoMenu;
 
 		public EditingModelFactory Factory { get { return this.factory; } }
-		public Dispatcher Dispatcher { get { return this.dispatcher; } }
 		public DockPanel DockPanel { get { return this.dockPanel; } }
 		public TreeView MapTree { get { return this.mapTree; } }
-		public TreeView ExplorerTree { get { return this.explorerTree; } }
 		public ListView CharacterList { get { return this.characterList; } }
-		public ListView ItemList { get { return this.itemList; } }
-		public ListView MagicList { get { return this.magicList; } }
-		public ListView EquipmentPointList { get { return this.equipmentPointList; } }
 
 		public MainWindow()
 		{
