@@ -154,14 +154,39 @@ namespace Zalletix.GUI.Editor.Main
 			root.ExpandAll();
 
 			CharacterEditHelper.SetListViewHeader(this.characterList, game.GlossaryList);
-			foreach (Character chara in game.Characters)
-				CharacterEditHelper.SetStatusToListView(CommonListViewDesigner.AddItem(this.characterList, chara.Name, chara, ImageIndexes.Character), chara);
+			ShowNewCharacters();
 			ItemEditHelper.SetListViewHeader(this.itemList, game.GlossaryList);
 			foreach (Item item in game.Items)
 				ItemEditHelper.SetInfoToListView(CommonListViewDesigner.AddItem(this.itemList, item.Name, item, ImageIndexes.Item), item);
 			foreach (Magic magic in game.Magics)
 				MagicEditHelper.SetInfoToListView(CommonListViewDesigner.AddItem(this.magicList, magic.Name, magic, ImageIndexes.Magic), magic);
 			CommonListViewDesigner.AddAllItems(this.equipmentPointList, game.EquipmentPoints, ImageIndexes.EquipmentPoint);
+		}
+
+		/// <summary>
+		/// Adds a row for each character the list does not show yet; the rows there stay, since
+		/// the commands in the history hold them.
+		/// </summary>
+		private void ShowNewCharacters()
+		{
+			foreach (Character chara in this.factory.CurrentGame.Characters)
+				if (CommonListViewDesigner.GetItem(this.characterList, chara) == null)
+					CharacterEditHelper.SetStatusToListView(CommonListViewDesigner.AddItem(this.characterList, chara.Name, chara, ImageIndexes.Character), chara);
+		}
+
+		/// <summary>
+		/// Shows the entity's name again in its explorer node and list rows.
+		/// </summary>
+		private void ShowName(BaseEntity entity, TreeNode node)
+		{
+			if (node != null)
+				node.Text = entity.Name;
+			foreach (ListView list in new ListView[] { characterList, itemList, magicList, equipmentPointList })
+			{
+				ListViewItem row = CommonListViewDesigner.GetItem(list, entity);
+				if (row != null)
+					row.Text = entity.Name;
+			}
 		}
 
 		private void UpdateUndoMenus()
@@ -274,8 +299,7 @@ namespace Zalletix.GUI.Editor.Main
 			editor.FormClosed += delegate
 			{
 				this.editedEntities.Remove(edited);
-				if (node != null)
-					node.Text = entity.Name;
+				ShowName(entity, node);
 			};
 			DockContent content = editor as DockContent;
 			if (content != null)
@@ -292,10 +316,7 @@ namespace Zalletix.GUI.Editor.Main
 				OpenEditor((BaseEntity)tree.SelectedNode.Tag, tree.SelectedNode);
 			ListView list = sender as ListView;
 			if (list != null && list.SelectedItems.Count > 0)
-			{
 				OpenEditor((BaseEntity)list.SelectedItems[0].Tag, null);
-				list.SelectedItems[0].Text = ((BaseEntity)list.SelectedItems[0].Tag).Name;
-			}
 		}
 
 		public TestPlayWindow TestPlay()
@@ -328,11 +349,16 @@ namespace Zalletix.GUI.Editor.Main
 			dialog.Dispose();
 		}
 
+		/// <summary>
+		/// Shows a game dialog; the explorer is not rebuilt, since the commands in the history hold
+		/// its nodes and rows.
+		/// </summary>
 		private void ShowDialog(Form dialog)
 		{
 			dialog.ShowDialog(this);
 			dialog.Dispose();
-			UpdateView();
+			this.Text = "Zalletix - " + this.factory.CurrentGame.Name;
+			ShowNewCharacters();
 		}
 
 		private ToolStripMenuItem AddMenu(MenuStrip menuStrip, string text, params ToolStripItem[] items)
