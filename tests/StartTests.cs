@@ -38,7 +38,15 @@ namespace Zalletix.Tests
                 Assert.Equal(2, game.Characters.Count);
 
                 foreach (object entity in new object[] { game.StartMap, game.MapchipSets[0], game.Characters[1] })
-                    Assert.IsAssignableFrom<WeifenLuo.WinFormsUI.Docking.DockContent>(window.OpenEditor((BaseEntity)entity, null));
+                {
+                    Form editor = window.OpenEditor((BaseEntity)entity, null);
+                    Assert.IsAssignableFrom<WeifenLuo.WinFormsUI.Docking.DockContent>(editor);
+                    // Docked and scaled for the font, every control of an editor lies inside it.
+                    foreach (Control control in editor.Controls)
+                        Assert.True(editor.ClientRectangle.Contains(control.Bounds), editor.Name + " " + control.Name + " " + control.Bounds);
+                }
+                Form mapEditor = window.OpenEditor(game.StartMap, null);
+                Assert.True(((Control)GameFolder.Field(mapEditor, "mapPanel")).Width > ((Control)GameFolder.Field(mapEditor, "mapEditTool")).Width);
 
                 Zalletix.GUI.Editor.TestPlayWindow play = window.TestPlay();
                 Assert.IsType<StartPart>(GameFolder.Field(play.GameController, "currentPart"));

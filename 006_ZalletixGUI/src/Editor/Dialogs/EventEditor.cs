@@ -59,7 +59,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 		{
 			foreach (EventActionWindow page in this.pages)
 				page.Hide();
-			this.pages[this.pageCombo.SelectedIndex].Show(this.dockPanel, DockState.Document);
+			DockTheme.ShowDocument(this.pages[this.pageCombo.SelectedIndex], this.dockPanel);
 		}
 
 		/// <summary>

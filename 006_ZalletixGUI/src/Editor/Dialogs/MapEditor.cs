@@ -35,6 +35,11 @@ namespace Zalletix.GUI.Editor.Dialogs
         public MapEditor(Model.EditedEntity editedEntity, EditingModelFactory editingModelFactory, Dispatcher dispatcher)
         {
             InitializeComponent();
+            // Under Mono, a tool strip in a side panel lays out horizontally, and text turned on
+            // its side is measured as if it were level: the strip stacks its items, text level.
+            this.mapEditTool.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+            foreach (ToolStripItem item in this.mapEditTool.Items)
+                item.TextDirection = ToolStripTextDirection.Horizontal;
             try
             {
                 // Rendering uses one shared initializer. All existing render and scene views are

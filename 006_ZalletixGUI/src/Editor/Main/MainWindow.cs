@@ -303,7 +303,7 @@ namespace Zalletix.GUI.Editor.Main
 			};
 			DockContent content = editor as DockContent;
 			if (content != null)
-				content.Show(this.dockPanel);
+				DockTheme.ShowDocument(content, this.dockPanel);
 			else
 				editor.ShowDialog(this);
 			return editor;
