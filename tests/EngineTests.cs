@@ -152,7 +152,7 @@ namespace Zalletix.Tests
                 Action firstPage = AddEventBelowStart(factory, factory.CreateOrder(typeof(GameCloseOrder)));
                 firstPage.Conditions.Add("Switch::first");
                 Event e = factory.CurrentGame.StartMap.Layers[1].Events[0];
-                Action secondPage = factory.CreateEvent(e.Position).Actions[0];
+                Action secondPage = factory.CreateAction();
                 e.Actions.Add(secondPage);
                 foreach (Order order in new Order[] { text, SwitchOn(factory, "first"), yesNo, script })
                     secondPage.TopOrder.AddChild(order);

@@ -190,8 +190,34 @@ namespace Zalletix.Tests
         }
     
 
+        /// <summary>
+        /// Double-clicks the row of the order type in the order list of the window, and presses
+        /// the named button of the order editor that opens.
+        /// </summary>
+        static void PickOrder(Control window, Type orderType, string button)
+        {
+            ListView list = (ListView)GameFolder.Field(GameFolder.Field(window, "orderSelectPanel"), "orderCommandList");
+            list.SelectedItems.Clear();
+            foreach (ListViewItem row in list.Items)
+                if ((Type)row.Tag == orderType) row.Selected = true;
+            EventHandler press = null;
+            press = delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form.Modal)
+                    {
+                        Application.Idle -= press;
+                        ((Button)GameFolder.Field(form, button)).PerformClick();
+                        return;
+                    }
+            };
+            Application.Idle += press;
+            window.GetType().GetMethod("orderSelectPanel_ListDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(window, new object[] { list, EventArgs.Empty });
+        }
+
         [Fact]
-        public void TheEventEditorShowsAPageAsTheActiveDocumentBesideTheOrderList()
+        public void TheEventEditorAddsPickedOrdersAndPagesAndDeletesAnOrder()
         {
             using (new GameFolder().WithMaterials())
             using (Panel panel = new Panel())
@@ -207,10 +233,46 @@ namespace Zalletix.Tests
                     Zalletix.GUI.Editor.Dialogs.Events.EventActionWindow page = (Zalletix.GUI.Editor.Dialogs.Events.EventActionWindow)dockPanel.ActiveDocument;
                     Assert.Same(e.Actions[0], page.CurrentAction);
                     Assert.Equal(2, dockPanel.DocumentsCount);
-                    page.AddOrderToNode(new TreeView(), new TreeNode(), factory.CreateOrder(typeof(GameCloseOrder)), page.CurrentAction.TopOrder);
+                    Control commands = null;
+                    foreach (Control document in dockPanel.Documents)
+                        if (document != page) commands = document;
+
+
+                    // No row is picked before the user picks one; the picked row's order is made,
+                    // and only when its editor ends with OK.
+                    Assert.Empty(((ListView)GameFolder.Field(GameFolder.Field(commands, "orderSelectPanel"), "orderCommandList")).SelectedItems);
+                    PickOrder(commands, typeof(TextWindowOrder), "cancelButton");
+                    Assert.Null(e.Actions[0].TopOrder.GetFirstChild());
+                    PickOrder(commands, typeof(TextWindowOrder), "acceptButton");
+                    Assert.IsType<TextWindowOrder>(e.Actions[0].TopOrder.GetFirstChild());
+
+                    // A click gives the tree the keys, and Delete takes the selected order away.
+                    TreeView tree = (TreeView)GameFolder.Field(page, "orderTree");
+                    typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                    Assert.True(tree.Focused);
+                    page.GetType().GetMethod("orderTree_KeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(page, new object[] { tree, new KeyEventArgs(Keys.Delete) });
+                    Assert.Null(e.Actions[0].TopOrder.GetFirstChild());
+
+                    // A new page goes in front, made as the first one was, and is the one shown.
+                    foreach (Control control in editor.Controls)
+                        if (control is MenuStrip) ((MenuStrip)control).Items[0].PerformClick();
+                    Assert.Equal(2, e.Actions.Count);
+                    Assert.Equal("First", e.Actions[1].Name);
+                    Assert.Same(e.Actions[0], ((Zalletix.GUI.Editor.Dialogs.Events.EventActionWindow)dockPanel.ActiveDocument).CurrentAction);
+                    Assert.IsType<TopLevelOrder>(e.Actions[0].TopOrder);
+                    Assert.Null(e.Actions[0].TopOrder.GetFirstChild());
+                    Assert.Same(e.Actions[1].WalkingImage, e.Actions[0].WalkingImage);
                     editor.Close();
                 }
-                Assert.IsType<GameCloseOrder>(e.Actions[0].TopOrder.GetFirstChild());
+                // An item's effect, too, is made only when its editor ends with OK.
+                using (OrderSelectDialog dialog = new OrderSelectDialog(factory, typeof(Zalletix.Model.Processable.Attributes.ItemEffectAttribute)))
+                {
+                    dialog.Show();
+                    PickOrder(dialog, typeof(MPCureOrder), "cancelButton");
+                    Assert.Null(dialog.Result);
+                }
                 GameRenderingInitializer.GetInstance().Release();
             }
         }

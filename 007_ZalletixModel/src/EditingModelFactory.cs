@@ -137,18 +137,26 @@ namespace Zalletix.Model
         }
 
         /// <summary>
-        /// An event on the cell, with one action whose orders are still empty and which walks with
-        /// the game's first walking image.
+        /// An event on the cell, with one action made by CreateAction.
         /// </summary>
         public Event CreateEvent(Point grid)
         {
             Event newEvent = new Event(NewID());
             newEvent.Name = "イベント" + newEvent.ID;
             newEvent.Position = grid;
+            newEvent.Actions.Add(CreateAction());
+            return newEvent;
+        }
+
+        /// <summary>
+        /// An action (a page of an event) whose orders are still empty and which walks with the
+        /// game's first walking image.
+        /// </summary>
+        public Action CreateAction()
+        {
             Action action = new Action(NewID(), CreateOrder(typeof(TopLevelOrder)));
             action.WalkingImage = FirstMaterial(MaterialTypes.CharacterWalkingImage);
-            newEvent.Actions.Add(action);
-            return newEvent;
+            return action;
         }
 
         /// <summary>

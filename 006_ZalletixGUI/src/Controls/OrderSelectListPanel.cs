@@ -113,7 +113,10 @@ namespace Zalletix.GUI.Controls {
             }
 
             //ListView表示の初期化
-            this.orderCommandList.SelectedItems.Clear();            
+            // Each row is deselected itself: before the list has a handle, Mono's SelectedItems
+            // is empty and clearing it leaves every row that AddItem selected still selected.
+            foreach (ListViewItem item in this.orderCommandList.Items)
+                item.Selected = false;
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 	/// <summary>
 	/// イベントの編集画面です。イベントのアクション(ページ)毎に EventActionWindow を開き、
 	/// 同じ DockPanel にある命令一覧から、アクティブなページに命令を加えます。
-	/// ページは上の一覧で選び、選んだページだけを表示します。
+	/// ページは上の一覧で選び、選んだページだけを表示します。メニューでページを加えます。
 	/// </summary>
 	public class EventEditor : Form
 	{
@@ -63,6 +63,20 @@ namespace Zalletix.GUI.Editor.Dialogs
 		}
 
 		/// <summary>
+		/// Adds a page made as the event's first page was. The first page whose conditions hold
+		/// is the one that runs, so the new page goes in front of the others.
+		/// </summary>
+		private void addPageMenu_Click(object sender, EventArgs e)
+		{
+			Action action = this.factory.CreateAction();
+			this.editingEvent.Actions.Insert(0, action);
+			this.pages.Insert(0, new EventActionWindow(this.factory, action));
+			this.pageCombo.Items.Insert(0, action.Name);
+			this.pageCombo.SelectedIndex = 0;
+			pageCombo_SelectedIndexChanged(sender, e);
+		}
+
+		/// <summary>
 		/// The pages write their settings back to their actions before the editor closes.
 		/// </summary>
 		private void EventEditor_FormClosing(object sender, FormClosingEventArgs e)
@@ -83,8 +97,11 @@ namespace Zalletix.GUI.Editor.Dialogs
 			this.pageCombo.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.pageCombo.SelectedIndexChanged += new EventHandler(this.pageCombo_SelectedIndexChanged);
 			this.ClientSize = new Size(800, 560);
+			MenuStrip menuStrip = new MenuStrip();
+			menuStrip.Items.Add("ページの追加(&A)", null, new EventHandler(this.addPageMenu_Click));
 			this.Controls.Add(this.dockPanel);
 			this.Controls.Add(this.pageCombo);
+			this.Controls.Add(menuStrip);
 			this.IsMdiContainer = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;

@@ -101,6 +101,7 @@ namespace Zalletix.GUI.Editor.Orders
                 // is null. Either case throws here, the exception is logged and the form stays
                 // open.
                 this.order.Character = this.factory.CurrentGame.Characters[this.characterCombo.SelectedIndex];
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             }
             catch (Exception ex)

@@ -67,6 +67,7 @@ namespace Zalletix.GUI.Editor.Orders
             try
             {
                 this.order.Script = this.script;
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             }
             catch (Exception ex)

@@ -67,6 +67,7 @@ namespace Zalletix.GUI.Editor.Orders
                     this.order.TargetMap = this.maps[this.mapCombo.SelectedIndex];
                 this.order.Potision = new Point((int)this.xUpDown.Value, (int)this.yUpDown.Value);
                 this.order.LayerIndex = (int)this.layerUpDown.Value;
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             }
             catch (Exception ex)

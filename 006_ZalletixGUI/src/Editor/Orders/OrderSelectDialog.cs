@@ -90,8 +90,8 @@ namespace Zalletix.GUI.Editor.Orders
 				}
 
 				Type type = this.orderSelectPanel.SelectedType;
-				// result is set before any editor opens, so Result returns the new order even if
-				// that editor is cancelled.
+				// result is set before any editor opens, and Result keeps the new order only when
+				// that editor is closed with OK.
 				this.result = this.factory.CreateOrder(type);
 				
 				Form editor = OrderEditorLoader.GetOrderEditor(type,this.result,this.factory);
@@ -99,7 +99,8 @@ namespace Zalletix.GUI.Editor.Orders
 				{
 					// ShowDialog does not dispose the form, so it is disposed here before this
 					// dialog closes.
-					editor.ShowDialog();
+					if (editor.ShowDialog() != DialogResult.OK)
+						this.result = null;
 					editor.Dispose();
 					this.Close();
 				}

@@ -39,6 +39,7 @@ namespace Zalletix.GUI.Editor.Orders {
             try {
                 this.order.SwitchName = this.nameText.Text;
                 this.order.SwitchDetail = this.detailText.Text;
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             }
             catch (Exception ex) { Logger.Fatal(ex); }

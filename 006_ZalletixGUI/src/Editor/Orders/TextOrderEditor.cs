@@ -106,6 +106,7 @@ namespace Zalletix.GUI.Editor.Orders {
 				// Text goes back to the order only on OK. Cancel leaves the order's text as it
 				// was.
 				order.Text = this.textBox.Text;
+				this.DialogResult = DialogResult.OK;
 				this.Close();
 			}catch (Exception a) {Logger.Fatal(a);}
 		}

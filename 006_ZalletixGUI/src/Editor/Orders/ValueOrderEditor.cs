@@ -191,8 +191,7 @@ namespace Zalletix.GUI.Editor.Orders {
                 // "abc" throws, which leaves the dialog open with Target already updated.
                 this.order.Value = (int)Int16.Parse(this.valueText.Text);
 
-                // The OK button sets no DialogResult, so a caller that checks for OK after
-                // ShowDialog gets Cancel even after a save.
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             } catch(Exception ex) {
                 Logger.Fatal(ex);

@@ -112,15 +112,15 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
                     // エディタが存在するとき
                     if (editor != null)
                     {
-                        // The editor is modal, and the order is added afterwards whatever way the
-                        // editor was closed.
-                        editor.ShowDialog();
+                        // The editor is modal, and the order is added only when the editor was
+                        // closed with OK.
+                        DialogResult result = editor.ShowDialog();
 
                         // アクティブドキュメントがイベントアクションかチェック（それ以外はエラー）
                         IDockContent activeContent = this.DockPanel.ActiveDocument;
                         // Anything other than an event action window as the active document means
                         // the order is silently not added.
-                        if (activeContent is Zalletix.GUI.Editor.Dialogs.Events.EventActionWindow)
+                        if (result == DialogResult.OK && activeContent is Zalletix.GUI.Editor.Dialogs.Events.EventActionWindow)
                         {
                             ((Zalletix.GUI.Editor.Dialogs.Events.EventActionWindow)activeContent).AddOrder(currentOrder);
                         }

@@ -36,6 +36,10 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
         public EventActionWindow(EditingModelFactory factory, Action action)
         {
             InitializeComponent();
+            // Under Mono a click leaves the keyboard focus where it was once a dialog opened from
+            // this window has closed, so the Delete key (orderTree_KeyDown) and the arrow keys
+            // would not reach the tree: the tree takes the focus when it is clicked.
+            this.orderTree.MouseDown += delegate { this.orderTree.Focus(); };
 
             // Any failure while filling the form is only logged, so the window can still open half
             // filled.
