@@ -199,6 +199,17 @@ namespace Zalletix.Tests
                 Assert.NotNull(status);
                 TextWindowView name = (TextWindowView)GameFolder.Field(status, "nameText");
                 Assert.Contains(factory.CurrentGame.StartParty.Member[0].Name, ((Zalletix.Rendering.APIWrapper.D3DTextData)GameFolder.Field(name, "textData")).Text);
+
+                // Leaving the exit question clears it from the menu's text.
+                Press(controller, MessageTypes.CancelKeyDown, MessageTypes.CancelKeyUp);
+                Press(controller, MessageTypes.CancelKeyDown, MessageTypes.CancelKeyUp);
+                for (int i = 0; i < 3; i++)
+                    Press(controller, MessageTypes.DownKeyDown, MessageTypes.DownKeyUp);
+                Enter(controller);
+                Tick(controller, 2);
+                Assert.Contains("終了しますか", ((Zalletix.Rendering.APIWrapper.D3DTextData)GameFolder.Field(menu.TextWindow, "textData")).Text);
+                Press(controller, MessageTypes.CancelKeyDown, MessageTypes.CancelKeyUp);
+                Assert.DoesNotContain("終了しますか", ((Zalletix.Rendering.APIWrapper.D3DTextData)GameFolder.Field(menu.TextWindow, "textData")).Text);
                 controller.FinalizeGameController();
             }
         }

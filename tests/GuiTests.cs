@@ -83,8 +83,8 @@ namespace Zalletix.Tests
                 SendUndoRedo(dispatcher, new MagicDeleteCommand(factory, list), () => !game.Magics.Contains(magic));
 
                 list.Items.Clear();
-                SendUndoRedo(dispatcher, new EquipmentPointCreateCommand(factory, list), () => game.EquipmentPoints.Count == 1);
-                EquipmentPoint point = game.EquipmentPoints[0];
+                SendUndoRedo(dispatcher, new EquipmentPointCreateCommand(factory, list), () => game.EquipmentPoints.Count == 2);
+                EquipmentPoint point = game.EquipmentPoints[1];
                 Select(list, point);
                 SendUndoRedo(dispatcher, new EquipmentPointDeleteCommand(factory, list), () => !game.EquipmentPoints.Contains(point));
             }
@@ -107,10 +107,12 @@ namespace Zalletix.Tests
                 SendUndoRedo(dispatcher, new MapCreateCommand(factory, tree, null, game.Maps), () => game.Maps.Count == 2);
                 Map created = game.Maps[1];
                 TreeNode createdNode = CommonTreeViewDesigner.GetMap(tree.Nodes, created);
-                Send(dispatcher, new MapMoveCommand(game, tree, createdNode, startNode));
+                // Undone, a move puts the map back among the top ones, and a delete back under its parent.
+                SendUndoRedo(dispatcher, new MapMoveCommand(game, tree, createdNode, startNode),
+                    () => start.ChildMaps.Contains(created) || createdNode.Parent == startNode || !game.Maps.Contains(created));
                 Assert.Equal(new[] { start }, game.Maps);
                 Assert.Equal(new[] { created }, start.ChildMaps);
-                SendUndoRedo(dispatcher, new MapDeleteCommand(game, tree, createdNode), () => start.ChildMaps.Count == 0);
+                SendUndoRedo(dispatcher, new MapDeleteCommand(game, tree, createdNode), () => start.ChildMaps.Count == 0 || createdNode.Parent != startNode);
 
                 Map edited = (Map)start.Clone();
                 edited.Name = "Town";

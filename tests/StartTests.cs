@@ -23,10 +23,19 @@ namespace Zalletix.Tests
                 Game game = window.Factory.CurrentGame;
                 Assert.True(File.Exists(Path.Combine(folder.Path, "Quest", "Game.dat")));
                 Assert.NotNull(game.SplashImage);
+                // The equipment point that a new game begins with is listed, in the list's column.
+                ListView points = (ListView)GameFolder.Field(window, "equipmentPointList");
+                Assert.Single(points.Items);
+                Assert.Single(points.Columns);
 
+                // A click below the maps clears the selection, so a top level map is made.
                 TabControl tabs = (TabControl)window.MapTree.Parent.Parent;
                 tabs.SelectedIndex = 0;
-                window.MapTree.SelectedNode = null;
+                window.MapTree.SelectedNode = window.MapTree.Nodes[0];
+                typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(window.MapTree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, window.MapTree.Height - 5, 0) });
+                window.CreateEntity();
+                tabs.SelectedIndex = 3;
                 window.CreateEntity();
                 tabs.SelectedIndex = 2;
                 window.CreateEntity();
@@ -37,7 +46,7 @@ namespace Zalletix.Tests
                 window.Redo();
                 Assert.Equal(2, game.Characters.Count);
 
-                foreach (object entity in new object[] { game.StartMap, game.MapchipSets[0], game.Characters[1] })
+                foreach (object entity in new object[] { game.StartMap, game.MapchipSets[0], game.Characters[1], game.Items[0] })
                 {
                     Form editor = window.OpenEditor((BaseEntity)entity, null);
                     Assert.IsAssignableFrom<WeifenLuo.WinFormsUI.Docking.DockContent>(editor);
@@ -47,6 +56,10 @@ namespace Zalletix.Tests
                 }
                 Form mapEditor = window.OpenEditor(game.StartMap, null);
                 Assert.True(((Control)GameFolder.Field(mapEditor, "mapPanel")).Width > ((Control)GameFolder.Field(mapEditor, "mapEditTool")).Width);
+                // A closed character editor's row shows the character's level.
+                game.Characters[1].Level = 9;
+                window.OpenEditor(game.Characters[1], null).Close();
+                Assert.Equal("9", Zalletix.GUI.Helpers.CommonListViewDesigner.GetItem(window.CharacterList, game.Characters[1]).SubItems[1].Text);
 
                 Zalletix.GUI.Editor.TestPlayWindow play = window.TestPlay();
                 Assert.IsType<StartPart>(GameFolder.Field(play.GameController, "currentPart"));

@@ -40,7 +40,8 @@ namespace Zalletix.Model
 
         /// <summary>
         /// Begins a new game in Folders.CurrentDirectory: its material folders, the materials found
-        /// there, five chip sets, a start map and a start party with one member.
+        /// there, five chip sets, a start map, a start party with one member and an equipment
+        /// point, the kind that the item editor needs.
         /// </summary>
         public EditingModelFactory(string name)
         {
@@ -60,6 +61,7 @@ namespace Zalletix.Model
             Party party = new Party(NewID());
             party.Member.Add(CreateCharacter());
             this.currentGame.StartParty = party;
+            CreateEquipmentPoint();
         }
 
         private long NewID()

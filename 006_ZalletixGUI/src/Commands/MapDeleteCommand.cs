@@ -27,9 +27,8 @@ namespace Zalletix.GUI.Commands
             this.selectedNode = selectedNode;
             TreeNode mapNode = selectedNode.Parent;
             this.mapList = ((Map)mapNode.Tag).ChildMaps;
-            // This is the tree's root collection. Undo re-adds the node at this level, not under
-            // its former parent.
-            this.nodes = mapTree.Nodes;
+            // This is the parent node's collection, so Undo puts the node back under its parent.
+            this.nodes = mapNode.Nodes;
             this.map = (Map)selectedNode.Tag;
         }
 

@@ -57,17 +57,26 @@ namespace Zalletix.GUI.Commands
         #region Undo実行
 
         /// <summary>
-        /// This reverses Action by attaching the node and its map back under the parent captured at
-        /// construction.
+        /// This reverses Action by taking the node and its map out of the target and attaching
+        /// them back under the parent captured at construction; a top level map, which has none,
+        /// goes back among the game's maps and the tree's top nodes.
         /// </summary>
         public override bool Undo()
         {
             try
             {
-                game.Maps.Remove((Map)srcNode.Tag);
-                treeView.Nodes.Remove(srcNode);
-                parentNode.Nodes.Add(srcNode);
-                ((Map)parentNode.Tag).ChildMaps.Add((Map)srcNode.Tag);
+                ((Map)targetNode.Tag).ChildMaps.Remove((Map)srcNode.Tag);
+                targetNode.Nodes.Remove(srcNode);
+                if (parentNode == null)
+                {
+                    treeView.Nodes.Add(srcNode);
+                    game.Maps.Add((Map)srcNode.Tag);
+                }
+                else
+                {
+                    parentNode.Nodes.Add(srcNode);
+                    ((Map)parentNode.Tag).ChildMaps.Add((Map)srcNode.Tag);
+                }
                 return true;
             }
             catch (Exception e)

@@ -223,7 +223,7 @@ namespace Zalletix.API.Realizations.Parts.Modes
                 if (keyStates.Contains(MessageTypes.CancelKeyDown))
                 {
                     // キャンセルボタンで終了。
-                    engineAPI.EngineWindow.CloseTextWindow();
+                    menuWindow.TextWindow.SetText("");
                     menuWindow.SubSelecctWindow.Close();
                     mode = Root; // キャンセルだったら、モードをルートに戻して、ゲームに戻る
 
@@ -250,7 +250,7 @@ namespace Zalletix.API.Realizations.Parts.Modes
                     }
                     else // 返した時。
                     {
-                        engineAPI.EngineWindow.CloseTextWindow(); // ゲームを終了するか、という文
+                        menuWindow.TextWindow.SetText(""); // ゲームを終了するか、という文
                         menuWindow.SubSelecctWindow.Close();
                         mode = Root; // モードをルートに戻して、ゲームに戻る
                     }

@@ -160,7 +160,8 @@ namespace Zalletix.GUI.Editor.Main
 				ItemEditHelper.SetInfoToListView(CommonListViewDesigner.AddItem(this.itemList, item.Name, item, ImageIndexes.Item), item);
 			foreach (Magic magic in game.Magics)
 				MagicEditHelper.SetInfoToListView(CommonListViewDesigner.AddItem(this.magicList, magic.Name, magic, ImageIndexes.Magic), magic);
-			CommonListViewDesigner.AddAllItems(this.equipmentPointList, game.EquipmentPoints, ImageIndexes.EquipmentPoint);
+			foreach (EquipmentPoint point in game.EquipmentPoints)
+				CommonListViewDesigner.AddItem(this.equipmentPointList, point.Name, point, ImageIndexes.EquipmentPoint);
 		}
 
 		/// <summary>
@@ -175,7 +176,8 @@ namespace Zalletix.GUI.Editor.Main
 		}
 
 		/// <summary>
-		/// Shows the entity's name again in its explorer node and list rows.
+		/// Shows the entity's name again in its explorer node and list rows, and a character's
+		/// level and status in its row as the list is filled.
 		/// </summary>
 		private void ShowName(BaseEntity entity, TreeNode node)
 		{
@@ -186,6 +188,8 @@ namespace Zalletix.GUI.Editor.Main
 				ListViewItem row = CommonListViewDesigner.GetItem(list, entity);
 				if (row != null)
 					row.Text = entity.Name;
+				if (row != null && entity is Character)
+					CharacterEditHelper.SetStatusToListView(row, (Character)entity);
 			}
 		}
 
@@ -410,6 +414,8 @@ namespace Zalletix.GUI.Editor.Main
 			this.mapTree.HideSelection = false;
 			this.mapTree.AllowDrop = true;
 			this.mapTree.DoubleClick += new EventHandler(OpenSelectedEntity);
+			// A click on the tree's empty area clears the selection, so that 作成 makes a top level map.
+			this.mapTree.MouseDown += delegate(object sender, MouseEventArgs e) { if (this.mapTree.GetNodeAt(e.Location) == null) this.mapTree.SelectedNode = null; };
 			this.mapTree.ItemDrag += delegate(object sender, ItemDragEventArgs e) { this.mapTree.DoDragDrop(e.Item, DragDropEffects.Move); };
 			this.mapTree.DragEnter += delegate(object sender, DragEventArgs e) { e.Effect = DragDropEffects.Move; };
 			this.mapTree.DragDrop += delegate(object sender, DragEventArgs e)
