@@ -39,6 +39,15 @@ namespace Zalletix.Tests
             return o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
         }
 
+        /// <summary>
+        /// A press of the left mouse button on the control, as a click begins.
+        /// </summary>
+        public static void MouseDown(System.Windows.Forms.Control control, int x, int y)
+        {
+            typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, x, y, 0) });
+        }
+
         public void Dispose()
         {
             try { Directory.Delete(Path, true); } catch (IOException) { }

@@ -239,7 +239,6 @@ namespace Zalletix.Tests
                     foreach (Control document in dockPanel.Documents)
                         if (document != page) commands = document;
 
-
                     // No row is picked before the user picks one; the picked row's order is made,
                     // and only when its editor ends with OK.
                     Assert.Empty(((ListView)GameFolder.Field(GameFolder.Field(commands, "orderSelectPanel"), "orderCommandList")).SelectedItems);
@@ -250,8 +249,7 @@ namespace Zalletix.Tests
 
                     // A click gives the tree the keys, and Delete takes the selected order away.
                     TreeView tree = (TreeView)GameFolder.Field(page, "orderTree");
-                    typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                    GameFolder.MouseDown(tree, 5, 5);
                     Assert.True(tree.Focused);
                     page.GetType().GetMethod("orderTree_KeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         .Invoke(page, new object[] { tree, new KeyEventArgs(Keys.Delete) });

@@ -32,8 +32,7 @@ namespace Zalletix.Tests
                 TabControl tabs = (TabControl)window.MapTree.Parent.Parent;
                 tabs.SelectedIndex = 0;
                 window.MapTree.SelectedNode = window.MapTree.Nodes[0];
-                typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(window.MapTree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, window.MapTree.Height - 5, 0) });
+                GameFolder.MouseDown(window.MapTree, 5, window.MapTree.Height - 5);
                 window.CreateEntity();
                 tabs.SelectedIndex = 3;
                 window.CreateEntity();

@@ -186,9 +186,10 @@ namespace Zalletix.GUI.Editor.Main
 			foreach (ListView list in new ListView[] { characterList, itemList, magicList, equipmentPointList })
 			{
 				ListViewItem row = CommonListViewDesigner.GetItem(list, entity);
-				if (row != null)
-					row.Text = entity.Name;
-				if (row != null && entity is Character)
+				if (row == null)
+					continue;
+				row.Text = entity.Name;
+				if (entity is Character)
 					CharacterEditHelper.SetStatusToListView(row, (Character)entity);
 			}
 		}
