@@ -26,9 +26,13 @@ namespace Zalletix.Tests
     {
         static void Tick(GameController controller, int ticks)
         {
+            // The field steps only when Environment.TickCount has moved more than 20 ms since its
+            // last step, and under Mono it moves in coarse steps: wait until it surely has.
             for (int i = 0; i < ticks; i++)
             {
-                Thread.Sleep(25);
+                int last = System.Environment.TickCount;
+                while (System.Environment.TickCount <= last + 20)
+                    Thread.Sleep(5);
                 controller.RunGame();
             }
         }

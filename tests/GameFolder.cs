@@ -48,6 +48,25 @@ namespace Zalletix.Tests
                 .Invoke(control, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, x, y, 0) });
         }
 
+        /// <summary>
+        /// Does what the user does in the next modal form, once it is up.
+        /// </summary>
+        public static void WhenModal(Action<System.Windows.Forms.Form> act)
+        {
+            EventHandler press = null;
+            press = delegate
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                    if (form.Modal)
+                    {
+                        System.Windows.Forms.Application.Idle -= press;
+                        act(form);
+                        return;
+                    }
+            };
+            System.Windows.Forms.Application.Idle += press;
+        }
+
         public void Dispose()
         {
             try { Directory.Delete(Path, true); } catch (IOException) { }

@@ -112,7 +112,13 @@ namespace Zalletix.Tests
                     () => start.ChildMaps.Contains(created) || createdNode.Parent == startNode || !game.Maps.Contains(created));
                 Assert.Equal(new[] { start }, game.Maps);
                 Assert.Equal(new[] { created }, start.ChildMaps);
-                SendUndoRedo(dispatcher, new MapDeleteCommand(game, tree, createdNode), () => start.ChildMaps.Count == 0 || createdNode.Parent != startNode);
+                Send(dispatcher, new MapCreateCommand(factory, tree, startNode, start.ChildMaps));
+                SendUndoRedo(dispatcher, new MapDeleteCommand(game, tree, createdNode), () => start.ChildMaps.Count == 1 && createdNode.Parent != startNode);
+                // Deleted again from the end of the list, the map leaves its neighbour selected.
+                Assert.True(dispatcher.Undo());
+                tree.SelectedNode = createdNode;
+                Assert.True(dispatcher.Redo());
+                Assert.Same(startNode.Nodes[0], tree.SelectedNode);
 
                 Map edited = (Map)start.Clone();
                 edited.Name = "Town";
@@ -172,6 +178,16 @@ namespace Zalletix.Tests
                 }
                 GameRenderingInitializer.GetInstance().Release();
 
+                // The equipment point editor lists the points paired with the one edited.
+                EquipmentPoint point = factory.CreateEquipmentPoint();
+                point.AddCannotEquipTogether(game.EquipmentPoints[0]);
+                using (Form editor = new ExploreHelper().LoadEditor(new EditedEntity(registry, point, null, null), factory, new Dispatcher()))
+                {
+                    ListView paired = (ListView)GameFolder.Field(editor, "cannotEquipPointList");
+                    Assert.Single(paired.Items);
+                    Assert.Same(game.EquipmentPoints[0], paired.Items[0].Tag);
+                }
+
                 Dictionary<Type, Type> editors = new Dictionary<Type, Type> {
                     { typeof(TextWindowOrder), typeof(TextOrderEditor) },
                     { typeof(SwitchOnOrder), typeof(SwitchOnEditor) },
@@ -202,18 +218,7 @@ namespace Zalletix.Tests
             list.SelectedItems.Clear();
             foreach (ListViewItem row in list.Items)
                 if ((Type)row.Tag == orderType) row.Selected = true;
-            EventHandler press = null;
-            press = delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                    if (form.Modal)
-                    {
-                        Application.Idle -= press;
-                        ((Button)GameFolder.Field(form, button)).PerformClick();
-                        return;
-                    }
-            };
-            Application.Idle += press;
+            GameFolder.WhenModal(form => ((Button)GameFolder.Field(form, button)).PerformClick());
             window.GetType().GetMethod("orderSelectPanel_ListDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(window, new object[] { list, EventArgs.Empty });
         }

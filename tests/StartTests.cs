@@ -7,6 +7,7 @@ using Zalletix.GUI.Editor.Main;
 using Zalletix.GUI.Engine;
 using Zalletix.Model;
 using Zalletix.Model.Enums;
+using Zalletix.Model.Maps;
 
 namespace Zalletix.Tests
 {
@@ -44,6 +45,13 @@ namespace Zalletix.Tests
                 Assert.Single(game.Characters);
                 window.Redo();
                 Assert.Equal(2, game.Characters.Count);
+                // A map is not moved under itself or a map that lies under it.
+                TreeNode start = window.MapTree.Nodes[0];
+                window.MoveMap(window.MapTree.Nodes[1], start);
+                window.MoveMap(start, start.Nodes[0]);
+                Assert.Same(start, window.MapTree.Nodes[0]);
+                Assert.Equal(new[] { game.StartMap }, game.Maps);
+                window.Undo();
 
                 foreach (object entity in new object[] { game.StartMap, game.MapchipSets[0], game.Characters[1], game.Items[0] })
                 {
@@ -55,6 +63,19 @@ namespace Zalletix.Tests
                 }
                 Form mapEditor = window.OpenEditor(game.StartMap, null);
                 Assert.True(((Control)GameFolder.Field(mapEditor, "mapPanel")).Width > ((Control)GameFolder.Field(mapEditor, "mapEditTool")).Width);
+                Control layers = (Control)GameFolder.Field(mapEditor, "layerList");
+                Assert.True(mapEditor.ClientRectangle.Contains(mapEditor.RectangleToClient(layers.RectangleToScreen(layers.ClientRectangle))));
+                // マップの設定 puts the chip set chosen into the map, and its チップ button gives it.
+                MapchipSet made = window.Factory.CreateMapchipSet();
+                GameFolder.WhenModal(form =>
+                {
+                    ((ComboBox)GameFolder.Field(form, "mapchip2ComboBox")).SelectedItem = made;
+                    ((Button)GameFolder.Field(form, "okButton")).PerformClick();
+                });
+                mapEditor.GetType().GetMethod("configChipButton_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(mapEditor, new object[] { null, System.EventArgs.Empty });
+                Assert.Same(made, game.StartMap.MapchipSets[1]);
+                Assert.Same(made, ((ToolStripItem)GameFolder.Field(mapEditor, "selectChip2Button")).Tag);
                 // A closed character editor's row shows the character's level.
                 game.Characters[1].Level = 9;
                 window.OpenEditor(game.Characters[1], null).Close();

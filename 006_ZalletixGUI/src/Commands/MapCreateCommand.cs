@@ -107,7 +107,6 @@ namespace Zalletix.GUI.Commands
                 // The search starts from the tree root, not from nodes, so the map is found
                 // wherever its node was placed.
                 TreeNode node = CommonTreeViewDesigner.GetMap(mapTree.Nodes, map);
-                node.Remove();
                 CommonTreeViewDesigner.RemoveMap(nodes, node);
                 Logger.Info("<End> Undo: Map を追加する：成功");
 

@@ -44,10 +44,8 @@ namespace Zalletix.GUI.Commands
             {
                 Logger.Info("<Start> Map を削除する");
                 this.mapList.Remove(this.map);
-                // The node is detached first, then RemoveMap runs over the root nodes with the
-                // same node.
-                this.selectedNode.Remove();
-                CommonTreeViewDesigner.RemoveMap(mapTree.Nodes, this.selectedNode); 
+                // RemoveMap takes the node out of its parent's nodes and selects a neighbour.
+                CommonTreeViewDesigner.RemoveMap(this.nodes, this.selectedNode);
                 
                 Logger.Info("<End> Map を削除する：成功");
                 return true;
@@ -97,8 +95,7 @@ namespace Zalletix.GUI.Commands
             {
                 Logger.Info("<Start> Redo: Map を削除する");
                 this.mapList.Remove(this.map);
-                this.selectedNode.Remove();
-                CommonTreeViewDesigner.RemoveMap(mapTree.Nodes, this.selectedNode);
+                CommonTreeViewDesigner.RemoveMap(this.nodes, this.selectedNode);
                 
                 Logger.Info("<End> Redo: Map を削除する：成功");
                 return true;

@@ -22,8 +22,9 @@ namespace Zalletix.GUI.Helpers {
 		}
 
 		/// <summary>
-		/// nodes should be the collection that held node. Removing index 2 of 3 leaves count 2, so
-		/// nodes[1], the last one, gets selected.
+		/// Removes node from the tree, a child map and a top level map alike. nodes should be the
+		/// collection that held node. Removing index 2 of 3 leaves count 2, so nodes[1], the last
+		/// one, gets selected.
 		/// </summary>
 		public static void RemoveMap(TreeNodeCollection nodes, TreeNode node) {
 			try {
@@ -31,7 +32,7 @@ namespace Zalletix.GUI.Helpers {
 				// the tree afterwards.
 				int index = node.Index;
 				TreeView treeView = node.TreeView;
-				node.Parent.Nodes.Remove(node);
+				node.Remove();
 				int count = nodes.Count;
 				if (count > index) {
 					treeView.SelectedNode = nodes[index];

@@ -41,9 +41,9 @@ namespace Zalletix.GUI.Editor.Dialogs {
 		public void ShowCannotEquipTogether() {
 			try {
 				// Clearing first keeps repeated calls from duplicating entries. The list is
-				// rebuilt from every equipment point of the current game.
+				// rebuilt from the points that cannot be equipped together with this one.
 				cannotEquipPointList.Clear();
-				CommonListViewDesigner.AddAllItems(cannotEquipPointList, factory.CurrentGame.EquipmentPoints, 7);
+				CommonListViewDesigner.AddAllItems(cannotEquipPointList, equipmentPoint.CannotEquipTogether, 7);
 			}catch (Exception e) {Logger.Fatal(e);}
 		}
 		protected override void Dispose( bool disposing ) {

@@ -95,13 +95,7 @@ namespace Zalletix.GUI.Editor.Dialogs
                 circleToolButton.Tag = MapEditorPenToolTypes.Circle;
                 regionToolButton.Tag = MapEditorPenToolTypes.Region;
 
-                // The map must supply at least five chip sets, one per palette button. Each
-                // button's Tag carries its set for selectChipButton_Click.
-                selectChip1Button.Tag = this.map.MapchipSets[0];
-                selectChip2Button.Tag = this.map.MapchipSets[1];
-                selectChip3Button.Tag = this.map.MapchipSets[2];
-                selectChip4Button.Tag = this.map.MapchipSets[3];
-                selectChip5Button.Tag = this.map.MapchipSets[4];
+                SetChipButtonTags();
 
                 // The palette is 1024 pixels tall, so the scroll range is the part that does not
                 // fit in the panel. With a 352-pixel panel, the maximum is 672.
@@ -126,6 +120,20 @@ namespace Zalletix.GUI.Editor.Dialogs
             }
         }
 
+        /// <summary>
+        /// When the form scales for its font, .NET's TableLayoutPanel scales its absolute rows with
+        /// the controls in them, and Mono's keeps them: under Mono the rows are scaled here, or
+        /// the layer list is cut by the editor's bottom edge.
+        /// </summary>
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            base.ScaleControl(factor, specified);
+            if (Type.GetType("Mono.Runtime") != null)
+                foreach (RowStyle row in this.layoutEditorPanel.RowStyles)
+                    if (row.SizeType == SizeType.Absolute)
+                        row.Height *= factor.Height;
+        }
+
         #endregion
 
         #region EventHandler
@@ -138,6 +146,19 @@ namespace Zalletix.GUI.Editor.Dialogs
         {
             this.mapchipSetRenderer.SetChipSet(mapchip);
             this.mapchipSetRenderer.Render(this.mapchipPanel);
+        }
+
+        /// <summary>
+        /// The map must supply at least five chip sets, one per palette button. Each button's Tag
+        /// carries its set for selectChipButton_Click.
+        /// </summary>
+        private void SetChipButtonTags()
+        {
+            selectChip1Button.Tag = this.map.MapchipSets[0];
+            selectChip2Button.Tag = this.map.MapchipSets[1];
+            selectChip3Button.Tag = this.map.MapchipSets[2];
+            selectChip4Button.Tag = this.map.MapchipSets[3];
+            selectChip5Button.Tag = this.map.MapchipSets[4];
         }
 
         /// <summary>
@@ -268,13 +289,14 @@ namespace Zalletix.GUI.Editor.Dialogs
         {
             try
             {
-                MapConfigDialog mapconfig = new MapConfigDialog(this.map);
+                MapConfigDialog mapconfig = new MapConfigDialog(this.map, this.game.MapchipSets);
                 mapconfig.ShowDialog();
                 mapconfig.Dispose();
                 mapconfig = null;
-                // The dialog may change the map size. Both renderers are therefore rebuilt against
-                // the resized map, and the scroll bars are recomputed. Chip set 1 is selected
-                // again because the new palette renderer starts empty.
+                // The dialog may change the map size and chip sets. Both renderers are therefore
+                // rebuilt against the resized map, and the scroll bars are recomputed. The chip
+                // buttons take the map's sets, and chip set 1 is selected again because the new
+                // palette renderer starts empty.
                 this.map.UpdateSize();
                 this.mapRenderer.CleanUp();
 
@@ -284,6 +306,7 @@ namespace Zalletix.GUI.Editor.Dialogs
                 this.mapchipSetRenderer.CleanUp();
                 this.mapchipSetRenderer = new MapchipRenderer(this.game);
                 this.mapchipSetRenderer.SetTarget(this.mapchipPanel);
+                SetChipButtonTags();
                 this.selectChipButton_Click(this.selectChip1Button, new EventArgs());
                 this.Invalidate();
             }

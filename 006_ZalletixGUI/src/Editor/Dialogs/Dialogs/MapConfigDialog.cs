@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Zalletix.Framework.Logging;
 using Zalletix.Model.Maps;
@@ -14,7 +15,12 @@ namespace Zalletix.GUI.Editor.Dialogs.Dialogs
         /// </summary>
         private Map map;
 
-        public MapConfigDialog(Map map)
+        /// <summary>
+        /// One box for each of the map's chip sets, in the order of MapchipSets.
+        /// </summary>
+        private ComboBox[] mapchipComboBoxes;
+
+        public MapConfigDialog(Map map, List<MapchipSet> mapchipSets)
         {
             this.InitializeComponent();
 
@@ -33,6 +39,14 @@ namespace Zalletix.GUI.Editor.Dialogs.Dialogs
                 {
                     this.circleTypeRadioButton.Checked = true;
                 }
+                // Each box lists the game's chip sets, with the map's own set chosen.
+                this.mapchipComboBoxes = new ComboBox[] { this.mapchip1ComboBox, this.mapchip2ComboBox, this.mapchip3ComboBox, this.mapchip4ComboBox, this.mapchip5ComboBox };
+                for (int i = 0; i < this.mapchipComboBoxes.Length; i++)
+                {
+                    this.mapchipComboBoxes[i].Items.AddRange(mapchipSets.ToArray());
+                    this.mapchipComboBoxes[i].SelectedItem = map.MapchipSets[i];
+                    this.mapchipComboBoxes[i].Enabled = true;
+                }
             }
             catch (Exception e) { Logger.Fatal(e); }
         }
@@ -48,6 +62,10 @@ namespace Zalletix.GUI.Editor.Dialogs.Dialogs
                 this.map.Width = int.Parse(this.xsizeComboBox.Text);
                 this.map.Height = int.Parse(this.ysizeComboBox.Text);
                 this.map.IsBoxMap = this.rectTypeRadioButton.Checked ? true : false;
+                // A box with no set chosen (the map's set is no longer in the game) keeps it.
+                for (int i = 0; i < this.mapchipComboBoxes.Length; i++)
+                    if (this.mapchipComboBoxes[i].SelectedItem != null)
+                        this.map.MapchipSets[i] = (MapchipSet)this.mapchipComboBoxes[i].SelectedItem;
                 this.Close();
             }
             catch (Exception ex) { Logger.Fatal(ex); }
