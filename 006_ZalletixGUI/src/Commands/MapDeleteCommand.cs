@@ -13,7 +13,6 @@ namespace Zalletix.GUI.Commands
     {
         private Map map;
         private List<Map> mapList;
-        private TreeView mapTree;
         private TreeNode selectedNode;
         private TreeNodeCollection nodes;
 
@@ -23,7 +22,6 @@ namespace Zalletix.GUI.Commands
         /// </summary>
         public MapDeleteCommand(Zalletix.Model.Game game, TreeView mapTree, TreeNode selectedNode)
         {
-            this.mapTree = mapTree;
             this.selectedNode = selectedNode;
             TreeNode mapNode = selectedNode.Parent;
             this.mapList = ((Map)mapNode.Tag).ChildMaps;
