@@ -99,10 +99,13 @@ namespace Zalletix.Tests
             {
                 EditingModelFactory factory = new EditingModelFactory("Test");
                 Game game = factory.CurrentGame;
-                // Chip (1, 0) of the first set is closed on every side and lies right of the start.
+                // Chip (1, 0) of a new set, the map's second but not the game's, is closed on every
+                // side and lies right of the start.
+                MapchipSet closed = factory.CreateMapchipSet();
                 for (int side = 0; side < 4; side++)
-                    game.MapchipSets[0][1, 0].SetCollision(false, side);
-                game.StartMap.Layers[0][game.StartPosition.X + 1, game.StartPosition.Y] = new MapchipPosition(0, 1, 0, 0);
+                    closed[1, 0].SetCollision(false, side);
+                game.StartMap.MapchipSets[1] = closed;
+                game.StartMap.Layers[0][game.StartPosition.X + 1, game.StartPosition.Y] = new MapchipPosition(1, 1, 0, 0);
                 Directory.CreateDirectory(Folders.GetMaterialFolder(MaterialTypes.Sounds));
                 File.WriteAllBytes(Folders.GetMaterialFolder(MaterialTypes.Sounds) + "title.mid", new byte[0]);
                 game.StartMusic = factory.CreateMaterial(MaterialTypes.Sounds, "title.mid");

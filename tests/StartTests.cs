@@ -63,6 +63,16 @@ namespace Zalletix.Tests
                 }
                 Form mapEditor = window.OpenEditor(game.StartMap, null);
                 Assert.True(((Control)GameFolder.Field(mapEditor, "mapPanel")).Width > ((Control)GameFolder.Field(mapEditor, "mapEditTool")).Width);
+                // Each チップ button and 設定 lies whole on the chip strip, apart from the others, or in ▼.
+                int right = 0;
+                foreach (ToolStripItem item in ((ToolStrip)GameFolder.Field(mapEditor, "selectMapchipTool")).Items)
+                    if (item.Placement == ToolStripItemPlacement.Main)
+                    {
+                        Assert.True(item.Bounds.Left >= right && item.Width >= TextRenderer.MeasureText(item.Text, item.Font).Width, item.Text + item.Bounds);
+                        right = item.Bounds.Right;
+                    }
+                    else
+                        Assert.Equal(ToolStripItemPlacement.Overflow, item.Placement);
                 Control layers = (Control)GameFolder.Field(mapEditor, "layerList");
                 Assert.True(mapEditor.ClientRectangle.Contains(mapEditor.RectangleToClient(layers.RectangleToScreen(layers.ClientRectangle))));
                 // マップの設定 puts the chip set chosen into the map, and its チップ button gives it.
@@ -83,6 +93,9 @@ namespace Zalletix.Tests
 
                 Zalletix.GUI.Editor.TestPlayWindow play = window.TestPlay();
                 Assert.IsType<StartPart>(GameFolder.Field(play.GameController, "currentPart"));
+                // An arrow key goes on to the game instead of moving the editor's focus.
+                Message arrow = Message.Create(play.Handle, 0x100, (System.IntPtr)Keys.Left, System.IntPtr.Zero);
+                Assert.False(play.PreProcessMessage(ref arrow));
                 Assert.Equal(4, window.DockPanel.DocumentsCount);
 
                 window.SaveGame();

@@ -134,5 +134,13 @@ namespace Zalletix.GUI.Editor
                 Logger.Fatal(exc.ToString());
             }
         }
+
+        /// <summary>
+        /// The arrow keys move the hero: they reach KeyDown instead of moving the editor's focus.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return (keyData >= Keys.Left && keyData <= Keys.Down) || base.IsInputKey(keyData);
+        }
     }
 }

@@ -183,7 +183,7 @@ namespace Zalletix.API.Realizations.UI.Renderers {
         for (int j = 0; j < map.Height; j++) {
           // Depends on layer, which is set only by SetLayer. Before that call, every mode except
           // None fails here.
-          MapchipSet chipset = game.MapchipSets[layer[i, j].Chipset];
+          MapchipSet chipset = map.MapchipSets[layer[i, j].Chipset];
           attributeTile.SetText (i, j, chipset[layer[i, j].X, layer[i, j].Y].Encount.ToString ());
           attributeTile.SetTextureIndex (i, j, 0);
           attributeTile.SetRectColor (i, j, Convert.ToInt32 ("20000000", 16));
@@ -209,7 +209,7 @@ namespace Zalletix.API.Realizations.UI.Renderers {
       attributeTile.SetTextViewWrapper (null);
       for (int i = 0; i < map.Width; i++) {
         for (int j = 0; j < map.Height; j++) {
-          MapchipSet chipset = game.MapchipSets[layer[i, j].Chipset];
+          MapchipSet chipset = map.MapchipSets[layer[i, j].Chipset];
           attributeTile.SetP (i, j, MapchipRenderer.CollisionToTile (chipset[layer[i, j].X, layer[i, j].Y]));
           attributeTile.SetTextureIndex (i, j, 1);
           attributeTile.SetRectColor (i, j, Convert.ToInt32 ("ffffffff", 16));
@@ -690,13 +690,13 @@ namespace Zalletix.API.Realizations.UI.Renderers {
       int fromX = NormalX (x);
       int fromY = NormalY (y);
       MapchipPosition fromMapchipPosition = layer[fromX, fromY];
-      MapchipSet fromMapchipSet = playingGame.EditingGame.MapchipSets[fromMapchipPosition.Chipset];
+      MapchipSet fromMapchipSet = currentMap.MapchipSets[fromMapchipPosition.Chipset];
       Mapchip fromMapchip = fromMapchipSet[fromMapchipPosition.X, fromMapchipPosition.Y];
       Point destPoint = GetDestPoint (eventType, new Point (fromX, fromY));
       int destX = destPoint.X;
       int destY = destPoint.Y;
       MapchipPosition toMapchipPosition = layer[destX, destY];
-      MapchipSet toMapchipSet = playingGame.EditingGame.MapchipSets[toMapchipPosition.Chipset];
+      MapchipSet toMapchipSet = currentMap.MapchipSets[toMapchipPosition.Chipset];
       Mapchip toMapchip = toMapchipSet[toMapchipPosition.X, toMapchipPosition.Y];
       // The edge indices go 0 top, 1 right, 2 bottom, 3 left. Moving down needs the source's
       // bottom edge and the target's top edge both open (true), and each direction checks its

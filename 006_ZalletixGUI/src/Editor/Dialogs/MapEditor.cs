@@ -134,6 +134,18 @@ namespace Zalletix.GUI.Editor.Dialogs
                         row.Height *= factor.Height;
         }
 
+        /// <summary>
+        /// Under Mono the chip strip's text is wider than its 42 px チップ１ and than the strip, and
+        /// buttons that its ▼ list placed while the strip was narrower keep those bounds. チップ１
+        /// takes its text's width, which lays the strip out again: each button is on it or in ▼.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (Type.GetType("Mono.Runtime") != null)
+                this.selectChip1Button.AutoSize = true;
+        }
+
         #endregion
 
         #region EventHandler
