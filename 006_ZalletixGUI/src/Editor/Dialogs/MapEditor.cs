@@ -121,6 +121,11 @@ namespace Zalletix.GUI.Editor.Dialogs
         }
 
         /// <summary>
+        /// True under Mono, whose Windows Forms lays out the rows and the chip strip unlike .NET's.
+        /// </summary>
+        private static readonly bool onMono = Type.GetType("Mono.Runtime") != null;
+
+        /// <summary>
         /// When the form scales for its font, .NET's TableLayoutPanel scales its absolute rows with
         /// the controls in them, and Mono's keeps them: under Mono the rows are scaled here, or
         /// the layer list is cut by the editor's bottom edge.
@@ -128,7 +133,7 @@ namespace Zalletix.GUI.Editor.Dialogs
         protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
         {
             base.ScaleControl(factor, specified);
-            if (Type.GetType("Mono.Runtime") != null)
+            if (onMono)
                 foreach (RowStyle row in this.layoutEditorPanel.RowStyles)
                     if (row.SizeType == SizeType.Absolute)
                         row.Height *= factor.Height;
@@ -142,7 +147,7 @@ namespace Zalletix.GUI.Editor.Dialogs
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (Type.GetType("Mono.Runtime") != null)
+            if (onMono)
                 this.selectChip1Button.AutoSize = true;
         }
 
