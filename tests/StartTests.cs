@@ -75,7 +75,9 @@ namespace Zalletix.Tests
                         Assert.Equal(ToolStripItemPlacement.Overflow, item.Placement);
                 Control layers = (Control)GameFolder.Field(mapEditor, "layerList");
                 Assert.True(mapEditor.ClientRectangle.Contains(mapEditor.RectangleToClient(layers.RectangleToScreen(layers.ClientRectangle))));
-                // マップの設定 puts the chip set chosen into the map, and its チップ button gives it.
+                // マップの設定 puts the chip set chosen into the map, and its チップ button gives it;
+                // the editor keeps its layer and mode, so a mode button works after it.
+                ((ToolStripButton)GameFolder.Field(mapEditor, "collisionModeButton")).PerformClick();
                 MapchipSet made = window.Factory.CreateMapchipSet();
                 GameFolder.WhenModal(form =>
                 {
@@ -86,6 +88,8 @@ namespace Zalletix.Tests
                     .Invoke(mapEditor, new object[] { null, System.EventArgs.Empty });
                 Assert.Same(made, game.StartMap.MapchipSets[1]);
                 Assert.Same(made, ((ToolStripItem)GameFolder.Field(mapEditor, "selectChip2Button")).Tag);
+                Assert.Equal(MapEditModeTypes.Collision, ((Zalletix.API.Realizations.UI.Renderers.FieldRenderer)GameFolder.Field(mapEditor, "mapRenderer")).AttributeType);
+                ((ToolStripButton)GameFolder.Field(mapEditor, "eventModeButton")).PerformClick();
                 // A closed character editor's row shows the character's level.
                 game.Characters[1].Level = 9;
                 window.OpenEditor(game.Characters[1], null).Close();

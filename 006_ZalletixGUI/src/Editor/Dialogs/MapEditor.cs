@@ -311,13 +311,16 @@ namespace Zalletix.GUI.Editor.Dialogs
                 mapconfig.Dispose();
                 mapconfig = null;
                 // The dialog may change the map size and chip sets. Both renderers are therefore
-                // rebuilt against the resized map, and the scroll bars are recomputed. The chip
+                // rebuilt against the resized map, the field renderer takes the current layer and
+                // mode as the one it replaces had them, and the scroll bars are recomputed. The chip
                 // buttons take the map's sets, and chip set 1 is selected again because the new
                 // palette renderer starts empty.
                 this.map.UpdateSize();
                 this.mapRenderer.CleanUp();
 
                 this.mapRenderer = new FieldRenderer(this.game, this.map, mapPanel, miniMapPanel);
+                this.mapRenderer.SetLayer(this.currentLayer);
+                this.mapRenderer.AttributeType = this.editMode;
                 ResizeMapScrollBar();
 
                 this.mapchipSetRenderer.CleanUp();
