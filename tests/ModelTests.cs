@@ -99,6 +99,14 @@ namespace Zalletix.Tests
             Assert.True(map.Contains(new Point(31, 15)));
             Assert.False(map.Contains(new Point(-1, 0)));
             Assert.False(map.Contains(new Point(0, 16)));
+
+            Maplayer layer = new Maplayer(2, 1, 1024, 16);
+            map.Layers.Add(layer);
+            layer.Events.Add(new Zalletix.Model.Events.Event(3) { Position = new Point(5, 5) });
+            layer.Events.Add(new Zalletix.Model.Events.Event(4) { Position = new Point(93, 5) });
+            map.Width = 64;
+            map.UpdateSize();
+            Assert.Equal(new Point(5, 5), Assert.Single(layer.Events).Position);
         }
 
         [Fact]

@@ -45,7 +45,7 @@ namespace Zalletix.Model.Maps
         }
 
         /// <summary>
-        /// Keeps the chips of the cells that the new size still holds.
+        /// Keeps the chips and the events of the cells that the new size still holds.
         /// </summary>
         public void SetSize(int width, int height)
         {
@@ -54,6 +54,7 @@ namespace Zalletix.Model.Maps
                 for (int y = 0; y < Math.Min(height, this.positions.GetLength(1)); y++)
                     newPositions[x, y] = this.positions[x, y];
             this.positions = newPositions;
+            this.events.RemoveAll(delegate(Event e) { return e.Position.X >= width || e.Position.Y >= height; });
         }
     }
 }
