@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
 using Xunit;
 using Zalletix.DataMapping.Binary;
 using Zalletix.Model;
@@ -36,6 +37,18 @@ namespace Zalletix.Tests
                 Assert.Same(loaded.Characters[0], loaded.StartParty.Member[0]);
                 Assert.NotNull(loaded.SplashImage);
                 Assert.Equal(5, loaded.StartMap.GetTileFiles().Count);
+
+                // A game being played is saved and loaded with the events of its map.
+                folder.WithMaterials();
+                game = new EditingModelFactory("Play").CurrentGame;
+                game.StartMap.Layers[1].Events.Add(new Zalletix.Model.Events.Event(3));
+                new BinaryMapper().SavePlaying(file, new Zalletix.Model.Engine.PlayingGame(game));
+                Assert.Single(new BinaryMapper().LoadPlaying(file).CurrentParty.CurrentLocation.GameMap.Layers[1].Events);
+
+                // A file that holds an object of a type other than the game's is refused.
+                factory.CreateItem().UseEffects.Add(new System.Text.StringBuilder("effect"));
+                new BinaryMapper().SaveGame(file, factory.CurrentGame);
+                Assert.Throws<SerializationException>(() => new BinaryMapper().LoadGame(file));
             }
         }
 
@@ -67,6 +80,8 @@ namespace Zalletix.Tests
                 Assert.Null(last.GetNext());
                 Assert.True(top.IsComposite());
                 Assert.False(yesNo.IsComposite());
+                // An order whose character is not chosen yet describes itself as nothing.
+                Assert.Equal("", ((Order)factory.CreateOrder(typeof(RemoveCharacterOrder))).GetDescription());
 
                 top.RemoveChild(first);
                 top.InsertChild(2, first);
@@ -86,6 +101,14 @@ namespace Zalletix.Tests
             Assert.Equal(7, sum.MP);
             Assert.Equal(6, sum.Speed);
             Assert.Equal(30, status.HP);
+
+            // A level up raises the level and adds the growth once a level.
+            Character chara = new Character(1) { Level = 3, FaceImage = new Zalletix.Model.Materials.Material(MaterialTypes.FaceImage, "face.bmp") };
+            Zalletix.Model.Engine.GameCharacter played = new Zalletix.Model.Engine.GameCharacter(-1, chara);
+            Zalletix.API.Interfaces.Model.ILevelupResult result = played.LevelUp(2);
+            Assert.Equal(5, played.LV);
+            Assert.Equal(14, played.Status.Strength);
+            Assert.Equal(4, result.UpStatus.Strength);
         }
 
         [Fact]

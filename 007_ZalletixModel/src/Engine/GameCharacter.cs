@@ -54,13 +54,27 @@ namespace Zalletix.Model.Engine
 		}
 
         /// <summary>
-        /// Adds upStatus times lv to status; going up 2 levels with +3 attack gives +6. The lv
-        /// field itself is not changed here.
+        /// Raises the level by lv and adds upStatus times lv to status; going up 2 levels with +3
+        /// attack gives +6, and the result carries that gain.
         /// </summary>
         public ILevelupResult LevelUp(int lv)
         {
-            this.status += this.upStatus * lv;
-            return null;
+            Casts.Status gain = this.upStatus * lv;
+            this.status += gain;
+            this.lv += lv;
+            return new LevelupResult(gain);
+        }
+
+        /// <summary>
+        /// The status gained by one LevelUp.
+        /// </summary>
+        private class LevelupResult : ILevelupResult
+        {
+            private IStatus upStatus;
+
+            public LevelupResult(IStatus upStatus) { this.upStatus = upStatus; }
+
+            public IStatus UpStatus { get { return this.upStatus; } }
         }
 
 		public List<Zalletix.API.Interfaces.Model.IItem> GetEquippedItem()

@@ -5,6 +5,7 @@ namespace Zalletix.Model.Engine.Maps
     /// <summary>
     /// An event on the map during play, pointing back at the edited event it came from.
     /// </summary>
+    [Serializable]
     public class GameEvent : FieldObject
     {
         /// <summary>

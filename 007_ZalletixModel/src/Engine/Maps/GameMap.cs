@@ -46,6 +46,7 @@ namespace Zalletix.Model.Engine.Maps
     /// <summary>
     /// The play-time copy of one map layer, with one GameEvent for each event placed on it.
     /// </summary>
+    [Serializable]
     public class GameLayer : BaseEntity
     {
         List<GameEvent> events;

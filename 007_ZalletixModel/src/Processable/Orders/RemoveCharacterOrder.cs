@@ -12,7 +12,9 @@ namespace Zalletix.Model.Processable.Orders
 
         public override string GetDescription()
         {
- 	        // Reads Character.Name, so Character must be set first.
+            // An empty string is returned when no character is chosen yet, as the add order does.
+            if (this.Character == null)
+                return "";
  	        return "パーティからキャラクタを削除：" + Character.Name;
         }
     }
