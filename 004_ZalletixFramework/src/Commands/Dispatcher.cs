@@ -62,9 +62,9 @@ namespace Zalletix.Framework.Commands
 			try
 			{
 				bool isSucceeded = true;
-				// Locks the queue, while SendCommand locks this dispatcher, so the two do not
-				// exclude each other.
-				lock(commandQueue)
+				// Locks this dispatcher, as SendCommand does, so that no command is queued while
+				// the queue is being drained.
+				lock(this)
 				{
 					// Keeps draining after a failure; the result is false if any single command
 					// failed.

@@ -59,18 +59,21 @@ namespace Zalletix.Framework.Logging
 					if(File.Exists(filepath))
 					{
 						FileInfo file = new FileInfo(filepath);
-						// Over 5,000,000 bytes the current file is copied over the old one, but
-						// the current file itself is not truncated here.
+						// Over 5,000,000 bytes the current file is copied over the old one, and
+						// the log starts again in a new current file.
 						if(file.Length > 5000000)//5Mbytes
 						{
 							File.Copy(filepath, OldLoggingFilename, true);
+							File.Delete(filepath);
 						}
 					}
 
 					log4net.Layout.PatternLayout layout =
 						new log4net.Layout.PatternLayout("[%d{ISO8601}][%t][%-5p]: %m%n");
+					// log4net would take a relative path from the program's own folder; the full path
+					// keeps the log in the folder whose file was checked above.
 					log4net.Appender.FileAppender appender =
-						new log4net.Appender.FileAppender(layout, filepath);
+						new log4net.Appender.FileAppender(layout, Path.GetFullPath(filepath));
 					log4net.Config.BasicConfigurator.Configure(appender);
 					logger = log4net.LogManager.GetLogger("zalletix-log");
 				} 
