@@ -186,6 +186,29 @@ namespace Zalletix.Tests
         }
 
         [Fact]
+        public void AnEventInTheMapsTopRowStopsTheHeroAndIsTalkedTo()
+        {
+            using (new GameFolder().WithMaterials())
+            using (Panel panel = new Panel())
+            {
+                EditingModelFactory factory = new EditingModelFactory("Test");
+                Game game = factory.CurrentGame;
+                game.StartPosition = new Point(game.StartPosition.X, 1);
+                Event e = factory.CreateEvent(new Point(game.StartPosition.X, 0));
+                game.StartMap.Layers[1].Events.Add(e);
+                e.Actions[0].TopOrder.AddChild(SwitchOn(factory, "top"));
+
+                GameController controller = StartOnField(factory, panel);
+                Press(controller, MessageTypes.TopKeyDown, MessageTypes.TopKeyUp);
+                Assert.Equal(game.StartPosition, Tile(controller));
+                Enter(controller);
+                Tick(controller, 10);
+                Assert.Equal(new[] { "top" }, controller.Game.AvaiableSwitches);
+                controller.FinalizeGameController();
+            }
+        }
+
+        [Fact]
         public void CancelOpensTheMenuAndItsStatusShowsThePartyMember()
         {
             using (new GameFolder().WithMaterials())
@@ -217,6 +240,13 @@ namespace Zalletix.Tests
                 Assert.Contains("終了しますか", ((Zalletix.Rendering.APIWrapper.D3DTextData)GameFolder.Field(menu.TextWindow, "textData")).Text);
                 Press(controller, MessageTypes.CancelKeyDown, MessageTypes.CancelKeyUp);
                 Assert.DoesNotContain("終了しますか", ((Zalletix.Rendering.APIWrapper.D3DTextData)GameFolder.Field(menu.TextWindow, "textData")).Text);
+
+                // A menu closed and shown again is on the screen again.
+                menu.Close();
+                menu.Show();
+                MenuWindowView shown = (MenuWindowView)GameFolder.Field(menu, "menuWindow");
+                Assert.NotNull(shown.Layer);
+                Assert.True(shown.Visible);
                 controller.FinalizeGameController();
             }
         }

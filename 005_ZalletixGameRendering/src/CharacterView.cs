@@ -18,11 +18,6 @@ namespace Zalletix.GameRendering {
         
         private object model;
         
-        /// <summary>
-        /// Starts at int.MinValue so the first DestinationPoint set always counts as a change.
-        /// </summary>
-        private Rectangle oldTableMapRect = new Rectangle(int.MinValue, int.MinValue, 0, 0);
-        
         private Point position = new Point(0, 0);
         
         public object Model {
@@ -72,30 +67,19 @@ namespace Zalletix.GameRendering {
                 int count;
                 int i;
                 AnimationView animation;
+                // A character in a layer leaves the cells of the position it is at, which
+                // RemoveRenderView reads, before it moves, and enters those of its new position.
+                if ((this.Layer != null)) {
+                    this.RemoveRenderView();
+                }
                 count = this.animations.Count;
                 i = 0;
                 for (; (i < count); i = (i + 1)) {
                     animation = ((AnimationView)(this.animations[i]));
                     animation.DestinationPoint = value;
                 }
-                // The character is re-registered in the cell table only when its cell rectangle
-                // changes and it belongs to a layer.
-                bool createRenderList = false;
                 if ((this.Layer != null)) {
-                    Rectangle newTableMapRect = this.GetTableMapRect();
-                    if ((((this.oldTableMapRect.X != newTableMapRect.X) 
-                                || (this.oldTableMapRect.Y != newTableMapRect.Y)) 
-                                || ((this.oldTableMapRect.Width != newTableMapRect.Width) 
-                                || (this.oldTableMapRect.Height != newTableMapRect.Height)))) {
-                        this.oldTableMapRect = newTableMapRect;
-                        this.RemoveRenderView();
-                        createRenderList = true;
-                    }
-                }
-                if ((this.Layer != null)) {
-                    if (createRenderList) {
-                        this.AddRenderView();
-                    }
+                    this.AddRenderView();
                 }
             }
         }
@@ -324,10 +308,11 @@ namespace Zalletix.GameRendering {
             if ((rightBottom.Y < (y + 0.5f))) {
                 rightBottom.Y = ((int)((y + 0.5f)));
             }
-            leftTop.X = (leftTop.X / this.Layer.TablePieceWidth);
-            leftTop.Y = (leftTop.Y / this.Layer.TablePieceHeight);
-            rightBottom.X = (rightBottom.X / this.Layer.TablePieceWidth);
-            rightBottom.Y = (rightBottom.Y / this.Layer.TablePieceHeight);
+            // Rounded down, so a corner left of or above the origin falls in cell -1.
+            leftTop.X = (int)System.Math.Floor((double)leftTop.X / this.Layer.TablePieceWidth);
+            leftTop.Y = (int)System.Math.Floor((double)leftTop.Y / this.Layer.TablePieceHeight);
+            rightBottom.X = (int)System.Math.Floor((double)rightBottom.X / this.Layer.TablePieceWidth);
+            rightBottom.Y = (int)System.Math.Floor((double)rightBottom.Y / this.Layer.TablePieceHeight);
             rect = new Rectangle(leftTop.X, leftTop.Y, (rightBottom.X - leftTop.X), (rightBottom.Y - leftTop.Y));
             return rect;
         }

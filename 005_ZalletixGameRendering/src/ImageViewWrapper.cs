@@ -64,12 +64,18 @@ namespace Zalletix.GameRendering
             }
             set
             {
-                // The current scale is divided out so the result is an absolute scale. A matrix
-                // with zero X scale makes origin 0 and gives infinite or NaN entries.
+                // The current scale is divided out so the result is an absolute scale. A zero X
+                // scale has lost the row's direction, which then starts again along X.
                 float origin = this.ScaleX;
-                // Multiplying on the right scales after the existing transform, including after
-                // its translation, so Position also scales by the same factor.
-                this.imageView.Transform = this.imageView.Transform * Matrix.Scaling((float)value / origin, 1, 1);
+                Matrix matrix = this.imageView.Transform;
+                if (origin == 0)
+                {
+                    matrix.M11 = 1;
+                    origin = 1;
+                }
+                // Multiplying on the left scales the first row alone, so Position and the
+                // rotation stay as they are.
+                this.imageView.Transform = Matrix.Scaling((float)value / origin, 1, 1) * matrix;
             }
         }
 
@@ -87,7 +93,13 @@ namespace Zalletix.GameRendering
             set
             {
                 float origin = this.ScaleY;
-                this.imageView.Transform = this.imageView.Transform * Matrix.Scaling(1, value / origin, 1);
+                Matrix matrix = this.imageView.Transform;
+                if (origin == 0)
+                {
+                    matrix.M22 = 1;
+                    origin = 1;
+                }
+                this.imageView.Transform = Matrix.Scaling(1, value / origin, 1) * matrix;
             }
         }
 

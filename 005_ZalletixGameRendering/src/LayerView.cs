@@ -212,13 +212,14 @@ namespace Zalletix.GameRendering {
             // 範囲を求める
 			Point cameraPosition = manager.CameraPosition;
 			// Far corner is the camera position plus the viewport size. Both corners become cell
-			// units, and the loops include both ends to cover partly visible cells, e.g. camera x
-			// 300 with width 640 gives cells 1..3.
+			// units, rounded down so that a camera just left of the origin starts in cell -1, and
+			// the loops include both ends to cover partly visible cells, e.g. camera x 300 with
+			// width 640 gives cells 1..3.
 			Point leftBottom = new Point((cameraPosition.X + manager.Width), (cameraPosition.Y + manager.Height));
-            cameraPosition.X = (cameraPosition.X / this.TablePieceWidth);
-            cameraPosition.Y = (cameraPosition.Y / this.TablePieceHeight);
-            leftBottom.X = (leftBottom.X / this.TablePieceWidth);
-            leftBottom.Y = (leftBottom.Y / this.TablePieceHeight);
+            cameraPosition.X = (int)System.Math.Floor((double)cameraPosition.X / this.TablePieceWidth);
+            cameraPosition.Y = (int)System.Math.Floor((double)cameraPosition.Y / this.TablePieceHeight);
+            leftBottom.X = (int)System.Math.Floor((double)leftBottom.X / this.TablePieceWidth);
+            leftBottom.Y = (int)System.Math.Floor((double)leftBottom.Y / this.TablePieceHeight);
             // 範囲内のタイルを表示フラグオン
             for (y = cameraPosition.Y; (y <= leftBottom.Y); y = (y + 1)) {
                 // C# % keeps the sign, so -1 % 60 is -1 and becomes 59. The map wraps around at
@@ -277,10 +278,11 @@ namespace Zalletix.GameRendering {
                 int tableY;
 				Point cameraPosition = manager.CameraPosition;
 				Point leftBottom = new Point((cameraPosition.X + manager.Width), (cameraPosition.Y + manager.Height));
-                cameraPosition.X = (cameraPosition.X / this.TablePieceWidth);
-                cameraPosition.Y = (cameraPosition.Y / this.TablePieceHeight);
-                leftBottom.X = (leftBottom.X / this.TablePieceWidth);
-                leftBottom.Y = (leftBottom.Y / this.TablePieceHeight);
+                // Rounded down, as Render does, so both visit the same cells.
+                cameraPosition.X = (int)System.Math.Floor((double)cameraPosition.X / this.TablePieceWidth);
+                cameraPosition.Y = (int)System.Math.Floor((double)cameraPosition.Y / this.TablePieceHeight);
+                leftBottom.X = (int)System.Math.Floor((double)leftBottom.X / this.TablePieceWidth);
+                leftBottom.Y = (int)System.Math.Floor((double)leftBottom.Y / this.TablePieceHeight);
                 // 範囲内のタイルを表示フラグオフ
                 for (y = cameraPosition.Y; (y <= leftBottom.Y); y = (y + 1)) {
                     tableY = (y % this.TableHeight);

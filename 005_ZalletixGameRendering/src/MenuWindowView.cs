@@ -179,6 +179,8 @@ namespace Zalletix.GameRendering
 
 			// メインの選択ウィンドウの描画
 			this.mainSelectView.Render(manager);
+			// The sub select window's cursor follows its selection in the same way.
+			this.subSelectView.Render(manager);
 		}
 
 		/// <summary>

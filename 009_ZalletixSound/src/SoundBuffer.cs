@@ -134,6 +134,10 @@ namespace Zalletix.Sound {
                                 // buffer for deletion again; any further completion event would
                                 // then throw and end the loop.
                                 manager = null;
+                                // Nothing plays this buffer again, so its graph is stopped and the
+                                // COM object released.
+                                this.Stop();
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(filegraphManager);
                             }
                         }
                     } catch (Exception) {

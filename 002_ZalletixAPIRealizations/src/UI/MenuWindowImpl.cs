@@ -12,6 +12,7 @@ namespace Zalletix.API.Realizations.UI
 	{
 		FieldRenderer fieldRenderer;
 		MenuWindowView menuWindow;
+		bool closed;
 
 		public MenuWindowImpl(FieldRenderer fieldRenderer)
 		{
@@ -23,13 +24,18 @@ namespace Zalletix.API.Realizations.UI
 		public void Close()
 		{
 			menuWindow.Visible = false;
-			// After Close the view is taken off the renderer, so Show on this object only sets a
-			// flag on a view that is no longer there.
+			// After Close the view is taken off the renderer, so Show makes it anew.
 			fieldRenderer.RemoveMenuWindow(menuWindow);
+			closed = true;
 		}
 
 		public void Show()
 		{
+			if (closed)
+			{
+				menuWindow = fieldRenderer.CreateMenuWindow();
+				closed = false;
+			}
 			menuWindow.Visible = true;
 		}
 

@@ -295,14 +295,16 @@ namespace Zalletix.Rendering.APIWrapper {
 		/// <param name="y"></param>
 		public void SetCamera(float x, float y) {
 			// Only the translation terms change. Scale in M11 and M22 is kept, and InverseCamera
-			// keeps its old value until Camera is assigned.
+			// follows the moved camera.
 			camera.M41 = x;
 			camera.M42 = y;
+			inverseCamera = Matrix.Invert(camera);
 		}
 
 		public void SetCamera(Vector2 v) {
 			camera.M41 = v.X;
 			camera.M42 = v.Y;
+			inverseCamera = Matrix.Invert(camera);
 		}
 
 		public Vector2 GetCamera() {

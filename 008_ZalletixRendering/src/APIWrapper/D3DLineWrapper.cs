@@ -94,7 +94,8 @@ namespace Zalletix.Rendering.APIWrapper
 		/// </summary>
 		internal void Render()
 		{
-			if (device != null)
+			// A frame with no lines makes no vertex buffer, since Direct3D can't make an empty one.
+			if (device != null && lines.Count > 0)
 			{
 				// Two vertices per line: line i uses vertices 2i and 2i+1.
 				VertexBuffer vertexBuffer = new VertexBuffer(typeof(CustomVertex.TransformedColoredTextured), lines.Count * 2, device.D3DDevice, Usage.None, VertexFormats.Diffuse | VertexFormats.Texture1 | VertexFormats.Transformed, Pool.SystemMemory);

@@ -165,27 +165,33 @@ namespace Zalletix.Rendering.APIWrapper
 			MatchCollection linesMatch = new Regex(".*?\n").Matches(text + "\n");
 			// Adding "\n" lets the last line match as well. Each match keeps its own newline, and
 			// empty text gives one match.
+			// The height of the rows already laid out, which the box height takes in turn.
+			int top = 0;
 			for (int line = 0; line < linesMatch.Count; line++)
 			{
 				string str = "";
 				// 文字ごとに描画する。
 				int length = linesMatch[line].Length;
 				string linestr = linesMatch[line].Value;
+				Rectangle rect = Rectangle.Empty;
 				for (int pos = 0; pos < length; pos++)
 				{
 					str += linestr[pos];
-					// Measures the growing line. When it reaches the width, the line restarts from
-					// the current character. The result counts source lines, not wrapped lines.
-					Rectangle rect = font.MeasureString(sprite, str, 0, color);
+					// Measures the growing line. When it reaches the width, the row is full and the
+					// line restarts from the current character on the next row. The result counts
+					// source lines, not wrapped lines.
+					rect = font.MeasureString(sprite, str, 0, color);
 					if (rect.Width >= width)
 					{
+						top += rect.Height;
 						str = linestr[pos].ToString();
 					}
-					if (rect.Height >= height)
+					if (top + rect.Height >= height)
 					{
 						return line + 1;
 					}
 				}
+				top += rect.Height;
 			}
 			return linesMatch.Count;
 		}

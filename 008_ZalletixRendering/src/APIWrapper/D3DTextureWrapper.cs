@@ -142,9 +142,15 @@ namespace Zalletix.Rendering.APIWrapper
 			if (bottom > bitmap.Height) {
 				bottom += bitmap.Height - bottom;
 			}
+			// Destination indexes start at zero whatever left and top were, so the region also stops
+			// at the texture's own size.
+			if (right - left > desWidth) {
+				right = left + desWidth;
+			}
+			if (bottom - top > desHeight) {
+				bottom = top + desHeight;
+			}
 
-			// Destination indexes start at zero whatever left and top were, so a region wider or
-			// taller than the texture throws on the array index.
 			uint[,] data = Lock();
 			if (bitmap.PixelFormat == PixelFormat.Format32bppArgb) {
 				for (int y = top, exCountY = 0; y < bottom; y++, exCountY++) {
@@ -204,6 +210,13 @@ namespace Zalletix.Rendering.APIWrapper
 			}
 			if (bottom > bitmap.Height) {
 				bottom += bitmap.Height - bottom;
+			}
+			// The region also stops at the texture's own size.
+			if (right - left > width) {
+				right = left + width;
+			}
+			if (bottom - top > height) {
+				bottom = top + height;
 			}
 
 		int i, j, x, y;

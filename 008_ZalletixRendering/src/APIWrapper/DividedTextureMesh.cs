@@ -457,6 +457,9 @@ namespace Zalletix.Rendering.APIWrapper
 		public void SetTexture(string fileName, bool leftTopTransparent)
 		{
 			Initialize(device, fileName, leftTopTransparent);
+			// A new image holds layer 0's lists only; the layer index set again gives it this
+			// mesh's layer too.
+			LayerIndex = layerIndex;
 		}
 
 		/// <summary>
@@ -534,10 +537,6 @@ namespace Zalletix.Rendering.APIWrapper
 			int		beginMeshIndexHeight;
 			int		meshIndex;
 
-			//位置補正
-			beginMeshIndexWidth		= sourceRectangle.Left / textureWidth;
-			beginMeshIndexHeight	= sourceRectangle.Top / textureWidth;
-
 			if (sourceRectangle.Left >= sourceRectangle.Right)
 			{
 				return;
@@ -547,14 +546,16 @@ namespace Zalletix.Rendering.APIWrapper
 				return;
 			}
 		
+			// A rectangle that starts left of or above the image loses the part outside it, so it
+			// starts at 0 and keeps its right and bottom edges.
 			if (sourceRectangle.Left < 0)
 			{
-				sourceRectangle.Width	-= sourceRectangle.Left;
+				sourceRectangle.Width	+= sourceRectangle.Left;
 				sourceRectangle.X		-= sourceRectangle.Left;
 			}
 			if (sourceRectangle.Top < 0)
 			{
-				sourceRectangle.Height	-= sourceRectangle.Top;
+				sourceRectangle.Height	+= sourceRectangle.Top;
 				sourceRectangle.Y		-= sourceRectangle.Top;
 			}
 		
@@ -577,6 +578,11 @@ namespace Zalletix.Rendering.APIWrapper
 			{
 				return;
 			}
+
+			//位置補正
+			// The first tile is taken from the clipped rectangle, whose Left and Top are not negative.
+			beginMeshIndexWidth		= sourceRectangle.Left / textureWidth;
+			beginMeshIndexHeight	= sourceRectangle.Top / textureWidth;
 
 			// Number of extra tile boundaries crossed: source X 200..600 gives (599/256) - 0 = 2,
 			// so three columns of pieces.

@@ -110,8 +110,12 @@ namespace Zalletix.Rendering.ComponentLayer
 		/// <param name="device">デバイスラッパー</param>
 		internal override void Render(D3DDeviceWrapper device)
 		{
-			// Wraps back to the first frame. The list must hold at least one rectangle, or the
-			// indexing below fails.
+			// A view with no frame rectangle yet has nothing to show.
+			if (frameList.Count == 0)
+			{
+				return;
+			}
+			// Wraps back to the first frame.
 			if (animationIndex >= frameList.Count)
 			{
 				animationIndex = 0;

@@ -90,9 +90,6 @@ namespace Zalletix.Rendering.ComponentLayer
 		}
 		public void SetCamera(Vector2 v)
 		{
-			// This overload empties the visible view table before moving the camera; the float
-			// overload does not.
-			renderViewHash.Clear();
 			if (device == null)
 			{
 				return;

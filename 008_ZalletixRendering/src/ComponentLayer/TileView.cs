@@ -212,16 +212,14 @@ namespace Zalletix.Rendering.ComponentLayer {
 							while(tileY < 0)
 								tileY += tileSize.Height;
 							TileChip[] tileLine = tile[tileY];
-							// textOffset.X is added to Y and textOffset.Y to X. The defaults are
-							// equal (16, 16), so this only matters when they differ.
-							p.Y = y * chipSize.Height + textOffset.X;
+							p.Y = y * chipSize.Height + textOffset.Y;
 							for(x = startX; x <= endX; x++) {
 								int tileX = x % tileSize.Width;
 								while(tileX < 0)
 									tileX += tileSize.Width;
 								if(tileLine[tileX].chipType == (int)ChipType.Normal) {
-									p.X = x * chipSize.Width + textOffset.Y;
-									textView.DrawText(p.X, p.Y, chipSize.Width - textOffset.X, chipSize.Width - textOffset.Y, tileLine[tileX].text, tileLine[tileX].textColor);
+									p.X = x * chipSize.Width + textOffset.X;
+									textView.DrawText(p.X, p.Y, chipSize.Width - textOffset.X, chipSize.Height - textOffset.Y, tileLine[tileX].text, tileLine[tileX].textColor);
 								}
 							}
 						}

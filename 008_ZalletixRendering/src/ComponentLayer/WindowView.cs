@@ -96,12 +96,12 @@ namespace Zalletix.Rendering.ComponentLayer
 		{
 			base.Render(device);
 
-			Rectangle screenRect = new Rectangle(0, 0, device.Width, device.Height);
-			// Depth comes from the whole screen rect, so all tiles of the window share one depth.
-			float zValue = ComponentManager.GetZFromRectLayerIndex(textureMesh.LayerIndex, screenRect);
-
 			if (textureMesh != null)
 			{
+				Rectangle screenRect = new Rectangle(0, 0, device.Width, device.Height);
+				// Depth comes from the whole screen rect, so all tiles of the window share one depth.
+				float zValue = ComponentManager.GetZFromRectLayerIndex(textureMesh.LayerIndex, screenRect);
+
 				if (Visible && ViewVisible)
 				{
 					textureMesh.Visible = true;

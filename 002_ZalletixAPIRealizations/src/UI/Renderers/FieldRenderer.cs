@@ -107,7 +107,9 @@ namespace Zalletix.API.Realizations.UI.Renderers {
         Initialize ();
       }
       catch (Exception e) {
+        // Logged and passed on, so that no caller is handed a renderer built in part.
         Logger.Fatal (e.ToString ());
+        throw;
       }
     }
 
@@ -400,7 +402,9 @@ namespace Zalletix.API.Realizations.UI.Renderers {
         Initialize (playingGame.EditingGame);
       }
       catch (Exception e) {
+        // Logged and passed on, so that no caller is handed a renderer built in part.
         Logger.Fatal (e.ToString ());
+        throw;
       }
     }
 
@@ -794,10 +798,11 @@ namespace Zalletix.API.Realizations.UI.Renderers {
     }
 
     public CharacterView GetCharaterView (Point point) {
-      int destX = point.X * 32;
-      // Matches the placement formula in InitializeEventsOnEngine. Only views whose Position is
-      // exactly on a tile are found, so a sprite part-way through a move is not hit.
-      int destY = point.Y * 32 - 16;
+      int destX = NormalAbsoluteX (point.X * 32);
+      // Matches the placement formula in InitializeEventsOnEngine, wrapped as it is, so an event
+      // in the top row is found too. Only views whose Position is exactly on a tile are found, so
+      // a sprite part-way through a move is not hit.
+      int destY = NormalAbsoluteY (point.Y * 32 - 16);
       foreach (CharacterView view in characterViews) {
         Point position = view.Position;
         if (position.X == destX && view.Position.Y == destY) {

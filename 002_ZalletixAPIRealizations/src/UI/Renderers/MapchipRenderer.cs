@@ -81,9 +81,9 @@ namespace Zalletix.API.Realizations.UI.Renderers
 			}
 			catch (Exception e)
 			{
-				// Any failure is only logged, so the object can be left partly built and its later
-				// calls can throw.
+				// Logged and passed on, so that no caller is handed a renderer built in part.
 				Logger.Fatal(e.ToString());
+				throw;
 			}
 		}
 
