@@ -47,6 +47,26 @@ namespace Zalletix.Tests
                 item.Selected = item.Tag == tag;
         }
 
+        /// <summary>
+        /// Runs a form's handler of a click, as its button does.
+        /// </summary>
+        static void Click(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Types the text into the form's text box, then runs its OK handler and closes the message
+        /// that rejects the text.
+        /// </summary>
+        static void Reject(Form form, string box, string text)
+        {
+            ((Control)GameFolder.Field(form, box)).Text = text;
+            GameFolder.WhenModal(message => message.Close());
+            Click(form, "acceptButton_Click");
+        }
+
         [Fact]
         public void ListCommandsChangeTheGameAndUndoAndRedo()
         {
@@ -131,6 +151,15 @@ namespace Zalletix.Tests
                 newSet[0, 0].Encount = 6;
                 SendUndoRedo(dispatcher, new MapchipModifyCommand(game, game.MapchipSets[0], newSet, chipSets),
                     () => (string)chipSets.Items[0] == "Field" && game.MapchipSets[0][0, 0].Encount == 6);
+
+                // A child map moved under another map leaves its parent.
+                Map child = start.ChildMaps[0];
+                TreeNode childNode = startNode.Nodes[0];
+                Send(dispatcher, new MapCreateCommand(factory, tree, null, game.Maps));
+                Map other = game.Maps[1];
+                TreeNode otherNode = CommonTreeViewDesigner.GetMap(tree.Nodes, other);
+                SendUndoRedo(dispatcher, new MapMoveCommand(game, tree, childNode, otherNode),
+                    () => other.ChildMaps.Contains(child) && !start.ChildMaps.Contains(child) && childNode.Parent == otherNode);
             }
         }
 
@@ -260,6 +289,17 @@ namespace Zalletix.Tests
                         .Invoke(page, new object[] { tree, new KeyEventArgs(Keys.Delete) });
                     Assert.Null(e.Actions[0].TopOrder.GetFirstChild());
 
+                    // An order with branches stays selected once added, and Delete on the tree's
+                    // root, the page's top order, takes nothing away.
+                    tree.SelectedNode = tree.Nodes[0];
+                    page.AddOrder(factory.CreateOrder(typeof(YesNoWindowOrder)));
+                    Assert.IsType<YesNoWindowOrder>(tree.SelectedNode.Tag);
+                    tree.SelectedNode = tree.Nodes[0];
+                    page.GetType().GetMethod("orderTree_KeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(page, new object[] { tree, new KeyEventArgs(Keys.Delete) });
+                    Assert.Single(tree.Nodes);
+                    Assert.IsType<YesNoWindowOrder>(e.Actions[0].TopOrder.GetFirstChild());
+
                     // A new page goes in front, made as the first one was, and is the one shown.
                     foreach (Control control in editor.Controls)
                         if (control is MenuStrip) ((MenuStrip)control).Items[0].PerformClick();
@@ -278,6 +318,107 @@ namespace Zalletix.Tests
                     PickOrder(dialog, typeof(MPCureOrder), "cancelButton");
                     Assert.Null(dialog.Result);
                 }
+                GameRenderingInitializer.GetInstance().Release();
+            }
+        }
+
+        [Fact]
+        public void EditorsAndDialogsChangeTheGameOnlyWithWhatOKTakes()
+        {
+            using (new GameFolder().WithMaterials())
+            using (Panel panel = new Panel())
+            {
+                EditingModelFactory factory = new EditingModelFactory("Test");
+                Game game = factory.CurrentGame;
+                Assert.True(GameRenderingInitializer.GetInstance().Initialize(panel, true));
+                List<EditedEntity> registry = new List<EditedEntity>();
+                Func<BaseEntity, Form> open = entity =>
+                {
+                    Form editor = new ExploreHelper().LoadEditor(new EditedEntity(registry, entity, null, null), factory, new Dispatcher());
+                    editor.Show();
+                    return editor;
+                };
+
+                // A game name dialog closed by its window's close button names no game.
+                using (Zalletix.GUI.Editor.Configurations.ConfigGameNameDialog dialog = new Zalletix.GUI.Editor.Configurations.ConfigGameNameDialog())
+                {
+                    GameFolder.WhenModal(form => form.Close());
+                    dialog.ShowDialog();
+                    Assert.Equal("", dialog.GameName);
+                }
+
+                // A spell's editor shows its images, and its effect removed is put back by
+                // cancel; a rejected number leaves its name.
+                Magic magic = factory.CreateMagic();
+                magic.UseEffects.Add(factory.CreateOrder(typeof(MPCureOrder)));
+                using (Form editor = open(magic))
+                {
+                    Assert.Same(magic, ((BindingSource)GameFolder.Field(editor, "magicBindingSource")).Current);
+                    ((ListView)GameFolder.Field(editor, "effectList")).Items[0].Selected = true;
+                    Click(editor, "removeEffectButton_Click");
+                    Assert.Empty(magic.UseEffects);
+                    ((Control)GameFolder.Field(editor, "nameTextBox")).Text = "Fire";
+                    Reject(editor, "costMPTextBox", "many");
+                    Assert.NotEqual("Fire", magic.Name);
+                    Click(editor, "cancelButton_Click");
+                }
+                Assert.Single(magic.UseEffects);
+
+                // A chip set's editor edits a copy, which only the update button gives to the set.
+                MapchipSet set = game.MapchipSets[0];
+                bool collision = set[1, 1].GetCollision(0);
+                foreach (string button in new[] { "Button2Click", "Button1Click" })
+                    using (Form editor = open(set))
+                    {
+                        editor.GetType().GetField("editType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(editor, 1);
+                        editor.GetType().GetMethod("mapchipPanel_MouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(editor, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 40, 40, 0) });
+                        Click(editor, button);
+                        Assert.Equal(button == "Button2Click", set[1, 1].GetCollision(0) == collision);
+                    }
+
+                // An equipment point's pair removed is put back, on both points, by cancel.
+                EquipmentPoint point = factory.CreateEquipmentPoint();
+                point.AddCannotEquipTogether(game.EquipmentPoints[0]);
+                using (Form editor = open(point))
+                {
+                    ((ListView)GameFolder.Field(editor, "cannotEquipPointList")).Items[0].Selected = true;
+                    Click(editor, "removeCannotEquipPointButton_Click");
+                    Click(editor, "cancelButton_Click");
+                }
+                Assert.Equal(new[] { game.EquipmentPoints[0] }, point.CannotEquipTogether);
+                Assert.Equal(new[] { point }, game.EquipmentPoints[0].CannotEquipTogether);
+
+                // A rejected level, start position or effect value leaves what the editor edits
+                // as it was.
+                Character chara = game.Characters[0];
+                string name = chara.Name;
+                using (Form editor = open(chara))
+                {
+                    ((Control)GameFolder.Field(editor, "nameTextBox")).Text = "Renamed";
+                    Reject(editor, "lvTextBox", "x");
+                }
+                Assert.Equal(name, chara.Name);
+                using (Form window = new Zalletix.GUI.Editor.Configurations.GameConfigurationWindow(factory))
+                {
+                    ((Control)GameFolder.Field(window, "nameTextBox")).Text = "Renamed";
+                    Reject(window, "xTextBox", "x");
+                }
+                Assert.Equal("Test", game.Name);
+                OrderWithTarget cure = (OrderWithTarget)factory.CreateOrder(typeof(MPCureOrder));
+                using (ValueOrderEditor editor = new ValueOrderEditor(cure))
+                {
+                    ((ComboBox)GameFolder.Field(editor, "targetComboBox")).SelectedIndex = 2;
+                    Reject(editor, "valueText", "40000");
+                }
+                Assert.NotEqual(2, cure.Target);
+
+                // A settings window that can't be filled from the game can't write its samples
+                // over it, and a map's editor is not made for what is not a map.
+                game.WalkingSpeed = 9;
+                using (Form window = new Zalletix.GUI.Editor.Configurations.GameConfigurationWindow(factory))
+                    Assert.False(((Button)GameFolder.Field(window, "acceptButton")).Enabled);
+                Assert.ThrowsAny<Exception>(() => new Zalletix.GUI.Editor.Dialogs.MapEditor(new EditedEntity(registry, magic, null, null), factory, new Dispatcher()));
                 GameRenderingInitializer.GetInstance().Release();
             }
         }

@@ -134,6 +134,10 @@ namespace Zalletix.Tests
                         Assert.IsType<Field2DPart>(GameFolder.Field(controller, "currentPart"));
                         controller.FinalizeGameController();
                     }
+                    // With no Default\Game.dat the window opens with its timer stopped.
+                    System.Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(folder.Path, "Empty")).FullName;
+                    using (EngineWindow window = new EngineWindow(null))
+                        Assert.False(((Timer)GameFolder.Field(window, "mainTimer")).Enabled);
                 }
                 finally
                 {

@@ -36,10 +36,13 @@ namespace Zalletix.GUI.Commands
         {
             try
             {
-                // A TreeNode can sit in only one collection, so it is detached before being added
-                // under the target. The map list follows the same order.
+                // A TreeNode can sit in only one collection, so it is detached, from the top
+                // nodes or from its parent alike, before being added under the target. The map
+                // leaves the game's maps or its parent's child maps in the same way.
                 game.Maps.Remove((Map)srcNode.Tag);
-                treeView.Nodes.Remove(srcNode);
+                if (parentNode != null)
+                    ((Map)parentNode.Tag).ChildMaps.Remove((Map)srcNode.Tag);
+                srcNode.Remove();
                 targetNode.Nodes.Add(srcNode);
                 ((Map)targetNode.Tag).ChildMaps.Add((Map)srcNode.Tag);
                 
@@ -98,7 +101,9 @@ namespace Zalletix.GUI.Commands
             try
             {
                 game.Maps.Remove((Map)srcNode.Tag);
-                treeView.Nodes.Remove(srcNode);
+                if (parentNode != null)
+                    ((Map)parentNode.Tag).ChildMaps.Remove((Map)srcNode.Tag);
+                srcNode.Remove();
                 targetNode.Nodes.Add(srcNode);
                 ((Map)targetNode.Tag).ChildMaps.Add((Map)srcNode.Tag);
                 return true;

@@ -225,6 +225,7 @@ namespace Zalletix.GUI.Controls
                     if (dialog.ResultMaterial != null)
                     {
                         this.ConfigMaterial = dialog.ResultMaterial;
+                        this.Render();
                     }
                     // A form shown with ShowDialog is not disposed when it closes, so it is
                     // disposed here.

@@ -69,8 +69,9 @@ namespace Zalletix.GUI.Dialog
             catch (Exception ex)
             {
                 Zalletix.Framework.Logging.Logger.Fatal(ex.ToString());
-                // Closing inside the constructor leaves ResultMaterial null for the caller.
-                this.Close();
+                // The dialog closes as soon as it is shown, which leaves ResultMaterial null for
+                // the caller; closed in the constructor, it would be disposed before it is shown.
+                this.Load += delegate { this.Close(); };
             }
         }
 

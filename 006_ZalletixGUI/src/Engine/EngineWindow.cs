@@ -83,9 +83,10 @@ namespace Zalletix.GUI.Engine
             }
             catch (Exception e)
             {
-                // A failure in loading or in building the controller is only logged; the window
-                // still opens, and gameController may be null.
+                // A failure in loading or in building the controller is logged; the window still
+                // opens, but with no game its timer is stopped, since each tick would only fail.
                 Logger.Fatal(e);
+                this.mainTimer.Enabled = false;
             }
         }
         #endregion

@@ -67,7 +67,7 @@ namespace Zalletix.GUI.Helpers
 			{
 		        // Values come from column 1 of rows 0 to 5. int.Parse throws on non-numeric text
 		        // and ends the loop there: if row 2 holds "abc", HP and MP are updated while
-		        // Strength to Speed keep their old values.
+		        // Strength to Speed keep their old values, and the caller is told by the exception.
 		        status.HP = int.Parse(table.Rows[0].ItemArray[1].ToString());
 		        status.MP = int.Parse(table.Rows[1].ItemArray[1].ToString());
 		        status.Strength = int.Parse(table.Rows[2].ItemArray[1].ToString());
@@ -78,6 +78,7 @@ namespace Zalletix.GUI.Helpers
 			catch (Exception ex)
 			{
 				Logger.Log(LogLevels.Debug,ex.ToString());
+				throw;
 			}
 		}
 

@@ -46,9 +46,8 @@ namespace Zalletix.GUI.Helpers {
 		public static TreeNode GetMap(TreeNodeCollection nodes, object obj) {
 			try {
 				foreach(TreeNode node in nodes) {
-					// Depth-first, and the first match wins. A null Tag throws, which is logged at
-					// INFO and yields null.
-					if (node.Tag.Equals(obj)) {
+					// Depth-first, and the first match wins. A node without a Tag is passed over.
+					if (object.Equals(node.Tag, obj)) {
 						return node;
 					} else if (node.Nodes.Count > 0) {
 						TreeNode n = null;

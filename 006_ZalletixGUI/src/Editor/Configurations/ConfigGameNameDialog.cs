@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using System.Text.RegularExpressions;
 
 namespace Zalletix.GUI.Editor.Configurations
 {
@@ -45,17 +46,29 @@ namespace Zalletix.GUI.Editor.Configurations
 		private void okButton_Click(object sender, System.EventArgs e)
         {
 			// GameName takes the typed text before the check, so it holds a rejected name while
-			// the dialog stays open.
+			// the dialog stays open. A name must be the half-width letters and digits that the label
+			// asks for.
 			GameName = gameText.Text;
 			//設定できない名前が入力された場合
-			if(GameName.ToUpper().Equals("DEFAULT") || GameName.ToUpper().Equals("LOGS") || GameName.ToUpper().Equals("CONFIG"))
+			if(!Regex.IsMatch(GameName, "^[0-9A-Za-z]+$") || GameName.ToUpper().Equals("DEFAULT") || GameName.ToUpper().Equals("LOGS") || GameName.ToUpper().Equals("CONFIG"))
 			{
 				MessageBox.Show(this,"この名前を設定することはできません。","Zalletix",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return;
 			}
+			DialogResult = DialogResult.OK;
 			Close();
 		}
 		#endregion
+
+		/// <summary>
+		/// Closed other than by OK, by the window's own close button too, the dialog is cancelled.
+		/// </summary>
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			if (DialogResult != DialogResult.OK)
+				GameName = "";
+			base.OnFormClosed(e);
+		}
 
 		#region " cancelButton_Click"
 		private void cancelButton_Click(object sender, System.EventArgs e)

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Zalletix.Model;
 using Zalletix.Model.Enums;
+using Zalletix.Model.Materials;
 using Zalletix.API.Interfaces;
 using Zalletix.GUI.Dialog;
 
@@ -51,6 +52,10 @@ namespace Zalletix.GUI.Editor.Configurations
         private TextBox yTextBox;
         private TextBox xTextBox;
         private EditingModelFactory factory;
+        /// <summary>
+        /// The start music chosen, which OK gives to the game.
+        /// </summary>
+        private Material startMusic;
 
         /// <summary>
         /// ゲーム設定ウィンドウのインスタンスを作成します。
@@ -93,6 +98,7 @@ namespace Zalletix.GUI.Editor.Configurations
 
                 // A null start music is logged, and the text box keeps its designer text of
                 // missing.mid.
+                this.startMusic = game.StartMusic;
                 if (game.StartMusic != null)
                 {
                     this.musicText.Text = game.StartMusic.Filename;
@@ -105,6 +111,9 @@ namespace Zalletix.GUI.Editor.Configurations
             catch (Exception ex)
             {
                 Zalletix.Framework.Logging.Logger.Fatal(ex);
+                // The fields not filled from the game keep the designer's sample values, which OK
+                // would write over the game: only Cancel closes this window.
+                this.acceptButton.Enabled = false;
             }
 
         }
@@ -519,6 +528,10 @@ namespace Zalletix.GUI.Editor.Configurations
 
                 Game currentGame = factory.CurrentGame;
 
+                // X and Y are parsed before anything is written, so a rejected number leaves the
+                // game as it was while the window stays open.
+                Point startPosition = new Point(int.Parse(xTextBox.Text), int.Parse(yTextBox.Text));
+
                 //編集結果の反映
                 currentGame.IsFullScreen = this.fullScreenRadioButton.Checked;
                 currentGame.WalkingSpeed = this.speedTrackBar.Value;
@@ -526,19 +539,16 @@ namespace Zalletix.GUI.Editor.Configurations
                 currentGame.Name = nameTextBox.Text;
                 currentGame.Profile = profileText.Text;
 
-                // Parsing happens after the settings above have already been written to the game.
-                // A FormatException here leaves those values applied while the window stays open.
-                // Only X and Y remain unsaved.
-                currentGame.StartPosition = new Point(int.Parse(xTextBox.Text), int.Parse(yTextBox.Text));
+                currentGame.StartPosition = startPosition;
+                currentGame.StartMusic = this.startMusic;
                 // A value of -1 is stored when no layer is selected.
                 currentGame.LayerIndex = layerCombo.SelectedIndex;
 
                 this.Close();
             }
-            catch (FormatException fe)
+            catch (Exception fe) when (fe is FormatException || fe is OverflowException)
             {
-                // Non-numeric X or Y text is shown to the user. An out-of-range number throws
-                // OverflowException instead, which is only logged below.
+                // Non-numeric X or Y text, or a number too large for an int, is shown to the user.
                 MessageBox.Show(fe.Message, "Zalletix", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (Exception ex)
@@ -566,7 +576,6 @@ namespace Zalletix.GUI.Editor.Configurations
             try
             {
                 Zalletix.Framework.Logging.Logger.Info("開始音楽を選択する");
-                Game game = factory.CurrentGame;
 
                 //楽曲一覧から開始音楽を選択する。
                 MaterialDialog selectingMusicDialog = new MaterialDialog(factory, MaterialTypes.Sounds);
@@ -575,10 +584,10 @@ namespace Zalletix.GUI.Editor.Configurations
                 // A cancelled or empty selection returns null, so the current music is kept.
                 if (selectingMusicDialog.ResultMaterial != null)
                 {
-                    // The music is written to the game at once, so pressing Cancel on this window
-                    // does not undo it.
-                    game.StartMusic = selectingMusicDialog.ResultMaterial;
-                    this.musicText.Text = game.StartMusic.Filename;
+                    // The music is given to the game by OK, so pressing Cancel on this window
+                    // leaves the game's music as it was.
+                    this.startMusic = selectingMusicDialog.ResultMaterial;
+                    this.musicText.Text = this.startMusic.Filename;
                 }
             }
             catch (Exception ex)

@@ -530,16 +530,17 @@ namespace Zalletix.GUI.Editor.Dialogs
 		*/
 		private void acceptButton_Click(object sender, System.EventArgs e)
 		{
-            // Name is assigned before the level is parsed, so a bad level still leaves the new
-            // name on the character while the editor stays open.
+            // The level is parsed before the name is assigned, so a bad level leaves the character
+            // as it was while the editor stays open.
             try
             {
                 Logger.Info("編集内容を反映してエディタを閉じる");
 
+                int level = int.Parse(lvTextBox.Text);
                 // 名前の設定
                 editable.Name = nameTextBox.Text;
                 // 初期レベルの設定
-                editable.Level = int.Parse(lvTextBox.Text);
+                editable.Level = level;
                 // プロフィールの設定
                 editable.Profile = profileTextBox.Text;
                 // ステータステーブルのデータを取り出す
@@ -594,6 +595,7 @@ namespace Zalletix.GUI.Editor.Dialogs
                     // データソースを再設定し表示を更新させる
                     this.characterBindingSource.ResetBindings(true);
                 }
+                dialog.Dispose();
             }
             catch (Exception exp)
             {
@@ -622,6 +624,7 @@ namespace Zalletix.GUI.Editor.Dialogs
                     // データソースを再設定し表示を更新させる
                     this.characterBindingSource.ResetBindings(false);
                 }
+                dialog.Dispose();
             }
             catch (Exception exp)
             {

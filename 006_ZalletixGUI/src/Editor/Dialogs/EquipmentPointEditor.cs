@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Zalletix.Framework.Internationalization;
 using Zalletix.Framework.Logging;
 using Zalletix.GUI.Helpers;
 using Zalletix.Model.Casts;
@@ -26,6 +27,10 @@ namespace Zalletix.GUI.Editor.Dialogs {
 		private EditingModelFactory factory;
 		private System.Windows.Forms.ListView cannotEquipPointList;
 		private EquipmentPoint old;
+		/// <summary>
+		/// The points paired with this one when the dialog opened; the snapshot shares its list.
+		/// </summary>
+		private System.Collections.Generic.List<EquipmentPoint> oldPairs;
 		public EquipmentPointEditor(Zalletix.GUI.Model.EditedEntity editedEntity, EditingModelFactory factory, Zalletix.Framework.Commands.Dispatcher dispatcher) {
 			InitializeComponent();
 			try {
@@ -35,6 +40,7 @@ namespace Zalletix.GUI.Editor.Dialogs {
 				this.canEquipNumberText.Text = equipmentPoint.CanEquipNumber.ToString();
 				// Snapshot of the point as it was when the dialog opened.
 				this.old = (EquipmentPoint) this.equipmentPoint.Clone();
+				this.oldPairs = new System.Collections.Generic.List<EquipmentPoint>(this.equipmentPoint.CannotEquipTogether);
 				this.ShowCannotEquipTogether();
 			}catch (Exception e) {Logger.Fatal(e);}
 		}
@@ -188,16 +194,27 @@ namespace Zalletix.GUI.Editor.Dialogs {
 		#region ボタンが押されたとき
 		private void acceptButton_Click(object sender, System.EventArgs e){
 			try {
-				this.equipmentPoint.Name = this.nameTextBox.Text;
 				// Int32.Parse throws on empty or non-numeric text (MaxLength 2 allows up to 99).
-				// The name is already assigned by then, and the dialog stays open after the
-				// exception is logged.
-				this.equipmentPoint.CanEquipNumber = Int32.Parse(this.canEquipNumberText.Text);
+				// It runs before the name is assigned, so a rejected number changes nothing, and
+				// the dialog stays open with a message.
+				int canEquipNumber = Int32.Parse(this.canEquipNumberText.Text);
+				this.equipmentPoint.Name = this.nameTextBox.Text;
+				this.equipmentPoint.CanEquipNumber = canEquipNumber;
 				this.Close();
+			}catch (FormatException a) {
+				MessageBox.Show(this, canEquipNumberLabel.Text + StringResources.GetString("CannotParseInt"), "Zalletix", MessageBoxButtons.OK);
+				Logger.Fatal(a.ToString());
 			}catch (Exception a) {Logger.Fatal(a.ToString());}
 		}
 		private void cancelButton_Click(object sender, EventArgs e) {
 			try {
+				// The pairs added or removed while the dialog was open are put back as they were,
+				// on both points of each pair.
+				foreach (EquipmentPoint point in this.equipmentPoint.CannotEquipTogether.ToArray())
+					if (!this.oldPairs.Contains(point))
+						this.equipmentPoint.RemoveCannotEquipTogether(point);
+				foreach (EquipmentPoint point in this.oldPairs)
+					this.equipmentPoint.AddCannotEquipTogether(point);
 				this.Close();
 			}catch (Exception a) {Logger.Fatal(a.ToString());}
 		}

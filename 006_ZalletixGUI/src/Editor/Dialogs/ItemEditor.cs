@@ -565,6 +565,8 @@ namespace Zalletix.GUI.Editor.Dialogs
             // 
             // equipmentKindComboBox
             // 
+            // Only the listed points can be chosen, since OK reads the point at the selected index.
+            this.equipmentKindComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.equipmentKindComboBox.Location = new System.Drawing.Point(80, 16);
             this.equipmentKindComboBox.Name = "equipmentKindComboBox";
             this.equipmentKindComboBox.Size = new System.Drawing.Size(72, 20);

@@ -6,6 +6,7 @@ using Zalletix.Model.Casts;
 using Zalletix.Model.Processable.Orders;
 using Zalletix.Model.Processable.Attributes;
 using Zalletix.GUI.Helpers;
+using Zalletix.Framework.Internationalization;
 using Zalletix.Framework.Logging;
 using Zalletix.GUI.Dialog;
 
@@ -74,6 +75,10 @@ namespace Zalletix.GUI.Editor.Dialogs
 
         private Zalletix.Model.Casts.Magic oldMagic;
         /// <summary>
+        /// The spell's effects when the editor opened; the snapshot shares the spell's list.
+        /// </summary>
+        private System.Collections.ArrayList oldEffects;
+        /// <summary>
         /// Loads the spell held by the edited entity into the controls. Any failure is only logged
         /// and the window still opens.
         /// </summary>
@@ -94,7 +99,9 @@ namespace Zalletix.GUI.Editor.Dialogs
                 // Snapshot of the spell taken before any edit, so this copy keeps the state the
                 // editor was opened with.
                 this.oldMagic = (Magic)magic.Clone();
-
+                this.oldEffects = new System.Collections.ArrayList(magic.UseEffects);
+                // The picture boxes show the images of this spell through the binding source.
+                this.magicBindingSource.Add(magic);
 
                 nameTextBox.Text = magic.Name;
                 costMPTextBox.Text = magic.CostMP.ToString();
@@ -530,18 +537,25 @@ namespace Zalletix.GUI.Editor.Dialogs
         {
             try
             {
+                // int.Parse throws on empty or non-numeric text. Both numbers are read before
+                // anything is written, so a rejected one leaves the spell as it was, and the
+                // window stays open with a message.
+                int costMP = int.Parse(costMPTextBox.Text);
+                int effectTurnNumber = int.Parse(effectTurnText.Text);
                 magic.Name = nameTextBox.Text;
-                // int.Parse throws on empty or non-numeric text. The catch only logs, so the
-                // window stays open, the name above is already written, and the fields below keep
-                // their old values.
-                magic.CostMP = int.Parse(costMPTextBox.Text);
-                magic.EffectTurnNumber = int.Parse(effectTurnText.Text);
+                magic.CostMP = costMP;
+                magic.EffectTurnNumber = effectTurnNumber;
                 magic.UseTarget = useTargetComboBox.SelectedIndex;
                 magic.CanUseOnField = canUseOnFieldCheckBox.Checked;
                 magic.CanUseOnBattle = canUseOnBattleCheckBox.Checked;
                 magic.Profile = profileText.Text;
 
                 this.Close();
+            }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+            {
+                MessageBox.Show(this, costMPLabel.Text + "・" + label7.Text + StringResources.GetString("CannotParseInt"), "Zalletix", MessageBoxButtons.OK);
+                Logger.Fatal(ex.ToString());
             }
             catch (Exception ex)
             {
@@ -553,6 +567,11 @@ namespace Zalletix.GUI.Editor.Dialogs
         {
             try
             {
+                // The effects and images chosen while the editor was open are put back as they
+                // were.
+                magic.Assign(oldMagic);
+                magic.UseEffects.Clear();
+                magic.UseEffects.AddRange(oldEffects);
                 this.Close();
             }
             catch (Exception ex)

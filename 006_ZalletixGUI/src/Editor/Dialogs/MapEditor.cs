@@ -114,9 +114,10 @@ namespace Zalletix.GUI.Editor.Dialogs
             }
             catch (Exception exce)
             {
-                // Any failure during setup is only logged, so the window can open with some fields
-                // still null.
+                // A failure during setup is logged and passed on, so that no editor opens with
+                // some fields still null.
                 Logger.Fatal(exce);
+                throw;
             }
         }
 
@@ -326,6 +327,8 @@ namespace Zalletix.GUI.Editor.Dialogs
                 this.mapchipSetRenderer.CleanUp();
                 this.mapchipSetRenderer = new MapchipRenderer(this.game);
                 this.mapchipSetRenderer.SetTarget(this.mapchipPanel);
+                // The new palette shows the part that the scroll bar stands at.
+                this.mapchipSetRenderer.SetPosition(0, this.mapchipScrollBar.Value);
                 SetChipButtonTags();
                 this.selectChipButton_Click(this.selectChip1Button, new EventArgs());
                 this.Invalidate();

@@ -145,9 +145,9 @@ namespace Zalletix.GUI.Editor.Dialogs
 			this.game = factory.CurrentGame;
 
 			oldchip = editedEntity.Editable as MapchipSet;
-			// Edits are made directly on the chip set passed in, so Cancel does not undo
-			// collision, encounter or image changes. Only the name waits for the update button.
-			mapchip = oldchip;
+			// Edits are made on a copy of the chip set passed in, which the update button assigns
+			// back, so Cancel leaves the set as it was.
+			mapchip = (MapchipSet)oldchip.Clone();
 			nameTextBox.Text = mapchip.Name;
 
 			mapchipSetRenderer = new MapchipRenderer(game);
@@ -419,9 +419,9 @@ namespace Zalletix.GUI.Editor.Dialogs
 		/// <param name="e"></param>
 		private void Button1Click(object sender, System.EventArgs e)
 		{
-			// Only the name is written back on update. All other edits have already been applied
-			// live.
+			// The name and every edit of the copy are written back to the chip set on update.
 			mapchip.Name = nameTextBox.Text;
+			oldchip.Assign(mapchip);
 			this.Close();
 		}
 
@@ -658,8 +658,8 @@ namespace Zalletix.GUI.Editor.Dialogs
 		/// <param name="e"></param>
 		private void MapchipEditor_KeyDown(object sender, KeyEventArgs e)
 		{
-			// KeyPreview routes keys here before the child controls. Releasing any key clears the
-			// flag, not just Shift.
+			// KeyPreview routes keys here before the child controls. Only releasing Shift itself
+			// clears the flag.
 			if (e.Shift)
 				shiftPressed = true;
 		}
@@ -671,7 +671,8 @@ namespace Zalletix.GUI.Editor.Dialogs
 		/// <param name="e"></param>
 		private void MapchipEditor_KeyUp(object sender, KeyEventArgs e)
 		{
-			shiftPressed = false;
+			if (e.KeyCode == Keys.ShiftKey)
+				shiftPressed = false;
 		}
 
 		#endregion

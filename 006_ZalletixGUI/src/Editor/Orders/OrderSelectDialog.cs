@@ -110,6 +110,7 @@ namespace Zalletix.GUI.Editor.Orders
 					BaseOrderEditor editorx = new BaseOrderEditor();
 					// This branch does not close the dialog.
 					editorx.ShowDialog();
+					editorx.Dispose();
 
 				}
 			}

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using Zalletix.Framework.Internationalization;
 using Zalletix.Framework.Logging;
 using Zalletix.Model.Maps;
 using Zalletix.Model.Processable;
@@ -185,14 +186,19 @@ namespace Zalletix.GUI.Editor.Orders {
 
         private void acceptButton_Click(object sender, System.EventArgs e) {
             try {
+                // Parsing as Int16 limits the value to -32768..32767; text such as "40000" or
+                // "abc" throws before anything is written, which leaves the order as it was and
+                // the dialog open with a message.
+                int value = (int)Int16.Parse(this.valueText.Text);
                 //値を更新
                 this.order.Target = this.targetComboBox.SelectedIndex;
-                // Parsing as Int16 limits the value to -32768..32767; text such as "40000" or
-                // "abc" throws, which leaves the dialog open with Target already updated.
-                this.order.Value = (int)Int16.Parse(this.valueText.Text);
+                this.order.Value = value;
 
                 this.DialogResult = DialogResult.OK;
                 this.Close();
+            } catch(Exception ex) when (ex is FormatException || ex is OverflowException) {
+                MessageBox.Show(this, this.valueLabel.Text + StringResources.GetString("CannotParseInt"), "Zalletix", MessageBoxButtons.OK);
+                Logger.Fatal(ex);
             } catch(Exception ex) {
                 Logger.Fatal(ex);
             }            

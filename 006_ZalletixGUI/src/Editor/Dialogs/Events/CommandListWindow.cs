@@ -140,6 +140,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
                             // For orders that need an editor but have none, this only shows a
                             // notice and the order is never added.
                             baseOrderEditor.ShowDialog();
+                            baseOrderEditor.Dispose();
                         }
                         // 編集が不要な命令の場合
                         else if (!this.currentOrder.HasEditor())

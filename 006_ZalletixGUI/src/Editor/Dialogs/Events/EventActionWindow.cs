@@ -100,9 +100,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
             {
                 TreeNode childNode = node.Nodes.Add(order.GetDescription());
                 childNode.Tag = order;
-                // Each added child becomes the selected node, so after a full build the last node
-                // added stays selected unless the caller selects another.
-                node.TreeView.SelectedNode = childNode;
+                // The selection is left to the caller, so a moved or added order stays selected.
                 // Only Orders that have children recurse; an empty composite shows as a leaf.
                 if( order.GetFirstChild() != null )
                 {
@@ -285,6 +283,12 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
                         if (selectedOrder == null)
                         {
                             Logger.Error("OrderTree TreeNode must have Order Instance. ");
+                            return;
+                        }
+                        // The root is the action's TopOrder itself, which holds every order and
+                        // stays.
+                        if (selectedOrder == this.CurrentAction.TopOrder)
+                        {
                             return;
                         }
                         TreeNode parentNode = selectedNode.Parent;
