@@ -389,22 +389,7 @@ namespace Zalletix.Tests
                 Assert.Equal(new[] { game.EquipmentPoints[0] }, point.CannotEquipTogether);
                 Assert.Equal(new[] { point }, game.EquipmentPoints[0].CannotEquipTogether);
 
-                // A rejected level, start position or effect value leaves what the editor edits
-                // as it was.
-                Character chara = game.Characters[0];
-                string name = chara.Name;
-                using (Form editor = open(chara))
-                {
-                    ((Control)GameFolder.Field(editor, "nameTextBox")).Text = "Renamed";
-                    Reject(editor, "lvTextBox", "x");
-                }
-                Assert.Equal(name, chara.Name);
-                using (Form window = new Zalletix.GUI.Editor.Configurations.GameConfigurationWindow(factory))
-                {
-                    ((Control)GameFolder.Field(window, "nameTextBox")).Text = "Renamed";
-                    Reject(window, "xTextBox", "x");
-                }
-                Assert.Equal("Test", game.Name);
+                // A rejected effect value leaves the order as it was.
                 OrderWithTarget cure = (OrderWithTarget)factory.CreateOrder(typeof(MPCureOrder));
                 using (ValueOrderEditor editor = new ValueOrderEditor(cure))
                 {

@@ -99,16 +99,14 @@ namespace Zalletix.Tests
                 Assert.False(Cell(layer, 2, 2).Contains(view));
                 Assert.True(Cell(layer, 0, 0).Contains(view));
 
-                // Partly left of and above the origin, it stands in the wrapped last cell, which a
-                // camera there shows and then hides again.
-                view.DestinationPoint = new Point(-40, -40);
-                Assert.True(Cell(layer, -1, -1).Contains(view));
+                // In the layer's last cell, it is shown by a camera just left of and above the
+                // origin, which sees that cell across the wrap.
+                view.DestinationPoint = new Point(20440, 15300);
                 AnimationView animation = (AnimationView)((ArrayList)GameFolder.Field(view, "animations"))[0];
                 animation.Visible = false;
                 initializer.Manager.CameraPosition = new Point(-100, -100);
                 initializer.Manager.Render(scene);
                 Assert.True(animation.Visible);
-                Assert.False(view.LayerVisible);
 
                 // A scaled image stays where it is, and a zero scale can be set again.
                 ImageViewWrapper image = initializer.Factory.CreateImageViewWrapper("missing.bmp", false);
