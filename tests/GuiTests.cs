@@ -285,8 +285,9 @@ namespace Zalletix.Tests
                     TreeView tree = (TreeView)GameFolder.Field(page, "orderTree");
                     GameFolder.MouseDown(tree, 5, 5);
                     Assert.True(tree.Focused);
-                    page.GetType().GetMethod("orderTree_KeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    Action pressDelete = () => page.GetType().GetMethod("orderTree_KeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         .Invoke(page, new object[] { tree, new KeyEventArgs(Keys.Delete) });
+                    pressDelete();
                     Assert.Null(e.Actions[0].TopOrder.GetFirstChild());
 
                     // An order with branches stays selected once added, and Delete on the tree's
@@ -295,8 +296,7 @@ namespace Zalletix.Tests
                     page.AddOrder(factory.CreateOrder(typeof(YesNoWindowOrder)));
                     Assert.IsType<YesNoWindowOrder>(tree.SelectedNode.Tag);
                     tree.SelectedNode = tree.Nodes[0];
-                    page.GetType().GetMethod("orderTree_KeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Invoke(page, new object[] { tree, new KeyEventArgs(Keys.Delete) });
+                    pressDelete();
                     Assert.Single(tree.Nodes);
                     Assert.IsType<YesNoWindowOrder>(e.Actions[0].TopOrder.GetFirstChild());
 
