@@ -315,19 +315,20 @@ namespace Zalletix.API.Realizations.UI.Renderers
 		/// </summary>
 		public static Point CollisionToTile(Zalletix.Model.Maps.Mapchip mapchip)
 		{
-			// Flags 0 to 3 give a cell in the arrow image: flag 0 adds 1 to x, and flags 1, 2 and
-			// 3 add 1, 2 and 4 to y; for example, flags 1 and 3 together give (0, 5).
-			bool left = mapchip.GetCollision(0);
-			bool up = mapchip.GetCollision(1);
-			bool cross = mapchip.GetCollision(2);
-			bool j = mapchip.GetCollision(3);
+			// The edges 0 to 3 (top, right, bottom, left) give a cell in the arrow image: the top
+			// adds 1 to x, and the right, bottom and left add 1, 2 and 4 to y; for example, the
+			// right and left edges together give (0, 5).
+			bool top = mapchip.GetCollision(0);
+			bool right = mapchip.GetCollision(1);
+			bool bottom = mapchip.GetCollision(2);
+			bool left = mapchip.GetCollision(3);
 
 			int x = 0;
 			int y = 0;
-			if (left) x++;
-			if (up) y++;
-			if (cross) y += 2;
-			if (j) y += 4;
+			if (top) x++;
+			if (right) y++;
+			if (bottom) y += 2;
+			if (left) y += 4;
 			return new Point(x, y);
 		}
 
