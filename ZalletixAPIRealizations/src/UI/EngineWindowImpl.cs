@@ -119,7 +119,7 @@ namespace Zalletix.API.Realizations.UI
         {
             //イベント発生地点に存在するのがイベントか空白化をチェック
             Point p = new Point(fieldRenderer.NormalX(point.X), fieldRenderer.NormalY(point.Y));
-            CharacterView eventView = (CharacterView)fieldRenderer.GetCharaterView(p);
+            CharacterView eventView = fieldRenderer.GetCharacterView(p);
             if (eventView != null)
             {
                 // The "as" cast yields null when the view's model is not an Event, and that null
@@ -148,7 +148,7 @@ namespace Zalletix.API.Realizations.UI
         {
             //イベント発生地点に存在するのがイベントか空白化をチェック
             Point p = fieldRenderer.GetDestPoint(engineAPI.EngineWindow.GetCharacterDirection(),point);
-            CharacterView eventView = (CharacterView)fieldRenderer.GetCharaterView(p);
+            CharacterView eventView = fieldRenderer.GetCharacterView(p);
             if (eventView != null)
             {
                 Event e = eventView.Model as Event;
@@ -174,7 +174,7 @@ namespace Zalletix.API.Realizations.UI
         public bool StartEvent(Point point)
         {
             Point p = fieldRenderer.GetDestPoint(engineAPI.EngineWindow.GetCharacterDirection(), point);
-            CharacterView eventView = (CharacterView)fieldRenderer.GetCharaterView(p);
+            CharacterView eventView = fieldRenderer.GetCharacterView(p);
             // Any Event starts here whatever its start style. A view whose model is not an Event
             // returns false without changing the current event.
             if (eventView != null && eventView.Model is Event)

@@ -155,7 +155,7 @@ namespace Zalletix.API.Realizations.UI.Renderers {
       SetLayerToTileView (m, middle, map);
       SetLayerToTileView (u, upper, map);
       attributeTile = MapchipRenderer.CreateAttributeTileView (game, new Size (map.Width, map.Height), gameRenderingFactory);
-      attrFont = new FontParameter ((long) -1);
+      attrFont = new FontParameter (-1);
       attrFont.Height = 12;
       attributeText = gameRenderingFactory.CreateTextViewWrapper (attrFont);
       attributeLayer.AddGameRenderingView (attributeTile);
@@ -506,7 +506,7 @@ namespace Zalletix.API.Realizations.UI.Renderers {
           continue;
         }
         string file = a.WalkingImage.GetFullName ();
-        // Events stand one tile tall plus 16 pixels, hence the -16. GetCharaterView relies on the
+        // Events stand one tile tall plus 16 pixels, hence the -16. GetCharacterView relies on the
         // same y*32-16 formula to find them, so the two must match.
         int x = NormalAbsoluteX (e.Position.X * 32);
         int y = NormalAbsoluteY (e.Position.Y * 32 - 16);
@@ -742,7 +742,7 @@ namespace Zalletix.API.Realizations.UI.Renderers {
       Point destPoint = GetDestPoint (eventType, new Point (x, y));
       int destX = destPoint.X;
       int destY = destPoint.Y;
-      CharacterView cv = GetCharaterView (new Point (destX, destY));
+      CharacterView cv = GetCharacterView (new Point (destX, destY));
       if (cv != null) {
         Event e = cv.Model as Event;
         if (e != null && layer.Events.Contains (e)) {
@@ -797,7 +797,7 @@ namespace Zalletix.API.Realizations.UI.Renderers {
       return new Point (x, y);
     }
 
-    public CharacterView GetCharaterView (Point point) {
+    public CharacterView GetCharacterView (Point point) {
       int destX = NormalAbsoluteX (point.X * 32);
       // Matches the placement formula in InitializeEventsOnEngine, wrapped as it is, so an event
       // in the top row is found too. Only views whose Position is exactly on a tile are found, so
