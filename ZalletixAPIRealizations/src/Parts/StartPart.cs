@@ -59,8 +59,8 @@ namespace Zalletix.API.Realizations.Parts
 			bgLayer.AddGameRenderingView(splashImage);
 			selectWindow = gameRenderingFactory.CreateSelectWindowView(playingGame.EditingGame.Materials.GetSystemImage(), true, 1);
 
-			// Glossary entry 10004 gives the label for option 0.
-			string text = glossaries[10004];
+			// The start-game term gives the label for option 0.
+			string text = glossaries[GlossaryTypes.StartGame];
 			selectWindow.Rect = new System.Drawing.Rectangle(50, 280, 250, 150);
 			// "FFFFFFFF" is larger than int.MaxValue, so Convert.ToInt32 with base 16 reads it as
 			// two's complement and yields -1.
