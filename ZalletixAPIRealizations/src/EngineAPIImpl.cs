@@ -91,10 +91,8 @@ namespace Zalletix.API.Realizations
 				// previous script's processor.
 				this.engine.Globals["script_processor"] = null;
 				this.engine.Execute(script);
-				object o = this.engine.Globals["script_processor"];
 				// A value that does not implement IProcessor also becomes null.
-				IProcessor processor = o as IProcessor;
-				return processor;
+				return this.engine.Globals["script_processor"] as IProcessor;
 
 			}
 			catch (Exception e)
@@ -123,9 +121,7 @@ namespace Zalletix.API.Realizations
 				// returned.
 				this.engine.Globals["script_processor"] = null;
 				this.engine.ExecuteFile(filename);
-				object o = this.engine.Globals["script_processor"];
-				IProcessor processor = o as IProcessor;
-				return processor;
+				return this.engine.Globals["script_processor"] as IProcessor;
 			}
 			catch (Exception e)
 			{

@@ -246,10 +246,9 @@ namespace Zalletix.API.Realizations.UI
 
         public ISelectWindow CreateSelectWindow(string[] items)
         {
-            // The window is sized to the number of items, so options 0 to num-1 each get one item
-            // in order. An empty array gives a window with no options.
-            int num = items.Length;
-            ISelectWindow window = new SelectWindowImpl(fieldRenderer, num);
+            // The window is sized to the number of items, so each option gets one item in order.
+            // An empty array gives a window with no options.
+            ISelectWindow window = new SelectWindowImpl(fieldRenderer, items.Length);
             for (int i = 0; i < items.Length; i++)
             {
                 window.SetOption(i, items[i]);
