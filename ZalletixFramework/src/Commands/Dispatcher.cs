@@ -119,8 +119,8 @@ namespace Zalletix.Framework.Commands
 
 				// Only command types that carry UndoableCommandAttribute directly are recorded;
 				// the attribute is not looked up on base classes.
-				object[] obj2 = command.GetType().GetCustomAttributes(typeof(UndoableCommandAttribute), false);
-				if((obj2 != null) && (obj2.Length > 0))
+				object[] attributes = command.GetType().GetCustomAttributes(typeof(UndoableCommandAttribute), false);
+				if((attributes != null) && (attributes.Length > 0))
 				{
 					lock(sentHistory)
 					{
