@@ -31,40 +31,28 @@ namespace Zalletix.Sound {
         }
         public double CurrentPosition {
             get {
-                IMediaPosition ims = null;
-                ims = filegraphManager as IMediaPosition;
-                return ims.CurrentPosition;
+                return (filegraphManager as IMediaPosition).CurrentPosition;
             }
             set {
-                IMediaPosition ims = null;
-                ims = filegraphManager as IMediaPosition;
-                ims.CurrentPosition = value;
+                (filegraphManager as IMediaPosition).CurrentPosition = value;
             }
         }
 
         public double Rate {
             get {
-                IMediaPosition ims = null;
-                ims = filegraphManager as IMediaPosition;
-                return ims.Rate;
+                return (filegraphManager as IMediaPosition).Rate;
             }
             set {
-                IMediaPosition ims = null;
-                ims = filegraphManager as IMediaPosition;
-                ims.Rate = value;
+                (filegraphManager as IMediaPosition).Rate = value;
             }
         }
 
         public int Volume {
             get {
-                IBasicAudio aud = null;
-                aud = filegraphManager as IBasicAudio;
-                return aud.Volume;
+                return (filegraphManager as IBasicAudio).Volume;
             }
             set {
-                IBasicAudio aud = null;
-                aud = filegraphManager as IBasicAudio;
-                aud.Volume = value;
+                (filegraphManager as IBasicAudio).Volume = value;
             }
         }
 
@@ -100,14 +88,10 @@ namespace Zalletix.Sound {
             this.Rate = 1.0;
         }
         public void Play() {
-            IMediaControl control = null;
-            control = filegraphManager;
-            control.Run();
+            filegraphManager.Run();
         }
         public void Stop() {
-            IMediaControl control = null;
-            control = filegraphManager;
-            control.Stop();
+            filegraphManager.Stop();
         }
 
         public void Poll() {
@@ -118,8 +102,7 @@ namespace Zalletix.Sound {
                 while (true) {
                     try {
                         int evCode, evParam1, evParam2;
-                        IMediaEvent evnt = null;
-                        evnt = filegraphManager as IMediaEvent;
+                        IMediaEvent evnt = filegraphManager as IMediaEvent;
                         evnt.GetEvent(out evCode, out evParam1, out evParam2, 0);
                         // Event parameters must be freed after every GetEvent, including events
                         // that are ignored.
