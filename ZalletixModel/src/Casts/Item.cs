@@ -47,8 +47,8 @@ namespace Zalletix.Model.Casts
             }
             set
             {
-                // Bounded between 0 and 0x1869f, which is 99999.
-                this.price = BoundaryChecker(value, 0x1869f, 0);
+                // Bounded between 0 and 99999.
+                this.price = BoundaryChecker(value, 99999, 0);
             }
         }
 
@@ -61,7 +61,7 @@ namespace Zalletix.Model.Casts
             set
             {
                 // Bounded between 0 and 99999, the same range as Price.
-                this.salePrice = BoundaryChecker(value, 0x1869f, 0);
+                this.salePrice = BoundaryChecker(value, 99999, 0);
             }
         }
 
@@ -73,8 +73,8 @@ namespace Zalletix.Model.Casts
             }
             set
             {
-                // Bounded between 0 and 0x63, which is 99.
-                this.canHaveNumber = BoundaryChecker(value, 0x63, 0);
+                // Bounded between 0 and 99.
+                this.canHaveNumber = BoundaryChecker(value, 99, 0);
             }
         }
 
@@ -87,7 +87,7 @@ namespace Zalletix.Model.Casts
             set
             {
                 // Bounded between 0 and 99.
-                this.usableNumber = BoundaryChecker(value, 0x63, 0);
+                this.usableNumber = BoundaryChecker(value, 99, 0);
             }
         }
 
@@ -123,8 +123,8 @@ namespace Zalletix.Model.Casts
             }
             set
             {
-                // Bounded between 0 and 0x3e7, which is 999, so values above 100 are allowed.
-                this.successRate = BoundaryChecker(value, 0x3e7, 0);
+                // Bounded between 0 and 999, so values above 100 are allowed.
+                this.successRate = BoundaryChecker(value, 999, 0);
             }
         }
 
@@ -137,7 +137,7 @@ namespace Zalletix.Model.Casts
             set
             {
                 // Bounded between 0 and 99999, so a negative effect cannot be stored.
-                this.hpEffect = BoundaryChecker(value, 0x1869f, 0);
+                this.hpEffect = BoundaryChecker(value, 99999, 0);
             }
         }
 
@@ -150,7 +150,7 @@ namespace Zalletix.Model.Casts
             set
             {
                 // Bounded between 0 and 99999.
-                this.mpEffect = BoundaryChecker(value, 0x1869f, 0);
+                this.mpEffect = BoundaryChecker(value, 99999, 0);
             }
         }
 
@@ -175,7 +175,7 @@ namespace Zalletix.Model.Casts
             set
             {
                 // Bounded between 0 and 99.
-                this.attackNumber = BoundaryChecker(value, 0x63, 0);
+                this.attackNumber = BoundaryChecker(value, 99, 0);
             }
         }
 
