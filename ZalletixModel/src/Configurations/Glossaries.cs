@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Zalletix.Model.Enums;
 
 namespace Zalletix.Model.Configurations
 {
@@ -31,18 +32,18 @@ namespace Zalletix.Model.Configurations
         public Glossaries(long id)
         {
             this.glossaries = new Hashtable();
-            this.glossaries.Add(0, "HP");
-            this.glossaries.Add(1, "MP");
-            this.glossaries.Add(2, "攻撃力");
-            this.glossaries.Add(3, "防御力");
-            this.glossaries.Add(4, "知力");
-            this.glossaries.Add(5, "素早さ");
-            this.glossaries.Add(6, "初期LV");
-            this.glossaries.Add(10001, "名前");
-            this.glossaries.Add(10002, "セーブ");
-            this.glossaries.Add(10003, "ロード");
-            this.glossaries.Add(10004, "最初から");
-            this.glossaries.Add(10005, "ゲームの終了");
+            this.glossaries.Add(GlossaryTypes.HP, "HP");
+            this.glossaries.Add(GlossaryTypes.MP, "MP");
+            this.glossaries.Add(GlossaryTypes.Strength, "攻撃力");
+            this.glossaries.Add(GlossaryTypes.Defence, "防御力");
+            this.glossaries.Add(GlossaryTypes.Intellect, "知力");
+            this.glossaries.Add(GlossaryTypes.Speed, "素早さ");
+            this.glossaries.Add(GlossaryTypes.DefaultLv, "初期LV");
+            this.glossaries.Add(GlossaryTypes.Name, "名前");
+            this.glossaries.Add(GlossaryTypes.Save, "セーブ");
+            this.glossaries.Add(GlossaryTypes.Load, "ロード");
+            this.glossaries.Add(GlossaryTypes.StartGame, "最初から");
+            this.glossaries.Add(GlossaryTypes.EndGame, "ゲームの終了");
         }
     }
 }
