@@ -124,7 +124,7 @@ namespace Zalletix.Model.Engine
         }
 
         /// <summary>
-        /// Never assigned in the shown code, so this returns null.
+        /// Never assigned, so this returns null.
         /// </summary>
         List<IParty> IGame.Parties
         {
