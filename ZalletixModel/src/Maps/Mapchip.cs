@@ -42,10 +42,10 @@ namespace Zalletix.Model.Maps
             set { mapchipType = value; }
         }
 
-        //		０：左
+        //		０：上
         //		１：右
-        //		２：上
-        //		３：下
+        //		２：下
+        //		３：左
         private bool[] collision;
 
         /// <summary>
