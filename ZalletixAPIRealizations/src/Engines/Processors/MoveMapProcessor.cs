@@ -29,8 +29,8 @@ namespace Zalletix.API.Realizations.Engines.Processors
             EngineAPI.SetCurrentLocation(
                 this.order.TargetMap,
                 this.order.LayerIndex,
-                this.order.Potision.X,
-                this.order.Potision.Y);
+                this.order.Position.X,
+                this.order.Position.Y);
         }
 
         /// <summary>

@@ -36,8 +36,8 @@ namespace Zalletix.GUI.Editor.Orders
                 if (this.order != null)
                 {
                     this.mapCombo.SelectedIndex = this.maps.IndexOf(this.order.TargetMap);
-                    this.xUpDown.Value = this.order.Potision.X;
-                    this.yUpDown.Value = this.order.Potision.Y;
+                    this.xUpDown.Value = this.order.Position.X;
+                    this.yUpDown.Value = this.order.Position.Y;
                     this.layerUpDown.Value = this.order.LayerIndex;
                 }
             }
@@ -65,7 +65,7 @@ namespace Zalletix.GUI.Editor.Orders
             {
                 if (this.mapCombo.SelectedIndex >= 0)
                     this.order.TargetMap = this.maps[this.mapCombo.SelectedIndex];
-                this.order.Potision = new Point((int)this.xUpDown.Value, (int)this.yUpDown.Value);
+                this.order.Position = new Point((int)this.xUpDown.Value, (int)this.yUpDown.Value);
                 this.order.LayerIndex = (int)this.layerUpDown.Value;
                 this.DialogResult = DialogResult.OK;
                 this.Close();

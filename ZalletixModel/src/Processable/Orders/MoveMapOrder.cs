@@ -30,7 +30,7 @@ namespace Zalletix.Model.Processable.Orders {
             set { this.map = value; }
         }
 
-        public Point Potision {
+        public Point Position {
             get { return point; }
             set { point = value; }
         }
@@ -40,7 +40,7 @@ namespace Zalletix.Model.Processable.Orders {
         public override string GetDescription() {
             // A missing target map shows as an empty name; the position prints in Point's own text
             // form.
-            return "マップの移動: " + (this.map != null ? this.map.Name : "") + " " + this.Potision.ToString();
+            return "マップの移動: " + (this.map != null ? this.map.Name : "") + " " + this.Position.ToString();
         }
     }
 }
