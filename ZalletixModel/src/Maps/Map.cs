@@ -145,7 +145,7 @@ namespace Zalletix.Model.Maps
         {
             ArrayList ret = new ArrayList();
 
-            for(int i = 0; i < 5; i ++)
+            for(int i = 0; i < EditingModelFactory.MapchipSetsOfMap; i ++)
             {
                 MapchipSet mset = this.MapchipSets[i];
                 if(mset.ChipImage != null)
