@@ -68,8 +68,8 @@ namespace Zalletix.API.Realizations.UI.Renderers
 				cursorImage = gameRenderingFactory.CreateImageViewWrapper(m);
 				textLayer.AddGameRenderingView(cursorImage);
 
-				// 8 by 32 cells, the same size as the loops that fill the modes below.
-				attributeTile = CreateAttributeTileView(this.game, new Size(8, 32), gameRenderingFactory);
+				// One cell per chip of a set, the same size as the loops that fill the modes below.
+				attributeTile = CreateAttributeTileView(this.game, new Size(MapchipSet.Width, MapchipSet.Height), gameRenderingFactory);
 				FontParameter fp = new FontParameter(-1);
 				fp.Height = 12;
 				this.attributeText = gameRenderingFactory.CreateTextViewWrapper(fp);
@@ -142,9 +142,9 @@ namespace Zalletix.API.Realizations.UI.Renderers
 
 			// These modes need a chip set; if SetChipSet has not been called, chipSet is null and
 			// this throws.
-			for (int y = 0; y < 32; y++)
+			for (int y = 0; y < MapchipSet.Height; y++)
 			{
-				for (int x = 0; x < 8; x++)
+				for (int x = 0; x < MapchipSet.Width; x++)
 				{
 					attributeTile.SetP(x, y, CollisionToTile(chipSet[x, y]));
 					attributeTile.SetTextureIndex(x, y, 1);
@@ -166,9 +166,9 @@ namespace Zalletix.API.Realizations.UI.Renderers
 			attributeTile.SetTextViewWrapper(attributeText);
 			attributeTile.TextOffset = new Point(20, 20);
 
-			for (int y = 0; y < 32; y++)
+			for (int y = 0; y < MapchipSet.Height; y++)
 			{
-				for (int x = 0; x < 8; x++)
+				for (int x = 0; x < MapchipSet.Width; x++)
 				{
 					// The encounter value is drawn as text over a translucent cell; "20000000"
 					// keeps its high bit clear, so it stays positive.
@@ -192,9 +192,9 @@ namespace Zalletix.API.Realizations.UI.Renderers
 			attributeTile.SetTextViewWrapper(attributeText);
 			attributeTile.TextOffset = new Point(20, 4);
 
-			for (int y = 0; y < 32; y++)
+			for (int y = 0; y < MapchipSet.Height; y++)
 			{
-				for (int x = 0; x < 8; x++)
+				for (int x = 0; x < MapchipSet.Width; x++)
 				{
 					// Types other than these four keep whatever text the cell had before.
 					switch (chipSet[x, y].MapchipType)
