@@ -36,12 +36,9 @@ namespace Zalletix.GameRendering {
                 this.factory = factory;
                 // One name line, then HP and MP. Maxima come from CurrentStatus, e.g. "Name(LV: 5)
                 // ", newline, "HP: 30/40 | MP: 10/12".
-                string name = (chara.Name + (("(LV: " + chara.LV) 
-                            + (") " + (Environment.NewLine 
-                                + ("HP: " 
-                                + (chara.HP + ("/" 
-                                    + (chara.CurrentStatus.MaxHP + (" | MP: " 
-                                    + (chara.MP + ("/" + chara.CurrentStatus.MaxMP)))))))))));
+                string name = chara.Name + "(LV: " + chara.LV + ") " + Environment.NewLine
+                            + "HP: " + chara.HP + "/" + chara.CurrentStatus.MaxHP
+                            + " | MP: " + chara.MP + "/" + chara.CurrentStatus.MaxMP;
                 string status = ("攻撃力　：" + chara.Status.Strength + "(" 
                             + chara.CurrentStatus.Strength + ")" 
                             + "\n防御力　：" 
