@@ -225,7 +225,7 @@ namespace Zalletix.Tests
                 Enter(controller);
 
                 IMenuWindow menu = (IMenuWindow)GameFolder.Field(GameFolder.Field(GameFolder.Field(controller, "currentPart"), "menuMode"), "menuWindow");
-                CharacterStatusView status = (CharacterStatusView)GameFolder.Field(GameFolder.Field(menu, "menuWindow"), "charaterStatusView");
+                CharacterStatusView status = (CharacterStatusView)GameFolder.Field(GameFolder.Field(menu, "menuWindow"), "characterStatusView");
                 Assert.NotNull(status);
                 TextWindowView name = (TextWindowView)GameFolder.Field(status, "nameText");
                 Assert.Contains(factory.CurrentGame.StartParty.Member[0].Name, ((Zalletix.Rendering.APIWrapper.D3DTextData)GameFolder.Field(name, "textData")).Text);

@@ -31,7 +31,7 @@ namespace Zalletix.GameRendering
 		private SelectWindowView subSelectView;
 
 		private CharacterListView characterListView;
-		private CharacterStatusView charaterStatusView;
+		private CharacterStatusView characterStatusView;
 
 		/// <summary>
 		/// メインの選択ウィンドウを取得する
@@ -72,7 +72,7 @@ namespace Zalletix.GameRendering
 		/// </summary>
 		public CharacterStatusView CharacterStatus
 		{
-			get { return this.charaterStatusView; }
+			get { return this.characterStatusView; }
 		}
 
 		/// <summary>
@@ -142,9 +142,9 @@ namespace Zalletix.GameRendering
 		{
 			// The status view is created once and reused; the character passed later is ignored
 			// until CloseCharacterStatus deletes it.
-			if (this.charaterStatusView == null)			
-				this.charaterStatusView = factory.CreateCharacterStatusView(this.game, character);			
-			this.charaterStatusView.Visible = true;
+			if (this.characterStatusView == null)			
+				this.characterStatusView = factory.CreateCharacterStatusView(this.game, character);			
+			this.characterStatusView.Visible = true;
 		}
 
 		/// <summary>
@@ -152,10 +152,10 @@ namespace Zalletix.GameRendering
 		/// </summary>
 		public void CloseCharacterStatus()
 		{
-			if (this.charaterStatusView != null)
+			if (this.characterStatusView != null)
 			{
-				GameRenderingInitializer.GetInstance().Manager.DeleteRenderingView(this.charaterStatusView);
-				this.charaterStatusView = null;
+				GameRenderingInitializer.GetInstance().Manager.DeleteRenderingView(this.characterStatusView);
+				this.characterStatusView = null;
 			}
 		}
 
@@ -196,9 +196,9 @@ namespace Zalletix.GameRendering
 			this.subSelectView.Visible = visible;
 			this.goldTextWindowView.Visible = visible;
 			this.characterListView.Visible = visible;
-			if (this.charaterStatusView != null)
+			if (this.characterStatusView != null)
 			{
-				this.charaterStatusView.Visible = visible;
+				this.characterStatusView.Visible = visible;
 			}
 		}
 
@@ -218,10 +218,10 @@ namespace Zalletix.GameRendering
 				this.subSelectView.LayerIndex = value + 2;
 				this.goldTextWindowView.LayerIndex = value + 2;
 				this.characterListView.LayerIndex = value + 2;
-				if (this.charaterStatusView != null)
+				if (this.characterStatusView != null)
 				{
 					// The status panel goes above the list it covers.
-					this.charaterStatusView.LayerIndex = value + 3;
+					this.characterStatusView.LayerIndex = value + 3;
 				}
 			}
 			get
@@ -242,9 +242,9 @@ namespace Zalletix.GameRendering
 			manager.DeleteRenderingView(this.subSelectView);
 			manager.DeleteRenderingView(this.goldTextWindowView);
 			manager.DeleteRenderingView(this.characterListView);
-			if (this.charaterStatusView != null)
+			if (this.characterStatusView != null)
 			{
-				manager.DeleteRenderingView(this.charaterStatusView);
+				manager.DeleteRenderingView(this.characterStatusView);
 			}
 		}
 	}
