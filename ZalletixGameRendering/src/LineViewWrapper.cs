@@ -34,7 +34,7 @@ namespace Zalletix.GameRendering {
         }
         
         /// <summary>
-        /// Nothing happens per frame here. Drawing is done in DarwLine and shown through
+        /// Nothing happens per frame here. Drawing is done in DrawLine and shown through
         /// ViewVisible.
         /// </summary>
         internal override void Render(GameRenderingManager manager) {
@@ -44,7 +44,7 @@ namespace Zalletix.GameRendering {
             this.lineView.ViewVisible = visible;
         }
         
-        public void DarwLine(Point p0, Point p1, int color) {
+        public void DrawLine(Point p0, Point p1, int color) {
             this.lineView.DrawLine(p0, p1, color);
         }
     }
