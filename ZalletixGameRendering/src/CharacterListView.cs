@@ -54,10 +54,8 @@ namespace Zalletix.GameRendering
             faces = new List<ImageViewWrapper>();
             texts = new List<TextViewWrapper>();
             
-            WindowViewWrapper w = factory.CreateWindowViewWrapper(game.EditingGame.Materials.GetSystemImage(), false);
-            w.Rect = new Rectangle(176, 64, 464, 416);
-
-            window = w;
+            window = factory.CreateWindowViewWrapper(game.EditingGame.Materials.GetSystemImage(), false);
+            window.Rect = new Rectangle(176, 64, 464, 416);
 
             selectRect = factory.CreateWindowViewWrapper(this.game.EditingGame.Materials.GetSystemImageYellow(), false);
             selectRect.Rect = new Rectangle(176, 64, 464, 96);
@@ -80,8 +78,7 @@ namespace Zalletix.GameRendering
                     // y=80+80i. The hex string parses to -1, with all 32 bits set.
                     text.DrawText(272, 80 + (i * 80), 384, 96, drawStr, int.Parse("FFFFFFFF", System.Globalization.NumberStyles.HexNumber));
     
-                    string faceFileName;
-                    faceFileName = Folders.GetMaterialFolder(MaterialTypes.FaceImage) + character.FaceImage;
+                    string faceFileName = Folders.GetMaterialFolder(MaterialTypes.FaceImage) + character.FaceImage;
                     ImageViewWrapper face = factory.CreateImageViewWrapper(faceFileName, false);
                     // Only the top-left 64x64 area of the face image is drawn.
                     face.SourceRectangle = new Rectangle(0, 0, 64, 64);

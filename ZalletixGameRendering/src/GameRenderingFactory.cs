@@ -91,9 +91,7 @@ namespace Zalletix.GameRendering
         public ImageViewWrapper CreateImageViewWrapper(Material material)
         {
             string fileName = Folders.GetMaterialFolder(material.MaterialType) + material.Filename;
-            ImageViewWrapper imageViewWrapper = this.CreateImageViewWrapper(fileName, material.IsTransparencyByTopLeftPixel);
-                
-            return imageViewWrapper;
+            return this.CreateImageViewWrapper(fileName, material.IsTransparencyByTopLeftPixel);
         }
 
         public TextWindowView CreateTextWindowView(string fileName, bool leftTopTransparent)
@@ -293,8 +291,7 @@ namespace Zalletix.GameRendering
 
         public MenuWindowView CreateMenuWindowView(PlayingGame game)
         {
-            MenuWindowView window = new MenuWindowView(this, game);
-            return window;
+            return new MenuWindowView(this, game);
         }
 
         public WindowViewWrapper CreateWindowViewWrapper(Material material, bool leftTopTransparent)
@@ -306,14 +303,12 @@ namespace Zalletix.GameRendering
 
         public CharacterListView CreateCharacterListView(PlayingGame game)
         {
-            CharacterListView player = new CharacterListView(game, this);
-            return player;
+            return new CharacterListView(game, this);
         }
 
         public CharacterStatusView CreateCharacterStatusView(PlayingGame game, ICharacter character)
         {
-            CharacterStatusView player = new CharacterStatusView(game, character, this);
-            return player;
+            return new CharacterStatusView(game, character, this);
         }
     }
 }
