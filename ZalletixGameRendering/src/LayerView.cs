@@ -215,13 +215,13 @@ namespace Zalletix.GameRendering {
 			// units, rounded down so that a camera just left of the origin starts in cell -1, and
 			// the loops include both ends to cover partly visible cells, e.g. camera x 300 with
 			// width 640 gives cells 1..3.
-			Point leftBottom = new Point((cameraPosition.X + manager.Width), (cameraPosition.Y + manager.Height));
+			Point rightBottom = new Point((cameraPosition.X + manager.Width), (cameraPosition.Y + manager.Height));
             cameraPosition.X = (int)System.Math.Floor((double)cameraPosition.X / this.TablePieceWidth);
             cameraPosition.Y = (int)System.Math.Floor((double)cameraPosition.Y / this.TablePieceHeight);
-            leftBottom.X = (int)System.Math.Floor((double)leftBottom.X / this.TablePieceWidth);
-            leftBottom.Y = (int)System.Math.Floor((double)leftBottom.Y / this.TablePieceHeight);
+            rightBottom.X = (int)System.Math.Floor((double)rightBottom.X / this.TablePieceWidth);
+            rightBottom.Y = (int)System.Math.Floor((double)rightBottom.Y / this.TablePieceHeight);
             // 範囲内のタイルを表示フラグオン
-            for (y = cameraPosition.Y; (y <= leftBottom.Y); y = (y + 1)) {
+            for (y = cameraPosition.Y; (y <= rightBottom.Y); y = (y + 1)) {
                 // C# % keeps the sign, so -1 % 60 is -1 and becomes 59. The map wraps around at
                 // its edges.
                 tableY = (y % this.TableHeight);
@@ -229,7 +229,7 @@ namespace Zalletix.GameRendering {
                     tableY = (tableY + this.TableHeight);
                 }
                 ArrayList tableMapY = ((ArrayList)(this.TableMap[tableY]));
-                for (x = cameraPosition.X; (x <= leftBottom.X); x = (x + 1)) {
+                for (x = cameraPosition.X; (x <= rightBottom.X); x = (x + 1)) {
                     tableX = (x % this.TableWidth);
                     if ((tableX < 0)) {
                         tableX = (tableX + this.TableWidth);
@@ -277,32 +277,32 @@ namespace Zalletix.GameRendering {
                 int tableX;
                 int tableY;
 				Point cameraPosition = manager.CameraPosition;
-				Point leftBottom = new Point((cameraPosition.X + manager.Width), (cameraPosition.Y + manager.Height));
+				Point rightBottom = new Point((cameraPosition.X + manager.Width), (cameraPosition.Y + manager.Height));
                 // Rounded down, as Render does, so both visit the same cells.
                 cameraPosition.X = (int)System.Math.Floor((double)cameraPosition.X / this.TablePieceWidth);
                 cameraPosition.Y = (int)System.Math.Floor((double)cameraPosition.Y / this.TablePieceHeight);
-                leftBottom.X = (int)System.Math.Floor((double)leftBottom.X / this.TablePieceWidth);
-                leftBottom.Y = (int)System.Math.Floor((double)leftBottom.Y / this.TablePieceHeight);
+                rightBottom.X = (int)System.Math.Floor((double)rightBottom.X / this.TablePieceWidth);
+                rightBottom.Y = (int)System.Math.Floor((double)rightBottom.Y / this.TablePieceHeight);
                 // 範囲内のタイルを表示フラグオフ
-                for (y = cameraPosition.Y; (y <= leftBottom.Y); y = (y + 1)) {
+                for (y = cameraPosition.Y; (y <= rightBottom.Y); y = (y + 1)) {
                     tableY = (y % this.TableHeight);
                     if ((tableY < 0)) {
                         tableY = (tableY + this.TableHeight);
                     }
                     ArrayList tableMapY = ((ArrayList)(this.TableMap[tableY]));
-                    for (x = cameraPosition.X; (x <= leftBottom.X); x = (x + 1)) {
+                    for (x = cameraPosition.X; (x <= rightBottom.X); x = (x + 1)) {
                         tableX = (x % this.TableWidth);
                         if ((tableX < 0)) {
                             tableX = (tableX + this.TableWidth);
                         }
                         Hashtable tableMapXY = ((Hashtable)(tableMapY[tableX]));
                         {
-							GameRenderingView layerView;
+							GameRenderingView view;
                             foreach (DictionaryEntry entry in tableMapXY) {
-                                layerView = ((GameRenderingView)(entry.Value));
-                                layerView.LayerVisible = false;
-                                layerView.Drawed = false;
-								layerView.LayerIndex = -2;
+                                view = ((GameRenderingView)(entry.Value));
+                                view.LayerVisible = false;
+                                view.Drawed = false;
+								view.LayerIndex = -2;
                             }
                         }
                     }
