@@ -142,26 +142,26 @@ namespace Zalletix.Rendering.ComponentLayer {
 		internal override void Render(D3DDeviceWrapper device) {
 			base.Render(device);
 			if(textureMesh == null || !Visible) return;
-			DividedTextureMesh[] driver = new DividedTextureMesh[textureMesh.Count];
+			DividedTextureMesh[] meshes = new DividedTextureMesh[textureMesh.Count];
 			{
 				int i = 0;
 				foreach(DividedTextureMesh d in textureMesh) {
-					driver[i] = d;
+					meshes[i] = d;
 					i++;
 				}
 			}
 			// ベースカラー
-			int bA = (baseColor >> 24) & 0xff;
+			int baseAlpha = (baseColor >> 24) & 0xff;
 			{
 				//画面に映っているチップ数を求める
 				Matrix camera = device.Camera;
 				Matrix invertCamera = device.InverseCamera;
 				// M22 and M11 are the camera's scale, so the visible extent is the viewport size
-				// times the scale. The names are swapped: cSizeX holds height.
-				int cSizeX = (int)(device.Height * camera.M22);  //cSizeX:画面の高さ
-				int cSizeY = (int)(device.Width * camera.M11); //cSizeY:画面の幅
-				int sizeY = cSizeX / chipSize.Height + 1;
-				int sizeX = cSizeY / chipSize.Width + 1;
+				// times the scale.
+				int screenHeight = (int)(device.Height * camera.M22);  //画面の高さ
+				int screenWidth = (int)(device.Width * camera.M11); //画面の幅
+				int sizeY = screenHeight / chipSize.Height + 1;
+				int sizeX = screenWidth / chipSize.Width + 1;
 				int y, x;
 				{
 					Point p = new Point(0, 0);
@@ -186,14 +186,14 @@ namespace Zalletix.Rendering.ComponentLayer {
 							if(tileLine[tileX].chipType == (int)ChipType.Normal) {
 								// textureIndex must be less than the number of meshes, or this
 								// throws.
-								DividedTextureMesh m = driver[tileLine[tileX].textureIndex];
+								DividedTextureMesh m = meshes[tileLine[tileX].textureIndex];
 								p.X = x * chipSize.Width;
 								int rectColor = tileLine[tileX].rectColor;
 								// 掛け算
-								rectColor = (((((rectColor >> 24) & 0xff) * bA) >> 8) & 0xff) << 24 |
-											(((((rectColor >> 16) & 0xff) * bA) >> 8) & 0xff) << 16 |
-											(((((rectColor >> 8) & 0xff) * bA) >> 8) & 0xff) << 8 |
-											((((rectColor & 0xff) * bA) >> 8) & 0xff);
+								rectColor = (((((rectColor >> 24) & 0xff) * baseAlpha) >> 8) & 0xff) << 24 |
+											(((((rectColor >> 16) & 0xff) * baseAlpha) >> 8) & 0xff) << 16 |
+											(((((rectColor >> 8) & 0xff) * baseAlpha) >> 8) & 0xff) << 8 |
+											((((rectColor & 0xff) * baseAlpha) >> 8) & 0xff);
 								m.AddDrawRequest(
 									new Rectangle(tileLine[tileX].p.X * chipSize.Width, tileLine[tileX].p.Y * chipSize.Height, chipSize.Width, chipSize.Height),
 									p,
