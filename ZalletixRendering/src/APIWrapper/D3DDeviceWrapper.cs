@@ -42,7 +42,7 @@ namespace Zalletix.Rendering.APIWrapper {
 		private Matrix camera;
 		private Matrix inverseCamera;
 		private Color clearColor;
-		private Panel hidedPanel;
+		private Panel hiddenPanel;
 		private bool windowed = true;
 
 		internal Device D3DDevice {
@@ -179,31 +179,31 @@ namespace Zalletix.Rendering.APIWrapper {
 		/// </summary>
 		/// <param name="control"></param>
 		/// <returns></returns>
-		public bool Initialize(Control control, bool windowd) {
+		public bool Initialize(Control control, bool isWindowMode) {
 			try {
-				windowed = windowd;
+				windowed = isWindowMode;
 				// With no control, the device draws into a hidden Panel whose back buffer is the
 				// size of the first screen.
 				if (control == null) {
-					Screen[] scs = Screen.AllScreens;
+					Screen[] screens = Screen.AllScreens;
 					PresentParameters pp = new PresentParameters();
-					pp.Windowed = windowd;
+					pp.Windowed = isWindowMode;
 					pp.SwapEffect = SwapEffect.Discard;
 					pp.BackBufferCount = 1;
 					// The back buffer uses the current display format of adapter 0 so that it
 					// matches the desktop.
 					pp.BackBufferFormat = Manager.Adapters[0].CurrentDisplayMode.Format;
-					pp.BackBufferWidth = scs[0].Bounds.Width;
-					pp.BackBufferHeight = scs[0].Bounds.Height;
+					pp.BackBufferWidth = screens[0].Bounds.Width;
+					pp.BackBufferHeight = screens[0].Bounds.Height;
 					pp.EnableAutoDepthStencil = true;
 					pp.AutoDepthStencilFormat = DepthFormat.D24S8;
-					hidedPanel = new Panel();
+					hiddenPanel = new Panel();
 					// Software vertex processing is requested, so no hardware T&L is needed.
-					device = new Device(0, DeviceType.Hardware, hidedPanel.Handle, CreateFlags.SoftwareVertexProcessing, new PresentParameters[] { pp });
+					device = new Device(0, DeviceType.Hardware, hiddenPanel.Handle, CreateFlags.SoftwareVertexProcessing, new PresentParameters[] { pp });
 				}
 				else {
 					PresentParameters pp = new PresentParameters();
-					pp.Windowed = windowd;
+					pp.Windowed = isWindowMode;
 					pp.SwapEffect = SwapEffect.Discard;
 					pp.BackBufferCount = 1;
 					pp.BackBufferFormat = Manager.Adapters[0].CurrentDisplayMode.Format;
