@@ -99,8 +99,7 @@ namespace Zalletix.Rendering.APIWrapper {
 			}
 			set {
 				camera = value;
-				// The inverse is only computed here. SetCamera writes M41 and M42 directly and
-				// does not update it.
+				// SetCamera, which writes M41 and M42 directly, updates the inverse too.
 				inverseCamera = Matrix.Invert(camera);
 			}
 		}
