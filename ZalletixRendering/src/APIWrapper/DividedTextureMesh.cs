@@ -315,8 +315,8 @@ namespace Zalletix.Rendering.APIWrapper
 				}
 
 				//デバイスに情報を登録
-				imageWidth		= (int)(bms.Width);
-				imageHeight		= (int)(bms.Height);
+				imageWidth		= bms.Width;
+				imageHeight		= bms.Height;
 
 				imageFileInfo					= new ImageFileInfo();
 				imageFileInfo.FileName			= fileName;
@@ -330,8 +330,8 @@ namespace Zalletix.Rendering.APIWrapper
 
 				//テクスチャ用意
 				//パフォーマンスが上がるように、テクスチャを分割する
-				devideWidth		= (int)((imageWidth + textureWidth - 1) / textureWidth);
-				devideHeight	= (int)((imageHeight + textureWidth - 1) / textureWidth);
+				devideWidth		= (imageWidth + textureWidth - 1) / textureWidth;
+				devideHeight	= (imageHeight + textureWidth - 1) / textureWidth;
 
 				int		num	= devideWidth * devideHeight;
 
@@ -394,11 +394,11 @@ namespace Zalletix.Rendering.APIWrapper
 			else
 			{
 				//デバイスより、情報を提供して貰う
-				imageWidth	= (int)imageFileInfo.ImageWidth;
-				imageHeight	= (int)imageFileInfo.ImageHeight;
+				imageWidth	= imageFileInfo.ImageWidth;
+				imageHeight	= imageFileInfo.ImageHeight;
 
-				devideWidth	= (int)((imageWidth + textureWidth - 1) / textureWidth);
-				devideHeight	= (int)((imageHeight + textureWidth - 1) / textureWidth);
+				devideWidth	= (imageWidth + textureWidth - 1) / textureWidth;
+				devideHeight	= (imageHeight + textureWidth - 1) / textureWidth;
 
 				//DrawParameterListListのイニシャライズ
 				drawParameterListList.Clear();
