@@ -25,8 +25,8 @@ namespace Zalletix.Rendering.APIWrapper
 		/// key, so the same file with and without this flag yields two separate texture sets.
 		/// </summary>
 		private bool	leftTopTransparent	= false;
-		private int		devideWidth			= 0;
-		private int		devideHeight		= 0;
+		private int		divideWidth			= 0;
+		private int		divideHeight		= 0;
 
 		private int		imageWidth			= 0;
 		private int		imageHeight			= 0;
@@ -294,29 +294,29 @@ namespace Zalletix.Rendering.APIWrapper
 			if (imageFileInfo == null)
 			{
 				//イメージの用意
-				Bitmap	bms	= null;
+				Bitmap	bitmap	= null;
 				// A file that fails to load becomes a 32x32 fully transparent bitmap, so later
 				// code still has valid dimensions.
 				try
 				{
 					// 画像ファイルを開きＤｉｂデータを作る
-					bms	= new Bitmap(fileName);
+					bitmap	= new Bitmap(fileName);
 				}
 				catch
 				{
-					bms	= new Bitmap(32, 32);
-					for (int y = 0; y < bms.Height; ++y)
+					bitmap	= new Bitmap(32, 32);
+					for (int y = 0; y < bitmap.Height; ++y)
 					{
-						for (int x = 0; x < bms.Width; ++x)
+						for (int x = 0; x < bitmap.Width; ++x)
 						{
-							bms.SetPixel(x, y, System.Drawing.Color.FromArgb(0, 0, 0, 0));
+							bitmap.SetPixel(x, y, System.Drawing.Color.FromArgb(0, 0, 0, 0));
 						}
 					}
 				}
 
 				//デバイスに情報を登録
-				imageWidth		= bms.Width;
-				imageHeight		= bms.Height;
+				imageWidth		= bitmap.Width;
+				imageHeight		= bitmap.Height;
 
 				imageFileInfo					= new ImageFileInfo();
 				imageFileInfo.FileName			= fileName;
@@ -330,10 +330,10 @@ namespace Zalletix.Rendering.APIWrapper
 
 				//テクスチャ用意
 				//パフォーマンスが上がるように、テクスチャを分割する
-				devideWidth		= (imageWidth + textureWidth - 1) / textureWidth;
-				devideHeight	= (imageHeight + textureWidth - 1) / textureWidth;
+				divideWidth		= (imageWidth + textureWidth - 1) / textureWidth;
+				divideHeight	= (imageHeight + textureWidth - 1) / textureWidth;
 
-				int		num	= devideWidth * devideHeight;
+				int		num	= divideWidth * divideHeight;
 
 				// Only layer 0 is built here; other layers are added lazily by the LayerIndex
 				// setter.
@@ -361,12 +361,12 @@ namespace Zalletix.Rendering.APIWrapper
 				}
 
 				//set textures to mesh
-				for (int	j = 0; j < devideHeight; ++j)
+				for (int	j = 0; j < divideHeight; ++j)
 				{
-					for (int	k = 0; k < devideWidth; ++k)
+					for (int	k = 0; k < divideWidth; ++k)
 					{
 						//set mesh
-						D3DMeshWrapper		mw		= (D3DMeshWrapper)((System.Collections.ArrayList)imageFileInfo.MeshListList[0])[(j * devideWidth + k)];
+						D3DMeshWrapper		mw		= (D3DMeshWrapper)((System.Collections.ArrayList)imageFileInfo.MeshListList[0])[(j * divideWidth + k)];
 
 						//set texture
 						string	textureName	= "*" + fileName + j.ToString() + "_" + k.ToString() + "_" + leftTopTransparent.ToString();
@@ -376,7 +376,7 @@ namespace Zalletix.Rendering.APIWrapper
 							textureWrapper = device.GetTextureWrapper(textureName, textureWidth, textureWidth);
 							// Edge tiles request a full 256-square source rectangle even where it
 							// extends past the bitmap.
-							textureWrapper.CopyFromBitmap(bms, new Rectangle(k * textureWidth, j * textureWidth, textureWidth, textureWidth), leftTopTransparent);
+							textureWrapper.CopyFromBitmap(bitmap, new Rectangle(k * textureWidth, j * textureWidth, textureWidth, textureWidth), leftTopTransparent);
 						}
 						else
 						{
@@ -388,7 +388,7 @@ namespace Zalletix.Rendering.APIWrapper
 					}
 				}
 				// イメージを解放
-				bms.Dispose();
+				bitmap.Dispose();
 			}
 				//有る場合
 			else
@@ -397,12 +397,12 @@ namespace Zalletix.Rendering.APIWrapper
 				imageWidth	= imageFileInfo.ImageWidth;
 				imageHeight	= imageFileInfo.ImageHeight;
 
-				devideWidth	= (imageWidth + textureWidth - 1) / textureWidth;
-				devideHeight	= (imageHeight + textureWidth - 1) / textureWidth;
+				divideWidth	= (imageWidth + textureWidth - 1) / textureWidth;
+				divideHeight	= (imageHeight + textureWidth - 1) / textureWidth;
 
 				//DrawParameterListListのイニシャライズ
 				drawParameterListList.Clear();
-				int	num = devideWidth * devideHeight;
+				int	num = divideWidth * divideHeight;
 				for (int i = 0; i < num; ++i)
 				{
 					drawParameterListList.Add(new System.Collections.ArrayList());
@@ -629,9 +629,9 @@ namespace Zalletix.Rendering.APIWrapper
 					DrawParameter	dp			= new DrawParameter();
 
 					// The tile index is recovered from the local coordinate plus h or w tile
-					// widths, in row-major order over devideWidth.
+					// widths, in row-major order over divideWidth.
 					meshIndex	=
-						((tempRect.Top + h * textureWidth) / textureWidth) * devideWidth
+						((tempRect.Top + h * textureWidth) / textureWidth) * divideWidth
 						+
 						(tempRect.Left + w * textureWidth) / textureWidth;
 
