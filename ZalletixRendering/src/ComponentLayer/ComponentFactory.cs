@@ -82,8 +82,7 @@ namespace Zalletix.Rendering.ComponentLayer
 		public TileView CreateTileView(ArrayList fileNames, ArrayList leftTopTransparents)
 		{
 			ArrayList arrayList = new ArrayList();
-			int size;
-			size = fileNames.Count;
+			int size = fileNames.Count;
 			if (fileNames.Count != leftTopTransparents.Count) {
 				return null;
 			}
