@@ -102,15 +102,15 @@ namespace Zalletix.Rendering.APIWrapper
 				{
 					if (layerIndex != pastLayerIndex)
 					{
-						System.Collections.Hashtable	textureWrapperHashIsDependCamera	= (System.Collections.Hashtable)device.Layers[layerIndex];
+						System.Collections.Hashtable	layer	= (System.Collections.Hashtable)device.Layers[layerIndex];
 						// Hashtable.Add throws on a duplicate key, so this only runs when the
 						// layer actually changed.
-						textureWrapperHashIsDependCamera.Add(this, this);
+						layer.Add(this, this);
 
 						if (pastLayerIndex >= 0)
 						{
-							System.Collections.Hashtable	textureWrapperHashIsDependCameraPast	= (System.Collections.Hashtable)device.Layers[pastLayerIndex];
-							textureWrapperHashIsDependCameraPast.Remove(this);
+							System.Collections.Hashtable	pastLayer	= (System.Collections.Hashtable)device.Layers[pastLayerIndex];
+							pastLayer.Remove(this);
 						}
 					}
 				}
