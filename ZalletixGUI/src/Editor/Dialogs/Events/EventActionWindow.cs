@@ -572,10 +572,10 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
             {
                 // The condition window is given the action and changes its conditions itself; the
                 // list is refreshed after it closes.
-                ConditionWindow fooWindow = new ConditionWindow(this.factory, this.action);
-                fooWindow.ShowDialog();
-                fooWindow.Dispose();
-                fooWindow = null;
+                ConditionWindow conditionWindow = new ConditionWindow(this.factory, this.action);
+                conditionWindow.ShowDialog();
+                conditionWindow.Dispose();
+                conditionWindow = null;
                 refleshConditionList();
             }
             catch (Exception exception)
