@@ -76,7 +76,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
                 this.orderTree.SelectedNode = root;
                 // The condition list is filled from the model here, replacing the blank item put
                 // in by the designer.
-                refleshConditionList();
+                refreshConditionList();
             }
             catch (Exception exception)
             {
@@ -558,7 +558,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
         /// <summary>
         /// 開始条件一覧を再構成します。
         /// </summary>
-        private void refleshConditionList()
+        private void refreshConditionList()
         {
             // The list is rebuilt from the action's conditions each time, so it always shows the
             // model after an add or remove.
@@ -576,7 +576,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
                 conditionWindow.ShowDialog();
                 conditionWindow.Dispose();
                 conditionWindow = null;
-                refleshConditionList();
+                refreshConditionList();
             }
             catch (Exception exception)
             {
@@ -597,7 +597,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
                 // must match the stored conditions. With nothing selected, SelectedItem is null
                 // and the exception is only logged.
                 this.action.Conditions.Remove(this.conditionList.SelectedItem.ToString());
-                refleshConditionList();
+                refreshConditionList();
             }
             catch (Exception exception)
             {
