@@ -53,8 +53,7 @@ namespace Zalletix.GUI.Editor.Orders {
                 // When several OrderAttributes are found, the last one sets the title.
                 foreach(Object orderAttr in orderAttrs) {
                     if (orderAttr is OrderAttribute) {
-                        String mnenuName = ((OrderAttribute)orderAttr).Name;
-                        this.Text = mnenuName;
+                        this.Text = ((OrderAttribute)orderAttr).Name;
                     }
                 }
 
