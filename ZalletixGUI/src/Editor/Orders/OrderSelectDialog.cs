@@ -107,10 +107,10 @@ namespace Zalletix.GUI.Editor.Orders
 				else
 				{
 					//専用のエディタがない場合
-					BaseOrderEditor editorx = new BaseOrderEditor();
+					BaseOrderEditor baseEditor = new BaseOrderEditor();
 					// This branch does not close the dialog.
-					editorx.ShowDialog();
-					editorx.Dispose();
+					baseEditor.ShowDialog();
+					baseEditor.Dispose();
 
 				}
 			}
