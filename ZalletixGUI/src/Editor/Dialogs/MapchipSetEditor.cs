@@ -625,13 +625,13 @@ namespace Zalletix.GUI.Editor.Dialogs
 			try
 			{
 				Logger.Info("マップチップ画像選択画面を表示する");
-				MaterialDialog setter = new MaterialDialog(factory, MaterialTypes.MapchipImage);
-				setter.ShowDialog();
+				MaterialDialog dialog = new MaterialDialog(factory, MaterialTypes.MapchipImage);
+				dialog.ShowDialog();
 				// A null result means the dialog was closed without a choice, so the current image
 				// is kept.
-				if (setter.ResultMaterial != null)
+				if (dialog.ResultMaterial != null)
 				{
-					this.mapchip.ChipImage = setter.ResultMaterial;
+					this.mapchip.ChipImage = dialog.ResultMaterial;
 					this.mapchipSetRenderer.Render(this.mapchipPanel);
 				}
 			}
