@@ -56,7 +56,7 @@ namespace Zalletix.GUI.Editor.Orders
 		/// <summary>
 		/// OrderSelectDialog の新しいインスタンスを初期化します。
 		/// </summary>
-		public OrderSelectDialog(Zalletix.Model.EditingModelFactory factory, Type orderAttibuteType)
+		public OrderSelectDialog(Zalletix.Model.EditingModelFactory factory, Type orderAttributeType)
 		{
 		    //
 		    // Windows フォーム デザイナ サポートに必要です。
@@ -66,7 +66,7 @@ namespace Zalletix.GUI.Editor.Orders
 			// A double-click on the list goes through the same path as the OK button.
 			this.orderSelectPanel.ClearList();
 			this.orderSelectPanel.SetListDoubleClickEventHandler(new EventHandler(this.orderSelectPanel_ListDoubleClick));
-			this.orderSelectPanel.ChangeOrderType(orderAttibuteType);
+			this.orderSelectPanel.ChangeOrderType(orderAttributeType);
 
 			// The factory is used only by acceptButton_Click, which cannot run before the
 			// constructor returns.

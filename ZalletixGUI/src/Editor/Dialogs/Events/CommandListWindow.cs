@@ -54,8 +54,8 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
         /// コンストラクタ
         /// </summary>
         /// <param name="factory">編集中モデルファクトリ</param>
-        /// <param name="orderAttibuteType">一覧に表示する命令の種類</param>
-        public CommandListWindow(EditingModelFactory factory, Type orderAttibuteType)
+        /// <param name="orderAttributeType">一覧に表示する命令の種類</param>
+        public CommandListWindow(EditingModelFactory factory, Type orderAttributeType)
         {
             // フォーム コントロールの初期化
             InitializeComponent();
@@ -69,7 +69,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Events
                 // リストビューのマウスダブルクリックイベントにハッチを噛ませる
                 this.orderSelectPanel.SetListDoubleClickEventHandler(new EventHandler(orderSelectPanel_ListDoubleClick));
 
-                this.orderSelectPanel.ChangeOrderType(orderAttibuteType);
+                this.orderSelectPanel.ChangeOrderType(orderAttributeType);
 
                 this.factory = factory;
             }
