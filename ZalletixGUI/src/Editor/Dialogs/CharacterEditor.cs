@@ -33,7 +33,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 		private System.Windows.Forms.TextBox lvTextBox;
 		private System.Windows.Forms.DataGrid statusDataGrid;
 		private System.Windows.Forms.Label lvLabel;
-		private System.Windows.Forms.Label nameLavel;
+		private System.Windows.Forms.Label nameLabel;
 		private System.Windows.Forms.TextBox profileTextBox;
 		private System.Data.DataColumn upStatus;
 		private System.Windows.Forms.Button configBattleImageButton;
@@ -178,7 +178,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.characterBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.lvLabel = new System.Windows.Forms.Label();
             this.nameTextBox = new System.Windows.Forms.TextBox();
-            this.nameLavel = new System.Windows.Forms.Label();
+            this.nameLabel = new System.Windows.Forms.Label();
             this.acceptButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
             this.configImageGroup = new System.Windows.Forms.GroupBox();
@@ -247,7 +247,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.basicStatusGroup.Controls.Add(this.lvTextBox);
             this.basicStatusGroup.Controls.Add(this.lvLabel);
             this.basicStatusGroup.Controls.Add(this.nameTextBox);
-            this.basicStatusGroup.Controls.Add(this.nameLavel);
+            this.basicStatusGroup.Controls.Add(this.nameLabel);
             this.basicStatusGroup.Location = new System.Drawing.Point(8, 8);
             this.basicStatusGroup.Name = "basicStatusGroup";
             this.basicStatusGroup.Size = new System.Drawing.Size(320, 431);
@@ -305,13 +305,13 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.nameTextBox.TabIndex = 1;
             this.nameTextBox.Text = "キャラクタ1";
             // 
-            // nameLavel
+            // nameLabel
             // 
-            this.nameLavel.Location = new System.Drawing.Point(8, 16);
-            this.nameLavel.Name = "nameLavel";
-            this.nameLavel.Size = new System.Drawing.Size(100, 23);
-            this.nameLavel.TabIndex = 0;
-            this.nameLavel.Text = "名前";
+            this.nameLabel.Location = new System.Drawing.Point(8, 16);
+            this.nameLabel.Name = "nameLabel";
+            this.nameLabel.Size = new System.Drawing.Size(100, 23);
+            this.nameLabel.TabIndex = 0;
+            this.nameLabel.Text = "名前";
             // 
             // acceptButton
             // 

@@ -14,7 +14,7 @@ namespace Zalletix.GUI.Editor.Dialogs {
 	/// </summary>
 	public class EquipmentPointEditor : System.Windows.Forms.Form {
 		private System.Windows.Forms.TextBox nameTextBox;
-		private System.Windows.Forms.Label nameLavel;
+		private System.Windows.Forms.Label nameLabel;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.Button cancelButton;
 		private System.Windows.Forms.Button acceptButton;
@@ -67,7 +67,7 @@ namespace Zalletix.GUI.Editor.Dialogs {
 		/// </summary>
 		private void InitializeComponent() {
 			this.nameTextBox = new System.Windows.Forms.TextBox();
-			this.nameLavel = new System.Windows.Forms.Label();
+			this.nameLabel = new System.Windows.Forms.Label();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.removeCannotEquipPointButton = new System.Windows.Forms.Button();
 			this.addCannotEquipPointButton = new System.Windows.Forms.Button();
@@ -87,13 +87,13 @@ namespace Zalletix.GUI.Editor.Dialogs {
 			this.nameTextBox.TabIndex = 3;
 			this.nameTextBox.Text = "両手武器";
 			// 
-			// nameLavel
+			// nameLabel
 			// 
-			this.nameLavel.Location = new System.Drawing.Point(8, 8);
-			this.nameLavel.Name = "nameLavel";
-			this.nameLavel.Size = new System.Drawing.Size(48, 23);
-			this.nameLavel.TabIndex = 2;
-			this.nameLavel.Text = "名前";
+			this.nameLabel.Location = new System.Drawing.Point(8, 8);
+			this.nameLabel.Name = "nameLabel";
+			this.nameLabel.Size = new System.Drawing.Size(48, 23);
+			this.nameLabel.TabIndex = 2;
+			this.nameLabel.Text = "名前";
 			// 
 			// groupBox1
 			// 
@@ -179,7 +179,7 @@ namespace Zalletix.GUI.Editor.Dialogs {
 			this.Controls.Add(this.cancelButton);
 			this.Controls.Add(this.acceptButton);
 			this.Controls.Add(this.groupBox1);
-			this.Controls.Add(this.nameLavel);
+			this.Controls.Add(this.nameLabel);
 			this.Controls.Add(this.nameTextBox);
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;

@@ -26,7 +26,7 @@ namespace Zalletix.GUI.Editor.Dialogs
     {
         private System.Windows.Forms.GroupBox basicSettingGroupBox;
         private System.Windows.Forms.TextBox nameTextBox;
-        private System.Windows.Forms.Label nameLavel;
+        private System.Windows.Forms.Label nameLabel;
         private System.Windows.Forms.TextBox priceTextBox;
         private System.Windows.Forms.Label priceLabel;
         private System.Windows.Forms.Label salePriceLabel;
@@ -220,7 +220,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.priceTextBox = new System.Windows.Forms.TextBox();
             this.priceLabel = new System.Windows.Forms.Label();
             this.nameTextBox = new System.Windows.Forms.TextBox();
-            this.nameLavel = new System.Windows.Forms.Label();
+            this.nameLabel = new System.Windows.Forms.Label();
             this.configureEquipGroup = new System.Windows.Forms.GroupBox();
             this.groupBox6 = new System.Windows.Forms.GroupBox();
             this.comboBox6 = new System.Windows.Forms.ComboBox();
@@ -284,7 +284,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.basicSettingGroupBox.Controls.Add(this.priceTextBox);
             this.basicSettingGroupBox.Controls.Add(this.priceLabel);
             this.basicSettingGroupBox.Controls.Add(this.nameTextBox);
-            this.basicSettingGroupBox.Controls.Add(this.nameLavel);
+            this.basicSettingGroupBox.Controls.Add(this.nameLabel);
             this.basicSettingGroupBox.Location = new System.Drawing.Point(8, 8);
             this.basicSettingGroupBox.Name = "basicSettingGroupBox";
             this.basicSettingGroupBox.Size = new System.Drawing.Size(463, 128);
@@ -429,13 +429,13 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.nameTextBox.TabIndex = 1;
             this.nameTextBox.Text = "アイテム1";
             // 
-            // nameLavel
+            // nameLabel
             // 
-            this.nameLavel.Location = new System.Drawing.Point(8, 16);
-            this.nameLavel.Name = "nameLavel";
-            this.nameLavel.Size = new System.Drawing.Size(48, 23);
-            this.nameLavel.TabIndex = 0;
-            this.nameLavel.Text = "名前";
+            this.nameLabel.Location = new System.Drawing.Point(8, 16);
+            this.nameLabel.Name = "nameLabel";
+            this.nameLabel.Size = new System.Drawing.Size(48, 23);
+            this.nameLabel.TabIndex = 0;
+            this.nameLabel.Text = "名前";
             // 
             // configureEquipGroup
             // 

@@ -20,7 +20,7 @@ namespace Zalletix.GUI.Editor.Dialogs
         /// <summary>　≪基本魔法設定≫　</summary>
         private GroupBox basicMagicGroup;
         private TextBox nameTextBox;
-        private Label nameLavel;
+        private Label nameLabel;
         /// <summary>　≪使用可能箇所≫　</summary> 
         private GroupBox usableGroup;
         private CheckBox canUseOnBattleCheckBox;
@@ -141,7 +141,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.canUseOnBattleCheckBox = new System.Windows.Forms.CheckBox();
             this.canUseOnFieldCheckBox = new System.Windows.Forms.CheckBox();
             this.nameTextBox = new System.Windows.Forms.TextBox();
-            this.nameLavel = new System.Windows.Forms.Label();
+            this.nameLabel = new System.Windows.Forms.Label();
             this.configImageGroup = new System.Windows.Forms.GroupBox();
             this.effectImageGroup = new System.Windows.Forms.GroupBox();
             this.effectImageButton = new System.Windows.Forms.Button();
@@ -186,7 +186,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.basicMagicGroup.Controls.Add(this.label7);
             this.basicMagicGroup.Controls.Add(this.usableGroup);
             this.basicMagicGroup.Controls.Add(this.nameTextBox);
-            this.basicMagicGroup.Controls.Add(this.nameLavel);
+            this.basicMagicGroup.Controls.Add(this.nameLabel);
             this.basicMagicGroup.Location = new System.Drawing.Point(8, 8);
             this.basicMagicGroup.Name = "basicMagicGroup";
             this.basicMagicGroup.Size = new System.Drawing.Size(296, 440);
@@ -303,13 +303,13 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.nameTextBox.TabIndex = 3;
             this.nameTextBox.Text = "魔法1";
             // 
-            // nameLavel
+            // nameLabel
             // 
-            this.nameLavel.Location = new System.Drawing.Point(8, 16);
-            this.nameLavel.Name = "nameLavel";
-            this.nameLavel.Size = new System.Drawing.Size(48, 23);
-            this.nameLavel.TabIndex = 2;
-            this.nameLavel.Text = "名前";
+            this.nameLabel.Location = new System.Drawing.Point(8, 16);
+            this.nameLabel.Name = "nameLabel";
+            this.nameLabel.Size = new System.Drawing.Size(48, 23);
+            this.nameLabel.TabIndex = 2;
+            this.nameLabel.Text = "名前";
             // 
             // configImageGroup
             // 
