@@ -367,14 +367,14 @@ namespace Zalletix.Tests
                 // A chip set's editor edits a copy, which only the update button gives to the set.
                 MapchipSet set = game.MapchipSets[0];
                 bool collision = set[1, 1].GetCollision(0);
-                foreach (string button in new[] { "Button2Click", "Button1Click" })
+                foreach (string button in new[] { "CancelButtonClick", "AcceptButtonClick" })
                     using (Form editor = open(set))
                     {
                         editor.GetType().GetField("editType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(editor, 1);
                         editor.GetType().GetMethod("mapchipPanel_MouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                             .Invoke(editor, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 40, 40, 0) });
                         Click(editor, button);
-                        Assert.Equal(button == "Button2Click", set[1, 1].GetCollision(0) == collision);
+                        Assert.Equal(button == "CancelButtonClick", set[1, 1].GetCollision(0) == collision);
                     }
 
                 // An equipment point's pair removed is put back, on both points, by cancel.

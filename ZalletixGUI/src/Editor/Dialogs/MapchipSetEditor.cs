@@ -30,7 +30,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 		/// <summary>
 		/// 画像変更ボタン
 		/// </summary>
-		private Button button3;
+		private Button changeImageButton;
 
 		/// <summary>
 		/// 更新ボタン
@@ -50,17 +50,17 @@ namespace Zalletix.GUI.Editor.Dialogs
 		/// <summary>
 		/// 衝突判定 ToolButton
 		/// </summary>
-		private ToolBarButton toolBarButton2;
+		private ToolBarButton collisionTypeButton;
 
 		/// <summary>
 		/// 敵出現率 ToolButton
 		/// </summary>
-		private ToolBarButton toolBarButton3;
+		private ToolBarButton encountTypeButton;
 
 		/// <summary>
 		/// なし ToolButton
 		/// </summary>
-		private ToolBarButton toolBarButton1;
+		private ToolBarButton noneTypeButton;
 
 		/// <summary>
 		/// マップチップ Panel
@@ -70,7 +70,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 		/// <summary>
 		/// 乗り物 ToolButton
 		/// </summary>
-		private ToolBarButton toolBarButton4;
+		private ToolBarButton rideTypeButton;
 
 		/// <summary>
 		/// 名前ラベル
@@ -90,7 +90,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 		/// <summary>
 		/// V スクロールバー
 		/// </summary>
-		private VScrollBar vScrollBar2;
+		private VScrollBar mapchipScrollBar;
 
 		/// <summary>
 		/// 編集モデルファクトリ
@@ -159,7 +159,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 
 			// This sets up the scroll range and draws the first frame before any resize event has
 			// fired.
-			VScrollBar1Resize(null, null);
+			MapchipScrollBarResize(null, null);
 		}
 
 		#endregion
@@ -173,32 +173,32 @@ namespace Zalletix.GUI.Editor.Dialogs
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.vScrollBar2 = new System.Windows.Forms.VScrollBar();
+			this.mapchipScrollBar = new System.Windows.Forms.VScrollBar();
 			this.infoGroup = new System.Windows.Forms.GroupBox();
 			this.nameTextBox = new System.Windows.Forms.TextBox();
 			this.nameLabel = new System.Windows.Forms.Label();
-			this.toolBarButton4 = new System.Windows.Forms.ToolBarButton();
+			this.rideTypeButton = new System.Windows.Forms.ToolBarButton();
 			this.mapchipPanel = new System.Windows.Forms.Panel();
-			this.toolBarButton1 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton3 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton2 = new System.Windows.Forms.ToolBarButton();
+			this.noneTypeButton = new System.Windows.Forms.ToolBarButton();
+			this.encountTypeButton = new System.Windows.Forms.ToolBarButton();
+			this.collisionTypeButton = new System.Windows.Forms.ToolBarButton();
 			this.typeToolBar = new System.Windows.Forms.ToolBar();
 			this.acceptButton = new System.Windows.Forms.Button();
 			this.cancelButton = new System.Windows.Forms.Button();
-			this.button3 = new System.Windows.Forms.Button();
+			this.changeImageButton = new System.Windows.Forms.Button();
 			this.infoGroup.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// vScrollBar2
+			// mapchipScrollBar
 			// 
-			this.vScrollBar2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			this.mapchipScrollBar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 						| System.Windows.Forms.AnchorStyles.Right)));
-			this.vScrollBar2.Location = new System.Drawing.Point(508, 72);
-			this.vScrollBar2.Name = "vScrollBar2";
-			this.vScrollBar2.Size = new System.Drawing.Size(18, 367);
-			this.vScrollBar2.TabIndex = 1;
-			this.vScrollBar2.Scroll += new System.Windows.Forms.ScrollEventHandler(this.VScrollBar1Scroll);
-			this.vScrollBar2.Resize += new System.EventHandler(this.VScrollBar1Resize);
+			this.mapchipScrollBar.Location = new System.Drawing.Point(508, 72);
+			this.mapchipScrollBar.Name = "mapchipScrollBar";
+			this.mapchipScrollBar.Size = new System.Drawing.Size(18, 367);
+			this.mapchipScrollBar.TabIndex = 1;
+			this.mapchipScrollBar.Scroll += new System.Windows.Forms.ScrollEventHandler(this.MapchipScrollBarScroll);
+			this.mapchipScrollBar.Resize += new System.EventHandler(this.MapchipScrollBarResize);
 			// 
 			// infoGroup
 			// 
@@ -232,12 +232,12 @@ namespace Zalletix.GUI.Editor.Dialogs
 			this.nameLabel.Text = "名前";
 			this.nameLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// toolBarButton4
+			// rideTypeButton
 			// 
-			this.toolBarButton4.Name = "toolBarButton4";
-			this.toolBarButton4.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
-			this.toolBarButton4.Tag = "Type3";
-			this.toolBarButton4.Text = "乗り物";
+			this.rideTypeButton.Name = "rideTypeButton";
+			this.rideTypeButton.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
+			this.rideTypeButton.Tag = "Type3";
+			this.rideTypeButton.Text = "乗り物";
 			// 
 			// mapchipPanel
 			// 
@@ -253,36 +253,36 @@ namespace Zalletix.GUI.Editor.Dialogs
 			this.mapchipPanel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.MapchipPanelMouseMove);
 			this.mapchipPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.MapchipPanelPaint);
 			// 
-			// toolBarButton1
+			// noneTypeButton
 			// 
-			this.toolBarButton1.Name = "toolBarButton1";
-			this.toolBarButton1.Pushed = true;
-			this.toolBarButton1.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
-			this.toolBarButton1.Tag = "Type0";
-			this.toolBarButton1.Text = "無し";
+			this.noneTypeButton.Name = "noneTypeButton";
+			this.noneTypeButton.Pushed = true;
+			this.noneTypeButton.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
+			this.noneTypeButton.Tag = "Type0";
+			this.noneTypeButton.Text = "無し";
 			// 
-			// toolBarButton3
+			// encountTypeButton
 			// 
-			this.toolBarButton3.Name = "toolBarButton3";
-			this.toolBarButton3.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
-			this.toolBarButton3.Tag = "Type2";
-			this.toolBarButton3.Text = "敵出現率";
+			this.encountTypeButton.Name = "encountTypeButton";
+			this.encountTypeButton.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
+			this.encountTypeButton.Tag = "Type2";
+			this.encountTypeButton.Text = "敵出現率";
 			// 
-			// toolBarButton2
+			// collisionTypeButton
 			// 
-			this.toolBarButton2.Name = "toolBarButton2";
-			this.toolBarButton2.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
-			this.toolBarButton2.Tag = "Type1";
-			this.toolBarButton2.Text = "衝突";
+			this.collisionTypeButton.Name = "collisionTypeButton";
+			this.collisionTypeButton.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
+			this.collisionTypeButton.Tag = "Type1";
+			this.collisionTypeButton.Text = "衝突";
 			// 
 			// typeToolBar
 			// 
 			this.typeToolBar.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.typeToolBar.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
-																							this.toolBarButton1,
-																							this.toolBarButton2,
-																							this.toolBarButton3,
-																							this.toolBarButton4});
+																							this.noneTypeButton,
+																							this.collisionTypeButton,
+																							this.encountTypeButton,
+																							this.rideTypeButton});
 			this.typeToolBar.Dock = System.Windows.Forms.DockStyle.None;
 			this.typeToolBar.DropDownArrows = true;
 			this.typeToolBar.Location = new System.Drawing.Point(252, 16);
@@ -290,7 +290,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 			this.typeToolBar.ShowToolTips = true;
 			this.typeToolBar.Size = new System.Drawing.Size(272, 41);
 			this.typeToolBar.TabIndex = 8;
-			this.typeToolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.ToolBar1ButtonClick);
+			this.typeToolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.TypeToolBarButtonClick);
 			// 
 			// acceptButton
 			// 
@@ -300,7 +300,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 			this.acceptButton.Size = new System.Drawing.Size(75, 24);
 			this.acceptButton.TabIndex = 6;
 			this.acceptButton.Text = "更新(&U)";
-			this.acceptButton.Click += new System.EventHandler(this.Button1Click);
+			this.acceptButton.Click += new System.EventHandler(this.AcceptButtonClick);
 			// 
 			// cancelButton
 			// 
@@ -310,27 +310,27 @@ namespace Zalletix.GUI.Editor.Dialogs
 			this.cancelButton.Size = new System.Drawing.Size(75, 24);
 			this.cancelButton.TabIndex = 7;
 			this.cancelButton.Text = "中止(&C)";
-			this.cancelButton.Click += new System.EventHandler(this.Button2Click);
+			this.cancelButton.Click += new System.EventHandler(this.CancelButtonClick);
 			// 
-			// button3
+			// changeImageButton
 			// 
-			this.button3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.button3.Location = new System.Drawing.Point(336, 442);
-			this.button3.Name = "button3";
-			this.button3.Size = new System.Drawing.Size(184, 24);
-			this.button3.TabIndex = 9;
-			this.button3.Text = "使用する画像の変更(&C)";
-			this.button3.Click += new System.EventHandler(this.Button3Click);
+			this.changeImageButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.changeImageButton.Location = new System.Drawing.Point(336, 442);
+			this.changeImageButton.Name = "changeImageButton";
+			this.changeImageButton.Size = new System.Drawing.Size(184, 24);
+			this.changeImageButton.TabIndex = 9;
+			this.changeImageButton.Text = "使用する画像の変更(&C)";
+			this.changeImageButton.Click += new System.EventHandler(this.ChangeImageButtonClick);
 			// 
 			// MapchipSetEditor
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
 			this.ClientSize = new System.Drawing.Size(532, 508);
-			this.Controls.Add(this.button3);
+			this.Controls.Add(this.changeImageButton);
 			this.Controls.Add(this.typeToolBar);
 			this.Controls.Add(this.cancelButton);
 			this.Controls.Add(this.acceptButton);
-			this.Controls.Add(this.vScrollBar2);
+			this.Controls.Add(this.mapchipScrollBar);
 			this.Controls.Add(this.mapchipPanel);
 			this.Controls.Add(this.infoGroup);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -354,41 +354,41 @@ namespace Zalletix.GUI.Editor.Dialogs
 		#region メソッド(Event Handler)
 
 		/// <summary>
-		/// vScrollBar1 の vScrollBar1_Scroll イベントハンドラ
+		/// mapchipScrollBar の mapchipScrollBar_Scroll イベントハンドラ
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void VScrollBar1Scroll(object sender, ScrollEventArgs e)
+		private void MapchipScrollBarScroll(object sender, ScrollEventArgs e)
 		{
 			mapchipSetRenderer.SetPosition(0, e.NewValue);
 			mapchipSetRenderer.Render(mapchipPanel);
 		}
 
 		/// <summary>
-		/// vScrollBar1 の vScrollBar1_Resize イベントハンドラ
+		/// mapchipScrollBar の mapchipScrollBar_Resize イベントハンドラ
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void VScrollBar1Resize(object sender, System.EventArgs e)
+		private void MapchipScrollBarResize(object sender, System.EventArgs e)
 		{
 			// The chip sheet is 1024 pixels tall. When the bar is taller than that, there is
 			// nothing to scroll and the view is pinned at 0.
-			int rest = 1024 - vScrollBar2.Height - 1;
+			int rest = 1024 - mapchipScrollBar.Height - 1;
 			if (rest <= 0)
 			{
-				vScrollBar2.Value = 0;
-				vScrollBar2.Enabled = false;
+				mapchipScrollBar.Value = 0;
+				mapchipScrollBar.Enabled = false;
 			}
 			else
 			{
-				vScrollBar2.Enabled = true;
-				vScrollBar2.Maximum = 1024;
-				vScrollBar2.LargeChange = vScrollBar2.Height;
+				mapchipScrollBar.Enabled = true;
+				mapchipScrollBar.Maximum = 1024;
+				mapchipScrollBar.LargeChange = mapchipScrollBar.Height;
 				// One click on an arrow scrolls a tenth of the visible height. For example, a
 				// height of 367 gives a large change of 367 and a small change of 36.
-				vScrollBar2.SmallChange = vScrollBar2.LargeChange / 10;
+				mapchipScrollBar.SmallChange = mapchipScrollBar.LargeChange / 10;
 			}
-			mapchipSetRenderer.SetPosition(0, vScrollBar2.Value);
+			mapchipSetRenderer.SetPosition(0, mapchipScrollBar.Value);
 			mapchipSetRenderer.Render(mapchipPanel);
 		}
 
@@ -403,21 +403,21 @@ namespace Zalletix.GUI.Editor.Dialogs
 		}
 
 		/// <summary>
-		/// button2 の button2_Click イベントハンドラ
+		/// cancelButton の cancelButton_Click イベントハンドラ
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void Button2Click(object sender, System.EventArgs e)
+		private void CancelButtonClick(object sender, System.EventArgs e)
 		{
 			this.Close();
 		}
 
 		/// <summary>
-		/// button1 の button1_Click イベントハンドラ
+		/// acceptButton の acceptButton_Click イベントハンドラ
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void Button1Click(object sender, System.EventArgs e)
+		private void AcceptButtonClick(object sender, System.EventArgs e)
 		{
 			// The name and every edit of the copy are written back to the chip set on update.
 			mapchip.Name = nameTextBox.Text;
@@ -426,11 +426,11 @@ namespace Zalletix.GUI.Editor.Dialogs
 		}
 
 		/// <summary>
-		/// toolBar1 の toolBar1_ButtonClick イベントハンドラ
+		/// typeToolBar の typeToolBar_ButtonClick イベントハンドラ
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void ToolBar1ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
+		private void TypeToolBarButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
 		{
 			// This keeps the four type buttons mutually exclusive. A Tag outside Type0 to Type3
 			// leaves editType unchanged.
@@ -506,7 +506,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 					// The scroll offset turns a panel coordinate into a sheet coordinate. With a
 					// value of 100, a click at y = 20 hits sheet row pixel 120, which is tile row
 					// 3.
-					int y = e.Y + vScrollBar2.Value;
+					int y = e.Y + mapchipScrollBar.Value;
 					int walk = 256;
 					int pixel = 1024;
 
@@ -584,7 +584,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 			try
 			{
 				int x = e.X;
-				int y = e.Y + vScrollBar2.Value;
+				int y = e.Y + mapchipScrollBar.Value;
 				// Bounds are checked before dividing, so x stays in 0 to 7 and y in 0 to 31 when
 				// indexing the chip set.
 				if (x < 0)
@@ -616,11 +616,11 @@ namespace Zalletix.GUI.Editor.Dialogs
 		}
 
 		/// <summary>
-		/// button3 の button3_Click イベントハンドラ
+		/// changeImageButton の changeImageButton_Click イベントハンドラ
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void Button3Click(object sender, System.EventArgs e)
+		private void ChangeImageButtonClick(object sender, System.EventArgs e)
 		{
 			try
 			{
