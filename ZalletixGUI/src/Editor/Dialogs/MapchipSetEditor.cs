@@ -507,12 +507,12 @@ namespace Zalletix.GUI.Editor.Dialogs
 					// value of 100, a click at y = 20 hits sheet row pixel 120, which is tile row
 					// 3.
 					int y = e.Y + mapchipScrollBar.Value;
-					int walk = 256;
-					int pixel = 1024;
+					int sheetWidth = 256;
+					int sheetHeight = 1024;
 
 					// The sheet is 256 by 1024 pixels, which is 8 by 32 tiles of 32 pixels. The
 					// strict > 0 check skips the very first pixel row and column.
-					if (x > 0 && x < walk && y > 0 && y < pixel)
+					if (x > 0 && x < sheetWidth && y > 0 && y < sheetHeight)
 					{
 						// 32x32のマップチップでの現座標を割り出す
 						int sub_x = x % 32;
