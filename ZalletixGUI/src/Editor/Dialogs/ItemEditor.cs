@@ -31,26 +31,26 @@ namespace Zalletix.GUI.Editor.Dialogs
         private System.Windows.Forms.Label priceLabel;
         private System.Windows.Forms.Label salePriceLabel;
         private System.Windows.Forms.TextBox salePriceTextBox;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.GroupBox groupBox3;
-        private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.Label equipmentKindLabel;
+        private System.Windows.Forms.GroupBox configureUseGroup;
+        private System.Windows.Forms.Label attackNumberLabel;
+        private System.Windows.Forms.Label equipTargetLabel;
         private System.Windows.Forms.GroupBox configImageGroup;
         private System.Windows.Forms.CheckBox salableCheckBox;
         private System.Windows.Forms.CheckBox disposableCheckBox;
-        private System.Windows.Forms.GroupBox groupBox6;
-        private System.Windows.Forms.ComboBox comboBox6;
+        private System.Windows.Forms.GroupBox equipMagicGroup;
+        private System.Windows.Forms.ComboBox equipMagicComboBox;
         private System.Windows.Forms.Button cancelButton;
         private System.Windows.Forms.Button acceptButton;
-        private System.Windows.Forms.Label possessionableNumberLabel;
+        private System.Windows.Forms.Label canHaveNumberLabel;
         private System.Windows.Forms.CheckBox usableCheckBox;
         private System.Windows.Forms.CheckBox equipableCheckBox;
         private System.Data.DataView equipedStatusDataView;
         private System.Data.DataSet statusDataSet;
         private System.Data.DataColumn equipedStatusItem;
         private System.Data.DataColumn equipedUpStatusValue;
-        private System.Windows.Forms.Label label9;
-        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.Label successRateLabel;
+        private System.Windows.Forms.Label useTargetLabel;
         private System.Windows.Forms.DataGrid equippedStatusDataGrid;
         private System.Data.DataTable equippedStatusTable;
         private System.Windows.Forms.TextBox canHaveNumberTextBox;
@@ -74,7 +74,7 @@ namespace Zalletix.GUI.Editor.Dialogs
         private System.Windows.Forms.TextBox attackNumberText;
         private System.Windows.Forms.CheckBox removeAtBattleCheckBox;
         private System.Windows.Forms.Button removeEffectButton;
-        private System.Windows.Forms.Button addEfectButton;
+        private System.Windows.Forms.Button addEffectButton;
         private System.Windows.Forms.GroupBox configureEquipGroup;
 
         Item item;
@@ -206,7 +206,7 @@ namespace Zalletix.GUI.Editor.Dialogs
         {
             this.basicSettingGroupBox = new System.Windows.Forms.GroupBox();
             this.canHaveNumberTextBox = new System.Windows.Forms.TextBox();
-            this.possessionableNumberLabel = new System.Windows.Forms.Label();
+            this.canHaveNumberLabel = new System.Windows.Forms.Label();
             this.usableGroup = new System.Windows.Forms.GroupBox();
             this.canUseOnBattleCheckBox = new System.Windows.Forms.CheckBox();
             this.canUseOnFieldCheckBox = new System.Windows.Forms.CheckBox();
@@ -222,29 +222,29 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.nameTextBox = new System.Windows.Forms.TextBox();
             this.nameLabel = new System.Windows.Forms.Label();
             this.configureEquipGroup = new System.Windows.Forms.GroupBox();
-            this.groupBox6 = new System.Windows.Forms.GroupBox();
-            this.comboBox6 = new System.Windows.Forms.ComboBox();
+            this.equipMagicGroup = new System.Windows.Forms.GroupBox();
+            this.equipMagicComboBox = new System.Windows.Forms.ComboBox();
             this.removeAtBattleCheckBox = new System.Windows.Forms.CheckBox();
             this.equipTargetComboBox = new System.Windows.Forms.ComboBox();
-            this.label6 = new System.Windows.Forms.Label();
+            this.equipTargetLabel = new System.Windows.Forms.Label();
             this.attackNumberText = new System.Windows.Forms.TextBox();
-            this.label4 = new System.Windows.Forms.Label();
+            this.attackNumberLabel = new System.Windows.Forms.Label();
             this.equippedStatusDataGrid = new System.Windows.Forms.DataGrid();
             this.equipedStatusDataView = new System.Data.DataView();
             this.equippedStatusTable = new System.Data.DataTable();
             this.equipedStatusItem = new System.Data.DataColumn();
             this.equipedUpStatusValue = new System.Data.DataColumn();
-            this.label1 = new System.Windows.Forms.Label();
+            this.equipmentKindLabel = new System.Windows.Forms.Label();
             this.equipmentKindComboBox = new System.Windows.Forms.ComboBox();
-            this.groupBox3 = new System.Windows.Forms.GroupBox();
+            this.configureUseGroup = new System.Windows.Forms.GroupBox();
             this.useEffectGroup = new System.Windows.Forms.GroupBox();
             this.useEffectList = new System.Windows.Forms.ListView();
             this.removeEffectButton = new System.Windows.Forms.Button();
-            this.addEfectButton = new System.Windows.Forms.Button();
+            this.addEffectButton = new System.Windows.Forms.Button();
             this.successRateText = new System.Windows.Forms.TextBox();
-            this.label9 = new System.Windows.Forms.Label();
+            this.successRateLabel = new System.Windows.Forms.Label();
             this.useTargetComboBox = new System.Windows.Forms.ComboBox();
-            this.label8 = new System.Windows.Forms.Label();
+            this.useTargetLabel = new System.Windows.Forms.Label();
             this.removeAtUsingCheckBox = new System.Windows.Forms.CheckBox();
             this.usableNumberText = new System.Windows.Forms.TextBox();
             this.usableNumberLabel = new System.Windows.Forms.Label();
@@ -259,11 +259,11 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.usableGroup.SuspendLayout();
             this.useEquipGroup.SuspendLayout();
             this.configureEquipGroup.SuspendLayout();
-            this.groupBox6.SuspendLayout();
+            this.equipMagicGroup.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.equippedStatusDataGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.equipedStatusDataView)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.equippedStatusTable)).BeginInit();
-            this.groupBox3.SuspendLayout();
+            this.configureUseGroup.SuspendLayout();
             this.useEffectGroup.SuspendLayout();
             this.configImageGroup.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.statusDataSet)).BeginInit();
@@ -274,7 +274,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.basicSettingGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.basicSettingGroupBox.Controls.Add(this.canHaveNumberTextBox);
-            this.basicSettingGroupBox.Controls.Add(this.possessionableNumberLabel);
+            this.basicSettingGroupBox.Controls.Add(this.canHaveNumberLabel);
             this.basicSettingGroupBox.Controls.Add(this.usableGroup);
             this.basicSettingGroupBox.Controls.Add(this.disposableCheckBox);
             this.basicSettingGroupBox.Controls.Add(this.salableCheckBox);
@@ -300,13 +300,13 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.canHaveNumberTextBox.TabIndex = 15;
             this.canHaveNumberTextBox.Text = "0";
             // 
-            // possessionableNumberLabel
+            // canHaveNumberLabel
             // 
-            this.possessionableNumberLabel.Location = new System.Drawing.Point(8, 64);
-            this.possessionableNumberLabel.Name = "possessionableNumberLabel";
-            this.possessionableNumberLabel.Size = new System.Drawing.Size(100, 23);
-            this.possessionableNumberLabel.TabIndex = 14;
-            this.possessionableNumberLabel.Text = "同時所持可能数";
+            this.canHaveNumberLabel.Location = new System.Drawing.Point(8, 64);
+            this.canHaveNumberLabel.Name = "canHaveNumberLabel";
+            this.canHaveNumberLabel.Size = new System.Drawing.Size(100, 23);
+            this.canHaveNumberLabel.TabIndex = 14;
+            this.canHaveNumberLabel.Text = "同時所持可能数";
             // 
             // usableGroup
             // 
@@ -442,14 +442,14 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.configureEquipGroup.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.configureEquipGroup.Controls.Add(this.groupBox6);
+            this.configureEquipGroup.Controls.Add(this.equipMagicGroup);
             this.configureEquipGroup.Controls.Add(this.removeAtBattleCheckBox);
             this.configureEquipGroup.Controls.Add(this.equipTargetComboBox);
-            this.configureEquipGroup.Controls.Add(this.label6);
+            this.configureEquipGroup.Controls.Add(this.equipTargetLabel);
             this.configureEquipGroup.Controls.Add(this.attackNumberText);
-            this.configureEquipGroup.Controls.Add(this.label4);
+            this.configureEquipGroup.Controls.Add(this.attackNumberLabel);
             this.configureEquipGroup.Controls.Add(this.equippedStatusDataGrid);
-            this.configureEquipGroup.Controls.Add(this.label1);
+            this.configureEquipGroup.Controls.Add(this.equipmentKindLabel);
             this.configureEquipGroup.Controls.Add(this.equipmentKindComboBox);
             this.configureEquipGroup.Location = new System.Drawing.Point(253, 142);
             this.configureEquipGroup.Name = "configureEquipGroup";
@@ -458,25 +458,25 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.configureEquipGroup.TabStop = false;
             this.configureEquipGroup.Text = "装備の設定";
             // 
-            // groupBox6
+            // equipMagicGroup
             // 
-            this.groupBox6.Controls.Add(this.comboBox6);
-            this.groupBox6.Enabled = false;
-            this.groupBox6.Location = new System.Drawing.Point(8, 336);
-            this.groupBox6.Name = "groupBox6";
-            this.groupBox6.Size = new System.Drawing.Size(199, 48);
-            this.groupBox6.TabIndex = 15;
-            this.groupBox6.TabStop = false;
-            this.groupBox6.Text = "装備時効果魔法";
+            this.equipMagicGroup.Controls.Add(this.equipMagicComboBox);
+            this.equipMagicGroup.Enabled = false;
+            this.equipMagicGroup.Location = new System.Drawing.Point(8, 336);
+            this.equipMagicGroup.Name = "equipMagicGroup";
+            this.equipMagicGroup.Size = new System.Drawing.Size(199, 48);
+            this.equipMagicGroup.TabIndex = 15;
+            this.equipMagicGroup.TabStop = false;
+            this.equipMagicGroup.Text = "装備時効果魔法";
             // 
-            // comboBox6
+            // equipMagicComboBox
             // 
-            this.comboBox6.Enabled = false;
-            this.comboBox6.Location = new System.Drawing.Point(8, 16);
-            this.comboBox6.Name = "comboBox6";
-            this.comboBox6.Size = new System.Drawing.Size(185, 20);
-            this.comboBox6.TabIndex = 0;
-            this.comboBox6.Text = "ディフェンド";
+            this.equipMagicComboBox.Enabled = false;
+            this.equipMagicComboBox.Location = new System.Drawing.Point(8, 16);
+            this.equipMagicComboBox.Name = "equipMagicComboBox";
+            this.equipMagicComboBox.Size = new System.Drawing.Size(185, 20);
+            this.equipMagicComboBox.TabIndex = 0;
+            this.equipMagicComboBox.Text = "ディフェンド";
             // 
             // removeAtBattleCheckBox
             // 
@@ -494,13 +494,13 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.equipTargetComboBox.TabIndex = 13;
             this.equipTargetComboBox.Text = "味方単体";
             // 
-            // label6
+            // equipTargetLabel
             // 
-            this.label6.Location = new System.Drawing.Point(8, 40);
-            this.label6.Name = "label6";
-            this.label6.Size = new System.Drawing.Size(56, 23);
-            this.label6.TabIndex = 12;
-            this.label6.Text = "攻撃対象";
+            this.equipTargetLabel.Location = new System.Drawing.Point(8, 40);
+            this.equipTargetLabel.Name = "equipTargetLabel";
+            this.equipTargetLabel.Size = new System.Drawing.Size(56, 23);
+            this.equipTargetLabel.TabIndex = 12;
+            this.equipTargetLabel.Text = "攻撃対象";
             // 
             // attackNumberText
             // 
@@ -510,13 +510,13 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.attackNumberText.TabIndex = 9;
             this.attackNumberText.Text = "1";
             // 
-            // label4
+            // attackNumberLabel
             // 
-            this.label4.Location = new System.Drawing.Point(8, 64);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(80, 23);
-            this.label4.TabIndex = 8;
-            this.label4.Text = "攻撃可能回数";
+            this.attackNumberLabel.Location = new System.Drawing.Point(8, 64);
+            this.attackNumberLabel.Name = "attackNumberLabel";
+            this.attackNumberLabel.Size = new System.Drawing.Size(80, 23);
+            this.attackNumberLabel.TabIndex = 8;
+            this.attackNumberLabel.Text = "攻撃可能回数";
             // 
             // equippedStatusDataGrid
             // 
@@ -555,13 +555,13 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.equipedUpStatusValue.Caption = "上昇能力値";
             this.equipedUpStatusValue.ColumnName = "上昇能力値";
             // 
-            // label1
+            // equipmentKindLabel
             // 
-            this.label1.Location = new System.Drawing.Point(8, 16);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(72, 23);
-            this.label1.TabIndex = 1;
-            this.label1.Text = "装備の種類";
+            this.equipmentKindLabel.Location = new System.Drawing.Point(8, 16);
+            this.equipmentKindLabel.Name = "equipmentKindLabel";
+            this.equipmentKindLabel.Size = new System.Drawing.Size(72, 23);
+            this.equipmentKindLabel.TabIndex = 1;
+            this.equipmentKindLabel.Text = "装備の種類";
             // 
             // equipmentKindComboBox
             // 
@@ -573,24 +573,24 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.equipmentKindComboBox.TabIndex = 0;
             this.equipmentKindComboBox.Text = "両手武器";
             // 
-            // groupBox3
+            // configureUseGroup
             // 
-            this.groupBox3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.configureUseGroup.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left)));
-            this.groupBox3.Controls.Add(this.useEffectGroup);
-            this.groupBox3.Controls.Add(this.successRateText);
-            this.groupBox3.Controls.Add(this.label9);
-            this.groupBox3.Controls.Add(this.useTargetComboBox);
-            this.groupBox3.Controls.Add(this.label8);
-            this.groupBox3.Controls.Add(this.removeAtUsingCheckBox);
-            this.groupBox3.Controls.Add(this.usableNumberText);
-            this.groupBox3.Controls.Add(this.usableNumberLabel);
-            this.groupBox3.Location = new System.Drawing.Point(8, 142);
-            this.groupBox3.Name = "groupBox3";
-            this.groupBox3.Size = new System.Drawing.Size(239, 424);
-            this.groupBox3.TabIndex = 13;
-            this.groupBox3.TabStop = false;
-            this.groupBox3.Text = "アイテム使用時の設定";
+            this.configureUseGroup.Controls.Add(this.useEffectGroup);
+            this.configureUseGroup.Controls.Add(this.successRateText);
+            this.configureUseGroup.Controls.Add(this.successRateLabel);
+            this.configureUseGroup.Controls.Add(this.useTargetComboBox);
+            this.configureUseGroup.Controls.Add(this.useTargetLabel);
+            this.configureUseGroup.Controls.Add(this.removeAtUsingCheckBox);
+            this.configureUseGroup.Controls.Add(this.usableNumberText);
+            this.configureUseGroup.Controls.Add(this.usableNumberLabel);
+            this.configureUseGroup.Location = new System.Drawing.Point(8, 142);
+            this.configureUseGroup.Name = "configureUseGroup";
+            this.configureUseGroup.Size = new System.Drawing.Size(239, 424);
+            this.configureUseGroup.TabIndex = 13;
+            this.configureUseGroup.TabStop = false;
+            this.configureUseGroup.Text = "アイテム使用時の設定";
             // 
             // useEffectGroup
             // 
@@ -598,7 +598,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             | System.Windows.Forms.AnchorStyles.Left)));
             this.useEffectGroup.Controls.Add(this.useEffectList);
             this.useEffectGroup.Controls.Add(this.removeEffectButton);
-            this.useEffectGroup.Controls.Add(this.addEfectButton);
+            this.useEffectGroup.Controls.Add(this.addEffectButton);
             this.useEffectGroup.Location = new System.Drawing.Point(6, 97);
             this.useEffectGroup.Name = "useEffectGroup";
             this.useEffectGroup.Size = new System.Drawing.Size(224, 320);
@@ -629,15 +629,15 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.removeEffectButton.Text = "削除";
             this.removeEffectButton.Click += new System.EventHandler(this.removeEffectButton_Click);
             // 
-            // addEfectButton
+            // addEffectButton
             // 
-            this.addEfectButton.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-            this.addEfectButton.Location = new System.Drawing.Point(8, 289);
-            this.addEfectButton.Name = "addEfectButton";
-            this.addEfectButton.Size = new System.Drawing.Size(64, 23);
-            this.addEfectButton.TabIndex = 1;
-            this.addEfectButton.Text = "追加";
-            this.addEfectButton.Click += new System.EventHandler(this.addEfectButton_Click);
+            this.addEffectButton.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
+            this.addEffectButton.Location = new System.Drawing.Point(8, 289);
+            this.addEffectButton.Name = "addEffectButton";
+            this.addEffectButton.Size = new System.Drawing.Size(64, 23);
+            this.addEffectButton.TabIndex = 1;
+            this.addEffectButton.Text = "追加";
+            this.addEffectButton.Click += new System.EventHandler(this.addEffectButton_Click);
             // 
             // successRateText
             // 
@@ -647,13 +647,13 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.successRateText.TabIndex = 23;
             this.successRateText.Text = "100";
             // 
-            // label9
+            // successRateLabel
             // 
-            this.label9.Location = new System.Drawing.Point(10, 75);
-            this.label9.Name = "label9";
-            this.label9.Size = new System.Drawing.Size(48, 23);
-            this.label9.TabIndex = 22;
-            this.label9.Text = "成功率";
+            this.successRateLabel.Location = new System.Drawing.Point(10, 75);
+            this.successRateLabel.Name = "successRateLabel";
+            this.successRateLabel.Size = new System.Drawing.Size(48, 23);
+            this.successRateLabel.TabIndex = 22;
+            this.successRateLabel.Text = "成功率";
             // 
             // useTargetComboBox
             // 
@@ -663,13 +663,13 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.useTargetComboBox.TabIndex = 20;
             this.useTargetComboBox.Text = "味方単体";
             // 
-            // label8
+            // useTargetLabel
             // 
-            this.label8.Location = new System.Drawing.Point(8, 49);
-            this.label8.Name = "label8";
-            this.label8.Size = new System.Drawing.Size(72, 23);
-            this.label8.TabIndex = 21;
-            this.label8.Text = "使用対象";
+            this.useTargetLabel.Location = new System.Drawing.Point(8, 49);
+            this.useTargetLabel.Name = "useTargetLabel";
+            this.useTargetLabel.Size = new System.Drawing.Size(72, 23);
+            this.useTargetLabel.TabIndex = 21;
+            this.useTargetLabel.Text = "使用対象";
             // 
             // removeAtUsingCheckBox
             // 
@@ -776,7 +776,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.acceptButton);
             this.Controls.Add(this.configImageGroup);
-            this.Controls.Add(this.groupBox3);
+            this.Controls.Add(this.configureUseGroup);
             this.Controls.Add(this.configureEquipGroup);
             this.Controls.Add(this.basicSettingGroupBox);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -794,12 +794,12 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.useEquipGroup.ResumeLayout(false);
             this.configureEquipGroup.ResumeLayout(false);
             this.configureEquipGroup.PerformLayout();
-            this.groupBox6.ResumeLayout(false);
+            this.equipMagicGroup.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.equippedStatusDataGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.equipedStatusDataView)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.equippedStatusTable)).EndInit();
-            this.groupBox3.ResumeLayout(false);
-            this.groupBox3.PerformLayout();
+            this.configureUseGroup.ResumeLayout(false);
+            this.configureUseGroup.PerformLayout();
             this.useEffectGroup.ResumeLayout(false);
             this.configImageGroup.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.statusDataSet)).EndInit();
@@ -900,7 +900,7 @@ namespace Zalletix.GUI.Editor.Dialogs
         /// Lets the user pick an order whose type carries ItemEffectAttribute, and appends it as a
         /// use effect.
         /// </summary>
-        private void addEfectButton_Click(object sender, System.EventArgs e)
+        private void addEffectButton_Click(object sender, System.EventArgs e)
         {
             try
             {
