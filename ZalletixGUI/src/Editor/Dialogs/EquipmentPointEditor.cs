@@ -15,7 +15,7 @@ namespace Zalletix.GUI.Editor.Dialogs {
 	public class EquipmentPointEditor : System.Windows.Forms.Form {
 		private System.Windows.Forms.TextBox nameTextBox;
 		private System.Windows.Forms.Label nameLabel;
-		private System.Windows.Forms.GroupBox groupBox1;
+		private System.Windows.Forms.GroupBox cannotEquipTogetherGroup;
 		private System.Windows.Forms.Button cancelButton;
 		private System.Windows.Forms.Button acceptButton;
 		private System.Windows.Forms.Label canEquipNumberLabel;
@@ -68,7 +68,7 @@ namespace Zalletix.GUI.Editor.Dialogs {
 		private void InitializeComponent() {
 			this.nameTextBox = new System.Windows.Forms.TextBox();
 			this.nameLabel = new System.Windows.Forms.Label();
-			this.groupBox1 = new System.Windows.Forms.GroupBox();
+			this.cannotEquipTogetherGroup = new System.Windows.Forms.GroupBox();
 			this.removeCannotEquipPointButton = new System.Windows.Forms.Button();
 			this.addCannotEquipPointButton = new System.Windows.Forms.Button();
 			this.cancelButton = new System.Windows.Forms.Button();
@@ -76,7 +76,7 @@ namespace Zalletix.GUI.Editor.Dialogs {
 			this.canEquipNumberLabel = new System.Windows.Forms.Label();
 			this.canEquipNumberText = new System.Windows.Forms.TextBox();
 			this.cannotEquipPointList = new System.Windows.Forms.ListView();
-			this.groupBox1.SuspendLayout();
+			this.cannotEquipTogetherGroup.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// nameTextBox
@@ -95,17 +95,17 @@ namespace Zalletix.GUI.Editor.Dialogs {
 			this.nameLabel.TabIndex = 2;
 			this.nameLabel.Text = "名前";
 			// 
-			// groupBox1
+			// cannotEquipTogetherGroup
 			// 
-			this.groupBox1.Controls.Add(this.cannotEquipPointList);
-			this.groupBox1.Controls.Add(this.removeCannotEquipPointButton);
-			this.groupBox1.Controls.Add(this.addCannotEquipPointButton);
-			this.groupBox1.Location = new System.Drawing.Point(8, 56);
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(192, 192);
-			this.groupBox1.TabIndex = 6;
-			this.groupBox1.TabStop = false;
-			this.groupBox1.Text = "同時装備不能一覧";
+			this.cannotEquipTogetherGroup.Controls.Add(this.cannotEquipPointList);
+			this.cannotEquipTogetherGroup.Controls.Add(this.removeCannotEquipPointButton);
+			this.cannotEquipTogetherGroup.Controls.Add(this.addCannotEquipPointButton);
+			this.cannotEquipTogetherGroup.Location = new System.Drawing.Point(8, 56);
+			this.cannotEquipTogetherGroup.Name = "cannotEquipTogetherGroup";
+			this.cannotEquipTogetherGroup.Size = new System.Drawing.Size(192, 192);
+			this.cannotEquipTogetherGroup.TabIndex = 6;
+			this.cannotEquipTogetherGroup.TabStop = false;
+			this.cannotEquipTogetherGroup.Text = "同時装備不能一覧";
 			// 
 			// removeCannotEquipPointButton
 			// 
@@ -178,7 +178,7 @@ namespace Zalletix.GUI.Editor.Dialogs {
 			this.Controls.Add(this.canEquipNumberLabel);
 			this.Controls.Add(this.cancelButton);
 			this.Controls.Add(this.acceptButton);
-			this.Controls.Add(this.groupBox1);
+			this.Controls.Add(this.cannotEquipTogetherGroup);
 			this.Controls.Add(this.nameLabel);
 			this.Controls.Add(this.nameTextBox);
 			this.MaximizeBox = false;
@@ -187,7 +187,7 @@ namespace Zalletix.GUI.Editor.Dialogs {
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "装備個所の編集";
-			this.groupBox1.ResumeLayout(false);
+			this.cannotEquipTogetherGroup.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
 		#endregion

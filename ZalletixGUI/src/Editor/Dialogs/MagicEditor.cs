@@ -25,16 +25,16 @@ namespace Zalletix.GUI.Editor.Dialogs
         private GroupBox usableGroup;
         private CheckBox canUseOnBattleCheckBox;
         private CheckBox canUseOnFieldCheckBox;
-        private Label label7;
+        private Label effectTurnLabel;
         private Label costMPLabel;
         private TextBox costMPTextBox;
         /// <summary>　≪画像設定≫　</summary>
         private GroupBox configImageGroup;
         private Button cancelButton;
         private Button acceptButton;
-        private GroupBox groupBox2;
+        private GroupBox effectGroup;
         private ComboBox useTargetComboBox;
-        private Label label8;
+        private Label useTargetLabel;
         private System.ComponentModel.IContainer components;
         /// <summary> このエディタの編集対象のゲーム。 </summary>
         private Game game;
@@ -132,11 +132,11 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.profileGroup = new System.Windows.Forms.GroupBox();
             this.profileText = new System.Windows.Forms.RichTextBox();
             this.useTargetComboBox = new System.Windows.Forms.ComboBox();
-            this.label8 = new System.Windows.Forms.Label();
+            this.useTargetLabel = new System.Windows.Forms.Label();
             this.costMPTextBox = new System.Windows.Forms.TextBox();
             this.costMPLabel = new System.Windows.Forms.Label();
             this.effectTurnText = new System.Windows.Forms.TextBox();
-            this.label7 = new System.Windows.Forms.Label();
+            this.effectTurnLabel = new System.Windows.Forms.Label();
             this.usableGroup = new System.Windows.Forms.GroupBox();
             this.canUseOnBattleCheckBox = new System.Windows.Forms.CheckBox();
             this.canUseOnFieldCheckBox = new System.Windows.Forms.CheckBox();
@@ -154,7 +154,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.faceImagePictureBox = new System.Windows.Forms.PictureBox();
             this.cancelButton = new System.Windows.Forms.Button();
             this.acceptButton = new System.Windows.Forms.Button();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.effectGroup = new System.Windows.Forms.GroupBox();
             this.effectList = new System.Windows.Forms.ListView();
             this.removeEffectButton = new System.Windows.Forms.Button();
             this.addEffectButton = new System.Windows.Forms.Button();
@@ -169,7 +169,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             ((System.ComponentModel.ISupportInitialize)(this.battleImagePictureBox)).BeginInit();
             this.faceImageGroup.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.faceImagePictureBox)).BeginInit();
-            this.groupBox2.SuspendLayout();
+            this.effectGroup.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.magicBindingSource)).BeginInit();
             this.SuspendLayout();
             // 
@@ -179,11 +179,11 @@ namespace Zalletix.GUI.Editor.Dialogs
                         | System.Windows.Forms.AnchorStyles.Left)));
             this.basicMagicGroup.Controls.Add(this.profileGroup);
             this.basicMagicGroup.Controls.Add(this.useTargetComboBox);
-            this.basicMagicGroup.Controls.Add(this.label8);
+            this.basicMagicGroup.Controls.Add(this.useTargetLabel);
             this.basicMagicGroup.Controls.Add(this.costMPTextBox);
             this.basicMagicGroup.Controls.Add(this.costMPLabel);
             this.basicMagicGroup.Controls.Add(this.effectTurnText);
-            this.basicMagicGroup.Controls.Add(this.label7);
+            this.basicMagicGroup.Controls.Add(this.effectTurnLabel);
             this.basicMagicGroup.Controls.Add(this.usableGroup);
             this.basicMagicGroup.Controls.Add(this.nameTextBox);
             this.basicMagicGroup.Controls.Add(this.nameLabel);
@@ -224,13 +224,13 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.useTargetComboBox.TabIndex = 23;
             this.useTargetComboBox.Text = "敵単体";
             // 
-            // label8
+            // useTargetLabel
             // 
-            this.label8.Location = new System.Drawing.Point(8, 88);
-            this.label8.Name = "label8";
-            this.label8.Size = new System.Drawing.Size(72, 23);
-            this.label8.TabIndex = 24;
-            this.label8.Text = "効果対象";
+            this.useTargetLabel.Location = new System.Drawing.Point(8, 88);
+            this.useTargetLabel.Name = "useTargetLabel";
+            this.useTargetLabel.Size = new System.Drawing.Size(72, 23);
+            this.useTargetLabel.TabIndex = 24;
+            this.useTargetLabel.Text = "効果対象";
             // 
             // costMPTextBox
             // 
@@ -256,13 +256,13 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.effectTurnText.TabIndex = 20;
             this.effectTurnText.Text = "20";
             // 
-            // label7
+            // effectTurnLabel
             // 
-            this.label7.Location = new System.Drawing.Point(8, 64);
-            this.label7.Name = "label7";
-            this.label7.Size = new System.Drawing.Size(176, 23);
-            this.label7.TabIndex = 19;
-            this.label7.Text = "効果ターン数（戦闘中のみ有効）";
+            this.effectTurnLabel.Location = new System.Drawing.Point(8, 64);
+            this.effectTurnLabel.Name = "effectTurnLabel";
+            this.effectTurnLabel.Size = new System.Drawing.Size(176, 23);
+            this.effectTurnLabel.TabIndex = 19;
+            this.effectTurnLabel.Text = "効果ターン数（戦闘中のみ有効）";
             // 
             // usableGroup
             // 
@@ -436,20 +436,20 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.acceptButton.Text = "OK";
             this.acceptButton.Click += new System.EventHandler(this.acceptButton_Click);
             // 
-            // groupBox2
+            // effectGroup
             // 
-            this.groupBox2.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.effectGroup.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.groupBox2.Controls.Add(this.effectList);
-            this.groupBox2.Controls.Add(this.removeEffectButton);
-            this.groupBox2.Controls.Add(this.addEffectButton);
-            this.groupBox2.Location = new System.Drawing.Point(312, 8);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(232, 400);
-            this.groupBox2.TabIndex = 27;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "魔法効果";
+            this.effectGroup.Controls.Add(this.effectList);
+            this.effectGroup.Controls.Add(this.removeEffectButton);
+            this.effectGroup.Controls.Add(this.addEffectButton);
+            this.effectGroup.Location = new System.Drawing.Point(312, 8);
+            this.effectGroup.Name = "effectGroup";
+            this.effectGroup.Size = new System.Drawing.Size(232, 400);
+            this.effectGroup.TabIndex = 27;
+            this.effectGroup.TabStop = false;
+            this.effectGroup.Text = "魔法効果";
             // 
             // effectList
             // 
@@ -493,7 +493,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
             this.ClientSize = new System.Drawing.Size(672, 453);
-            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.effectGroup);
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.acceptButton);
             this.Controls.Add(this.configImageGroup);
@@ -519,7 +519,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             ((System.ComponentModel.ISupportInitialize)(this.battleImagePictureBox)).EndInit();
             this.faceImageGroup.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.faceImagePictureBox)).EndInit();
-            this.groupBox2.ResumeLayout(false);
+            this.effectGroup.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.magicBindingSource)).EndInit();
             this.ResumeLayout(false);
 
@@ -554,7 +554,7 @@ namespace Zalletix.GUI.Editor.Dialogs
             }
             catch (Exception ex) when (ex is FormatException || ex is OverflowException)
             {
-                MessageBox.Show(this, costMPLabel.Text + "・" + label7.Text + StringResources.GetString("CannotParseInt"), "Zalletix", MessageBoxButtons.OK);
+                MessageBox.Show(this, costMPLabel.Text + "・" + effectTurnLabel.Text + StringResources.GetString("CannotParseInt"), "Zalletix", MessageBoxButtons.OK);
                 Logger.Fatal(ex.ToString());
             }
             catch (Exception ex)
