@@ -45,7 +45,7 @@ namespace Zalletix.GUI.Editor.Configurations
         private RadioButton fullScreenRadioButton;
         private RadioButton windowRadioButton;
         private TrackBar speedTrackBar;
-        private Label label3;
+        private Label yLabel;
         private Label xLabel;
         private Label layerLabel;
         private ComboBox layerCombo;
@@ -162,7 +162,7 @@ namespace Zalletix.GUI.Editor.Configurations
             this.fullScreenRadioButton = new System.Windows.Forms.RadioButton();
             this.layerLabel = new System.Windows.Forms.Label();
             this.xLabel = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
+            this.yLabel = new System.Windows.Forms.Label();
             this.layerCombo = new System.Windows.Forms.ComboBox();
             this.xTextBox = new System.Windows.Forms.TextBox();
             this.yTextBox = new System.Windows.Forms.TextBox();
@@ -233,7 +233,7 @@ namespace Zalletix.GUI.Editor.Configurations
             this.startMapGroup.Controls.Add(this.yTextBox);
             this.startMapGroup.Controls.Add(this.xTextBox);
             this.startMapGroup.Controls.Add(this.layerCombo);
-            this.startMapGroup.Controls.Add(this.label3);
+            this.startMapGroup.Controls.Add(this.yLabel);
             this.startMapGroup.Controls.Add(this.xLabel);
             this.startMapGroup.Controls.Add(this.layerLabel);
             this.startMapGroup.Controls.Add(this.startMapButton);
@@ -452,14 +452,14 @@ namespace Zalletix.GUI.Editor.Configurations
             this.xLabel.TabIndex = 3;
             this.xLabel.Text = "X:";
             // 
-            // label3
+            // yLabel
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(34, 89);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(14, 12);
-            this.label3.TabIndex = 4;
-            this.label3.Text = "Y:";
+            this.yLabel.AutoSize = true;
+            this.yLabel.Location = new System.Drawing.Point(34, 89);
+            this.yLabel.Name = "yLabel";
+            this.yLabel.Size = new System.Drawing.Size(14, 12);
+            this.yLabel.TabIndex = 4;
+            this.yLabel.Text = "Y:";
             // 
             // layerCombo
             // 
