@@ -1017,8 +1017,8 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.cancelButton = new Button();
             this.okButton = new Button();
             this.detailGroup = new GroupBox();
-            this.transeparentText = new TextBox();
-            this.label1 = new Label();
+            this.transparencyText = new TextBox();
+            this.transparencyLabel = new Label();
             this.layersLabel = new Label();
             this.layerList = new ListView();
             this.miniMapPanel = new Panel();
@@ -1435,8 +1435,8 @@ namespace Zalletix.GUI.Editor.Dialogs
             // 
             // detailGroup
             // 
-            this.detailGroup.Controls.Add(this.transeparentText);
-            this.detailGroup.Controls.Add(this.label1);
+            this.detailGroup.Controls.Add(this.transparencyText);
+            this.detailGroup.Controls.Add(this.transparencyLabel);
             this.detailGroup.Controls.Add(this.layersLabel);
             this.detailGroup.Controls.Add(this.layerList);
             this.detailGroup.Controls.Add(this.miniMapPanel);
@@ -1449,24 +1449,24 @@ namespace Zalletix.GUI.Editor.Dialogs
             this.detailGroup.TabStop = false;
             this.detailGroup.Text = "詳細情報";
             // 
-            // transeparentText
+            // transparencyText
             // 
-            this.transeparentText.Location = new Point(247, 45);
-            this.transeparentText.Name = "transeparentText";
-            this.transeparentText.Size = new Size(41, 19);
-            this.transeparentText.TabIndex = 4;
-            this.transeparentText.Text = "255";
-            this.transeparentText.Visible = false;
+            this.transparencyText.Location = new Point(247, 45);
+            this.transparencyText.Name = "transparencyText";
+            this.transparencyText.Size = new Size(41, 19);
+            this.transparencyText.TabIndex = 4;
+            this.transparencyText.Text = "255";
+            this.transparencyText.Visible = false;
             // 
-            // label1
+            // transparencyLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(247, 30);
-            this.label1.Name = "label1";
-            this.label1.Size = new Size(41, 12);
-            this.label1.TabIndex = 3;
-            this.label1.Text = "透明度";
-            this.label1.Visible = false;
+            this.transparencyLabel.AutoSize = true;
+            this.transparencyLabel.Location = new Point(247, 30);
+            this.transparencyLabel.Name = "transparencyLabel";
+            this.transparencyLabel.Size = new Size(41, 12);
+            this.transparencyLabel.TabIndex = 3;
+            this.transparencyLabel.Text = "透明度";
+            this.transparencyLabel.Visible = false;
             // 
             // layersLabel
             // 
@@ -1574,8 +1574,8 @@ namespace Zalletix.GUI.Editor.Dialogs
         private ToolStripButton configButton;
         private ListView layerList;
         private Label layersLabel;
-        private TextBox transeparentText;
-        private Label label1;
+        private TextBox transparencyText;
+        private Label transparencyLabel;
         #endregion
     }
 }
