@@ -502,18 +502,17 @@ namespace Zalletix.GUI.Editor.Dialogs
                             // found so far, so a very large area costs roughly quadratic time.
                             Queue<Point> queue = new Queue<Point>();
                             List<Point> list = new List<Point>();
-                            // Despite its name, this maps every filled cell to the new chip, not
-                            // to the chip it held before. The command receives the cells and their
-                            // target chips together as one undoable step.
-                            Dictionary<Point, MapchipPosition> before = new Dictionary<Point, MapchipPosition>();
+                            // This maps every filled cell to the new chip. The command receives the
+                            // cells and their target chips together as one undoable step.
+                            Dictionary<Point, MapchipPosition> positions = new Dictionary<Point, MapchipPosition>();
                             
                             // This is the chip under the clicked cell, taken before any change. It
                             // is the value that neighbouring cells must equal to be filled.
-                            MapchipPosition beforeAction = changableLayer[grid_x, grid_y];
+                            MapchipPosition clickedChip = changableLayer[grid_x, grid_y];
                             Point point = new Point(grid_x, grid_y);
 
                             list.Add(point);
-                            before.Add(point, position);
+                            positions.Add(point, position);
                             queue.Enqueue(point);
 
                             while (queue.Count > 0)
@@ -525,12 +524,12 @@ namespace Zalletix.GUI.Editor.Dialogs
 
                                 if (this.map.Contains(next))
                                 {
-                                    MapchipPosition nextAction = changableLayer[next.X, next.Y];
+                                    MapchipPosition nextChip = changableLayer[next.X, next.Y];
 
-                                    if (nextAction.Equals(beforeAction) && !list.Contains(next))
+                                    if (nextChip.Equals(clickedChip) && !list.Contains(next))
                                     {
                                         list.Add(next);
-                                        before.Add(next, position);
+                                        positions.Add(next, position);
                                         queue.Enqueue(next);
                                     }
                                 }
@@ -539,12 +538,12 @@ namespace Zalletix.GUI.Editor.Dialogs
 
                                 if (this.map.Contains(next))
                                 {
-                                    MapchipPosition nextAction = changableLayer[next.X, next.Y];
+                                    MapchipPosition nextChip = changableLayer[next.X, next.Y];
 
-                                    if (nextAction.Equals(beforeAction) && !list.Contains(next))
+                                    if (nextChip.Equals(clickedChip) && !list.Contains(next))
                                     {
                                         list.Add(next);
-                                        before.Add(next, position);
+                                        positions.Add(next, position);
                                         queue.Enqueue(next);
                                     }
                                 }
@@ -553,12 +552,12 @@ namespace Zalletix.GUI.Editor.Dialogs
 
                                 if (this.map.Contains(next))
                                 {
-                                    MapchipPosition nextAction = changableLayer[next.X, next.Y];
+                                    MapchipPosition nextChip = changableLayer[next.X, next.Y];
 
-                                    if (nextAction.Equals(beforeAction) && !list.Contains(next))
+                                    if (nextChip.Equals(clickedChip) && !list.Contains(next))
                                     {
                                         list.Add(next);
-                                        before.Add(next, position);
+                                        positions.Add(next, position);
                                         queue.Enqueue(next);
                                     }
                                 }
@@ -567,19 +566,19 @@ namespace Zalletix.GUI.Editor.Dialogs
 
                                 if (this.map.Contains(next))
                                 {
-                                    MapchipPosition nextAction = changableLayer[next.X, next.Y];
+                                    MapchipPosition nextChip = changableLayer[next.X, next.Y];
 
-                                    if (nextAction.Equals(beforeAction) && !list.Contains(next))
+                                    if (nextChip.Equals(clickedChip) && !list.Contains(next))
                                     {
                                         list.Add(next);
-                                        before.Add(next, position);
+                                        positions.Add(next, position);
                                         queue.Enqueue(next);
                                     }
                                 }
                             }
                             
                             this.mapDispatcher.SendCommand(
-                                new PsetCommand(this.mapRenderer, this.map, list, before, changableLayer));
+                                new PsetCommand(this.mapRenderer, this.map, list, positions, changableLayer));
                             this.mapDispatcher.ProcessCommands();
                         }
                     }
