@@ -757,8 +757,6 @@ namespace Zalletix.GUI.Editor.Dialogs
 
                     float min = Math.Min(width, height);
 
-                    PointF pointF = this.mapRenderer.Position;
-
                     float mini_x = e.X - this.oldMinimapPoint.X;
                     float mini_y = e.Y - this.oldMinimapPoint.Y;
 
