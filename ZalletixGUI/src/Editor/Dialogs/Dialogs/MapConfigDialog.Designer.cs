@@ -33,7 +33,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Dialogs
             this.maptypeGroup = new System.Windows.Forms.GroupBox();
             this.rectTypeRadioButton = new System.Windows.Forms.RadioButton();
             this.circleTypeRadioButton = new System.Windows.Forms.RadioButton();
-            this.comfigMapChipGroup = new System.Windows.Forms.GroupBox();
+            this.configMapChipGroup = new System.Windows.Forms.GroupBox();
             this.mapchip5ComboBox = new System.Windows.Forms.ComboBox();
             this.mapchip4ComboBox = new System.Windows.Forms.ComboBox();
             this.mapchip3ComboBox = new System.Windows.Forms.ComboBox();
@@ -48,7 +48,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Dialogs
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
             this.maptypeGroup.SuspendLayout();
-            this.comfigMapChipGroup.SuspendLayout();
+            this.configMapChipGroup.SuspendLayout();
             this.basicConfigGroup.SuspendLayout();
             this.mapSizeGroup.SuspendLayout();
             this.SuspendLayout();
@@ -102,19 +102,19 @@ namespace Zalletix.GUI.Editor.Dialogs.Dialogs
             this.circleTypeRadioButton.Text = "環状マップ";
             this.circleTypeRadioButton.UseVisualStyleBackColor = true;
             // 
-            // comfigMapChipGroup
+            // configMapChipGroup
             // 
-            this.comfigMapChipGroup.Controls.Add(this.mapchip5ComboBox);
-            this.comfigMapChipGroup.Controls.Add(this.mapchip4ComboBox);
-            this.comfigMapChipGroup.Controls.Add(this.mapchip3ComboBox);
-            this.comfigMapChipGroup.Controls.Add(this.mapchip2ComboBox);
-            this.comfigMapChipGroup.Controls.Add(this.mapchip1ComboBox);
-            this.comfigMapChipGroup.Location = new System.Drawing.Point(218, 12);
-            this.comfigMapChipGroup.Name = "comfigMapChipGroup";
-            this.comfigMapChipGroup.Size = new System.Drawing.Size(275, 154);
-            this.comfigMapChipGroup.TabIndex = 3;
-            this.comfigMapChipGroup.TabStop = false;
-            this.comfigMapChipGroup.Text = "マップチップの設定";
+            this.configMapChipGroup.Controls.Add(this.mapchip5ComboBox);
+            this.configMapChipGroup.Controls.Add(this.mapchip4ComboBox);
+            this.configMapChipGroup.Controls.Add(this.mapchip3ComboBox);
+            this.configMapChipGroup.Controls.Add(this.mapchip2ComboBox);
+            this.configMapChipGroup.Controls.Add(this.mapchip1ComboBox);
+            this.configMapChipGroup.Location = new System.Drawing.Point(218, 12);
+            this.configMapChipGroup.Name = "configMapChipGroup";
+            this.configMapChipGroup.Size = new System.Drawing.Size(275, 154);
+            this.configMapChipGroup.TabIndex = 3;
+            this.configMapChipGroup.TabStop = false;
+            this.configMapChipGroup.Text = "マップチップの設定";
             // 
             // mapchip5ComboBox
             // 
@@ -270,7 +270,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Dialogs
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.basicConfigGroup);
-            this.Controls.Add(this.comfigMapChipGroup);
+            this.Controls.Add(this.configMapChipGroup);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -280,7 +280,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Dialogs
             this.Text = "マップの設定";
             this.maptypeGroup.ResumeLayout(false);
             this.maptypeGroup.PerformLayout();
-            this.comfigMapChipGroup.ResumeLayout(false);
+            this.configMapChipGroup.ResumeLayout(false);
             this.basicConfigGroup.ResumeLayout(false);
             this.basicConfigGroup.PerformLayout();
             this.mapSizeGroup.ResumeLayout(false);
@@ -296,7 +296,7 @@ namespace Zalletix.GUI.Editor.Dialogs.Dialogs
         private System.Windows.Forms.GroupBox maptypeGroup;
         private System.Windows.Forms.RadioButton rectTypeRadioButton;
         private System.Windows.Forms.RadioButton circleTypeRadioButton;
-        private System.Windows.Forms.GroupBox comfigMapChipGroup;
+        private System.Windows.Forms.GroupBox configMapChipGroup;
         private System.Windows.Forms.ComboBox mapchip5ComboBox;
         private System.Windows.Forms.ComboBox mapchip4ComboBox;
         private System.Windows.Forms.ComboBox mapchip3ComboBox;
