@@ -23,8 +23,8 @@ namespace Zalletix.GUI.Editor.Dialogs
 		#region フィールド
 		private System.ComponentModel.IContainer components;
 		private System.Data.DataTable characterDataTable;
-		private System.Data.DataColumn dataColumn1;
-		private System.Data.DataColumn dataColumn2;
+		private System.Data.DataColumn statusNameColumn;
+		private System.Data.DataColumn basicStatusColumn;
 		private System.Data.DataSet characterDataSet;
         private System.Windows.Forms.Button acceptButton;
 		private System.Windows.Forms.Button cancelButton;
@@ -168,8 +168,8 @@ namespace Zalletix.GUI.Editor.Dialogs
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CharacterEditor));
             this.characterDataSet = new System.Data.DataSet();
             this.characterDataTable = new System.Data.DataTable();
-            this.dataColumn1 = new System.Data.DataColumn();
-            this.dataColumn2 = new System.Data.DataColumn();
+            this.statusNameColumn = new System.Data.DataColumn();
+            this.basicStatusColumn = new System.Data.DataColumn();
             this.upStatus = new System.Data.DataColumn();
             this.basicStatusGroup = new System.Windows.Forms.GroupBox();
             this.statusDataGrid = new System.Windows.Forms.DataGrid();
@@ -217,22 +217,22 @@ namespace Zalletix.GUI.Editor.Dialogs
             // characterDataTable
             // 
             this.characterDataTable.Columns.AddRange(new System.Data.DataColumn[] {
-                                                                                      this.dataColumn1,
-                                                                                      this.dataColumn2,
+                                                                                      this.statusNameColumn,
+                                                                                      this.basicStatusColumn,
                                                                                       this.upStatus});
             this.characterDataTable.TableName = "能力表";
             // 
-            // dataColumn1
+            // statusNameColumn
             // 
-            this.dataColumn1.Caption = "項目名";
-            this.dataColumn1.ColumnName = "項目名";
-            this.dataColumn1.ReadOnly = true;
+            this.statusNameColumn.Caption = "項目名";
+            this.statusNameColumn.ColumnName = "項目名";
+            this.statusNameColumn.ReadOnly = true;
             // 
-            // dataColumn2
+            // basicStatusColumn
             // 
-            this.dataColumn2.Caption = "基本能力";
-            this.dataColumn2.ColumnName = "基本能力";
-            this.dataColumn2.DataType = typeof(int);
+            this.basicStatusColumn.Caption = "基本能力";
+            this.basicStatusColumn.ColumnName = "基本能力";
+            this.basicStatusColumn.DataType = typeof(int);
             // 
             // upStatus
             // 

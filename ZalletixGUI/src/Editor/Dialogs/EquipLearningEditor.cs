@@ -15,20 +15,20 @@ namespace Zalletix.GUI.Editor.Dialogs
 	public class EquipLearningEditor : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.GroupBox learningMagicGroup;
-		private System.Windows.Forms.DataGrid dataGrid1;
+		private System.Windows.Forms.DataGrid learningMagicDataGrid;
 		private System.Windows.Forms.GroupBox equipItemGroup;
-		private System.Windows.Forms.DataGrid dataGrid2;
+		private System.Windows.Forms.DataGrid equipItemDataGrid;
 		private System.Windows.Forms.GroupBox magicInfoGroup;
 		private System.Windows.Forms.GroupBox itemInfoGroup;
 		private System.Windows.Forms.Button cancelButton;
 		private System.Windows.Forms.Button acceptButton;
 		private System.Data.DataTable learningMagicTable;
 		private System.Data.DataTable equipItemTable;
-		private System.Data.DataColumn dataColumn1;
-		private System.Data.DataColumn dataColumn2;
-		private System.Data.DataColumn dataColumn3;
-		private System.Data.DataColumn dataColumn4;
-		private System.Data.DataColumn dataColumn5;
+		private System.Data.DataColumn magicNameColumn;
+		private System.Data.DataColumn learnableColumn;
+		private System.Data.DataColumn learningLevelColumn;
+		private System.Data.DataColumn itemNameColumn;
+		private System.Data.DataColumn equipableColumn;
 		private System.Data.DataSet equipLearningDataSet;
 		/// <summary>
 		/// Both views forbid adding and deleting rows, so the grids can only edit rows put in by
@@ -39,7 +39,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 		private System.Windows.Forms.GroupBox charaInfoGroup;
 		private System.Windows.Forms.GroupBox charaImageGroup;
 		private System.Windows.Forms.Panel viewFaceImagePanel;
-		private System.Data.DataColumn dataColumn6;
+		private System.Data.DataColumn usableColumn;
 		private System.Windows.Forms.TextBox characterProfileText;
 		/// <summary> 必要なデザイン変数です。 </summary>
 		private System.ComponentModel.Container components = null;
@@ -83,20 +83,20 @@ namespace Zalletix.GUI.Editor.Dialogs
 		{
 			this.learningMagicGroup = new System.Windows.Forms.GroupBox();
 			this.magicInfoGroup = new System.Windows.Forms.GroupBox();
-			this.dataGrid1 = new System.Windows.Forms.DataGrid();
+			this.learningMagicDataGrid = new System.Windows.Forms.DataGrid();
 			this.magicDataView = new System.Data.DataView();
 			this.learningMagicTable = new System.Data.DataTable();
-			this.dataColumn1 = new System.Data.DataColumn();
-			this.dataColumn2 = new System.Data.DataColumn();
-			this.dataColumn3 = new System.Data.DataColumn();
+			this.magicNameColumn = new System.Data.DataColumn();
+			this.learnableColumn = new System.Data.DataColumn();
+			this.learningLevelColumn = new System.Data.DataColumn();
 			this.equipItemGroup = new System.Windows.Forms.GroupBox();
 			this.itemInfoGroup = new System.Windows.Forms.GroupBox();
-			this.dataGrid2 = new System.Windows.Forms.DataGrid();
+			this.equipItemDataGrid = new System.Windows.Forms.DataGrid();
 			this.itemDataView = new System.Data.DataView();
 			this.equipItemTable = new System.Data.DataTable();
-			this.dataColumn4 = new System.Data.DataColumn();
-			this.dataColumn5 = new System.Data.DataColumn();
-			this.dataColumn6 = new System.Data.DataColumn();
+			this.itemNameColumn = new System.Data.DataColumn();
+			this.equipableColumn = new System.Data.DataColumn();
+			this.usableColumn = new System.Data.DataColumn();
 			this.cancelButton = new System.Windows.Forms.Button();
 			this.acceptButton = new System.Windows.Forms.Button();
 			this.equipLearningDataSet = new System.Data.DataSet();
@@ -105,11 +105,11 @@ namespace Zalletix.GUI.Editor.Dialogs
 			this.charaImageGroup = new System.Windows.Forms.GroupBox();
 			this.viewFaceImagePanel = new System.Windows.Forms.Panel();
 			this.learningMagicGroup.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.dataGrid1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.learningMagicDataGrid)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.magicDataView)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.learningMagicTable)).BeginInit();
 			this.equipItemGroup.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.dataGrid2)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.equipItemDataGrid)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.itemDataView)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.equipItemTable)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.equipLearningDataSet)).BeginInit();
@@ -120,7 +120,7 @@ namespace Zalletix.GUI.Editor.Dialogs
 			// learningMagicGroup
 			// 
 			this.learningMagicGroup.Controls.Add(this.magicInfoGroup);
-			this.learningMagicGroup.Controls.Add(this.dataGrid1);
+			this.learningMagicGroup.Controls.Add(this.learningMagicDataGrid);
 			this.learningMagicGroup.Location = new System.Drawing.Point(192, 16);
 			this.learningMagicGroup.Name = "learningMagicGroup";
 			this.learningMagicGroup.Size = new System.Drawing.Size(488, 224);
@@ -137,17 +137,17 @@ namespace Zalletix.GUI.Editor.Dialogs
 			this.magicInfoGroup.TabStop = false;
 			this.magicInfoGroup.Text = "魔法の情報";
 			// 
-			// dataGrid1
+			// learningMagicDataGrid
 			// 
-			this.dataGrid1.CaptionVisible = false;
-			this.dataGrid1.DataMember = "";
-			this.dataGrid1.DataSource = this.magicDataView;
-			this.dataGrid1.HeaderForeColor = System.Drawing.SystemColors.ControlText;
-			this.dataGrid1.Location = new System.Drawing.Point(8, 16);
-			this.dataGrid1.Name = "dataGrid1";
-			this.dataGrid1.RowHeadersVisible = false;
-			this.dataGrid1.Size = new System.Drawing.Size(240, 200);
-			this.dataGrid1.TabIndex = 0;
+			this.learningMagicDataGrid.CaptionVisible = false;
+			this.learningMagicDataGrid.DataMember = "";
+			this.learningMagicDataGrid.DataSource = this.magicDataView;
+			this.learningMagicDataGrid.HeaderForeColor = System.Drawing.SystemColors.ControlText;
+			this.learningMagicDataGrid.Location = new System.Drawing.Point(8, 16);
+			this.learningMagicDataGrid.Name = "learningMagicDataGrid";
+			this.learningMagicDataGrid.RowHeadersVisible = false;
+			this.learningMagicDataGrid.Size = new System.Drawing.Size(240, 200);
+			this.learningMagicDataGrid.TabIndex = 0;
 			// 
 			// magicDataView
 			// 
@@ -158,32 +158,32 @@ namespace Zalletix.GUI.Editor.Dialogs
 			// learningMagicTable
 			// 
 			this.learningMagicTable.Columns.AddRange(new System.Data.DataColumn[] {
-																					  this.dataColumn1,
-																					  this.dataColumn2,
-																					  this.dataColumn3});
+																					  this.magicNameColumn,
+																					  this.learnableColumn,
+																					  this.learningLevelColumn});
 			this.learningMagicTable.TableName = "習得魔法一覧";
 			// 
-			// dataColumn1
+			// magicNameColumn
 			// 
-			this.dataColumn1.Caption = "名前";
-			this.dataColumn1.ColumnName = "名前";
+			this.magicNameColumn.Caption = "名前";
+			this.magicNameColumn.ColumnName = "名前";
 			// 
-			// dataColumn2
+			// learnableColumn
 			// 
-			this.dataColumn2.Caption = "習得可能";
-			this.dataColumn2.ColumnName = "習得可能";
-			this.dataColumn2.DataType = typeof(bool);
+			this.learnableColumn.Caption = "習得可能";
+			this.learnableColumn.ColumnName = "習得可能";
+			this.learnableColumn.DataType = typeof(bool);
 			// 
-			// dataColumn3
+			// learningLevelColumn
 			// 
-			this.dataColumn3.Caption = "習得LV";
-			this.dataColumn3.ColumnName = "習得LV";
-			this.dataColumn3.DataType = typeof(int);
+			this.learningLevelColumn.Caption = "習得LV";
+			this.learningLevelColumn.ColumnName = "習得LV";
+			this.learningLevelColumn.DataType = typeof(int);
 			// 
 			// equipItemGroup
 			// 
 			this.equipItemGroup.Controls.Add(this.itemInfoGroup);
-			this.equipItemGroup.Controls.Add(this.dataGrid2);
+			this.equipItemGroup.Controls.Add(this.equipItemDataGrid);
 			this.equipItemGroup.Location = new System.Drawing.Point(192, 240);
 			this.equipItemGroup.Name = "equipItemGroup";
 			this.equipItemGroup.Size = new System.Drawing.Size(488, 224);
@@ -200,17 +200,17 @@ namespace Zalletix.GUI.Editor.Dialogs
 			this.itemInfoGroup.TabStop = false;
 			this.itemInfoGroup.Text = "アイテムの情報";
 			// 
-			// dataGrid2
+			// equipItemDataGrid
 			// 
-			this.dataGrid2.CaptionVisible = false;
-			this.dataGrid2.DataMember = "";
-			this.dataGrid2.DataSource = this.itemDataView;
-			this.dataGrid2.HeaderForeColor = System.Drawing.SystemColors.ControlText;
-			this.dataGrid2.Location = new System.Drawing.Point(8, 16);
-			this.dataGrid2.Name = "dataGrid2";
-			this.dataGrid2.RowHeadersVisible = false;
-			this.dataGrid2.Size = new System.Drawing.Size(240, 200);
-			this.dataGrid2.TabIndex = 0;
+			this.equipItemDataGrid.CaptionVisible = false;
+			this.equipItemDataGrid.DataMember = "";
+			this.equipItemDataGrid.DataSource = this.itemDataView;
+			this.equipItemDataGrid.HeaderForeColor = System.Drawing.SystemColors.ControlText;
+			this.equipItemDataGrid.Location = new System.Drawing.Point(8, 16);
+			this.equipItemDataGrid.Name = "equipItemDataGrid";
+			this.equipItemDataGrid.RowHeadersVisible = false;
+			this.equipItemDataGrid.Size = new System.Drawing.Size(240, 200);
+			this.equipItemDataGrid.TabIndex = 0;
 			// 
 			// itemDataView
 			// 
@@ -221,26 +221,26 @@ namespace Zalletix.GUI.Editor.Dialogs
 			// equipItemTable
 			// 
 			this.equipItemTable.Columns.AddRange(new System.Data.DataColumn[] {
-																				  this.dataColumn4,
-																				  this.dataColumn5,
-																				  this.dataColumn6});
+																				  this.itemNameColumn,
+																				  this.equipableColumn,
+																				  this.usableColumn});
 			this.equipItemTable.TableName = "装備アイテム一覧";
 			// 
-			// dataColumn4
+			// itemNameColumn
 			// 
-			this.dataColumn4.Caption = "名前";
-			this.dataColumn4.ColumnName = "名前";
+			this.itemNameColumn.Caption = "名前";
+			this.itemNameColumn.ColumnName = "名前";
 			// 
-			// dataColumn5
+			// equipableColumn
 			// 
-			this.dataColumn5.Caption = "装備可";
-			this.dataColumn5.ColumnName = "装備可";
-			this.dataColumn5.DataType = typeof(bool);
+			this.equipableColumn.Caption = "装備可";
+			this.equipableColumn.ColumnName = "装備可";
+			this.equipableColumn.DataType = typeof(bool);
 			// 
-			// dataColumn6
+			// usableColumn
 			// 
-			this.dataColumn6.ColumnName = "使用可";
-			this.dataColumn6.DataType = typeof(bool);
+			this.usableColumn.ColumnName = "使用可";
+			this.usableColumn.DataType = typeof(bool);
 			// 
 			// cancelButton
 			// 
@@ -323,11 +323,11 @@ namespace Zalletix.GUI.Editor.Dialogs
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "EquipLearningEditor";
 			this.learningMagicGroup.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.dataGrid1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.learningMagicDataGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.magicDataView)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.learningMagicTable)).EndInit();
 			this.equipItemGroup.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.dataGrid2)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.equipItemDataGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.itemDataView)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.equipItemTable)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.equipLearningDataSet)).EndInit();
