@@ -60,7 +60,7 @@ namespace Zalletix.GameRendering
                 Matrix matrix = this.imageView.Transform;
                 // The X scale is the length of the first row of the transform, so it stays correct
                 // when rotation is also present.
-                return (float)Math.Sqrt((double)(matrix.M11 * matrix.M11 + matrix.M12 * matrix.M12 + matrix.M13 * matrix.M13));
+                return (float)Math.Sqrt(matrix.M11 * matrix.M11 + matrix.M12 * matrix.M12 + matrix.M13 * matrix.M13);
             }
             set
             {
@@ -75,7 +75,7 @@ namespace Zalletix.GameRendering
                 }
                 // Multiplying on the left scales the first row alone, so Position and the
                 // rotation stay as they are.
-                this.imageView.Transform = Matrix.Scaling((float)value / origin, 1, 1) * matrix;
+                this.imageView.Transform = Matrix.Scaling(value / origin, 1, 1) * matrix;
             }
         }
 
@@ -88,7 +88,7 @@ namespace Zalletix.GameRendering
             {
                 Matrix matrix = this.imageView.Transform;
                 // The Y scale is the length of the second row of the transform.
-                return (float)Math.Sqrt((double)(matrix.M21 * matrix.M21 + matrix.M22 * matrix.M22 + matrix.M23 * matrix.M23));
+                return (float)Math.Sqrt(matrix.M21 * matrix.M21 + matrix.M22 * matrix.M22 + matrix.M23 * matrix.M23);
             }
             set
             {
