@@ -52,6 +52,14 @@ namespace Zalletix.Tests
                 Assert.Same(start, window.MapTree.Nodes[0]);
                 Assert.Equal(new[] { game.StartMap }, game.Maps);
                 window.Undo();
+                // A child map moved onto another map leaves its parent for that map.
+                tabs.SelectedIndex = 0;
+                window.MapTree.SelectedNode = start;
+                window.CreateEntity();
+                Map child = (Map)start.Nodes[0].Tag;
+                window.MoveMap(start.Nodes[0], window.MapTree.Nodes[1]);
+                Assert.Empty(game.StartMap.ChildMaps);
+                Assert.Equal(new[] { child }, ((Map)window.MapTree.Nodes[1].Tag).ChildMaps);
 
                 foreach (object entity in new object[] { game.StartMap, game.MapchipSets[0], game.Characters[1], game.Items[0] })
                 {

@@ -274,16 +274,15 @@ namespace Zalletix.GUI.Editor.Main
 		}
 
 		/// <summary>
-		/// Moves a top level map under another map (dragging it onto that map), but not under
-		/// itself or a map that lies under it.
+		/// Moves a map, top level or child, under another map (dragging it onto that map), but not
+		/// under itself or a map that lies under it.
 		/// </summary>
 		public void MoveMap(TreeNode source, TreeNode target)
 		{
 			for (TreeNode node = target; node != null; node = node.Parent)
 				if (node == source)
 					return;
-			if (source.Parent == null)
-				Send(new MapMoveCommand(this.factory.CurrentGame, this.mapTree, source, target));
+			Send(new MapMoveCommand(this.factory.CurrentGame, this.mapTree, source, target));
 		}
 
 		#endregion
